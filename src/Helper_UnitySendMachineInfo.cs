@@ -1,0 +1,5 @@
+using UnityEngine;
+#if UNITY_ANDROID
+#endif
+
+public delegate string PathFromGUIDDelegate(string path);

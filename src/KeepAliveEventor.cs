@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Kick events queued by the heartbeat thread for the main loop to read.
+/// </summary>
+public static class KeepAliveEventor
+{
+	public static bool IsOn;
+
+	private static Queue<eKeepAliveEvent> m_qEvents = new Queue<eKeepAliveEvent>();
+
+	public static void Clear() { m_qEvents.Clear(); }
+	/// <summary>
+	/// The queue has no lock, although Kick calls this from the heartbeat thread.
+	/// </summary>
+	public static void addEvent( eKeepAliveEvent _Event ) { m_qEvents.Enqueue(_Event); }
+
+	// 정보가 없을땐 eKeepAliveEvent.None
+	public static eKeepAliveEvent popEvent()  
+	{
+		eKeepAliveEvent _RET = eKeepAliveEvent.None;
+		if(m_qEvents.Count > 0 ) 
+		{ 
+			_RET = m_qEvents.Dequeue(); 
+		}
+		
+		return _RET;
+	}
+};
