@@ -11,6 +11,8 @@ public class ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM : PACKET
 		BUY_JUNGLE_COIN_GIFTCARD_SUCCESS		= 0,	// 정글코인 기프트카드구입 성공
 		BUY_JUNGLE_COIN_GIFTCARD_MONEY_ERROR	= 1,	// 정글코인 기프트카드구입 실패 - 돈부족
 		BUY_JUNGLE_COIN_GIFTCARD_FAIL			= 2,	// 정글코인 기프트카드구입 실패 - 기타
+		INVALID_TICKET							= 3,
+		CANCEL									= 4,
 	}	
 	
 	

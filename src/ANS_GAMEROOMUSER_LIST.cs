@@ -39,6 +39,8 @@ public class ANS_GAMEROOMUSER_LIST : PACKET
 		ERROR_POSITION				,
 		NOT_LOAD_GAMEROOMUSER_LIST	,
 		SUCCESS_GAMEROOMUSER_LIST	,
+		Error_Sync					,
+		Exist_No_Receiver			,
 	}
 	
 

@@ -1,5 +1,14 @@
 using UnityEngine;
 
+/// <summary>
+/// One user's remaining block count, in wire order.
+/// </summary>
+public struct GAMEROOM_USER_REMAIN_STATE
+{
+	public uint Uid;
+	public uint RemainCount;
+}
+
 public class ANS_GAMEROOM_STATE_INFO : PACKET
 {
 	public enum eState

@@ -1,5 +1,15 @@
 using UnityEngine;
 
+/// <summary>
+/// One item code and how many of it the user has, in wire order. A struct, because
+/// GlobalMyInfo's free-item array is written without new.
+/// </summary>
+public struct HAVE_ITEM_INFO
+{
+	public uint Code;
+	public uint Count;
+}
+
 public class ANS_HAVE_ITEM : PACKET
 {
 	public byte AnsCode;

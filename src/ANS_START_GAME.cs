@@ -23,6 +23,10 @@ public class ANS_START_GAME : PACKET
 		ERROR_START_TIME,	
 		ERROR_CANCLE_STATE,
 		SUCCESS,
+		Already_START_REQ_GAMEROOM,
+		Already_READY_REQ_GAMEROOM,
+		Wait_Another_Player,
+		NONE_REQ_GAMEROOM,
 	}
 	
 	public enum eStartType

@@ -1,5 +1,4 @@
 using System;
-using GlobalDefine;
 
 /// <summary>
 /// Snapshot of the player's saved progress and counters; all counters start at zero.

@@ -43,6 +43,12 @@ public class Constants
     public const int EmblemCode_Multi   = 16;
     /*--------------------------------------------------------------------------------------------------------------*/
 
+    /// <summary>
+    /// Friends asked about per REQ_EXIST_GAMEDB_BY_MEBER_NUMBER, which always sends 100 member numbers.
+    /// </summary>
+    public const int REQ_EXIST_FRIEND_100 = 100;
+    /*--------------------------------------------------------------------------------------------------------------*/
+
 
 
     /* Map  ----------------------------------------------------------------------------------------------*/

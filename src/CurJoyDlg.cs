@@ -106,7 +106,7 @@ public class CurJoyDlg
             return;
         }
 
-        if ((int)joy.GetJoyType() == (byte)IMyJoy.TYPE.SEED)
+        if ((int)joy.GetJoyType() == (byte)IMyJoy.Type.Seed)
         {
             // Level 4 is the top seed level. It shows the finished dialog instead of the timers.
             if (((MySeed)joy).mLevel == 4)
@@ -231,7 +231,7 @@ public class CurJoyDlg
             return;
         }
 
-        if ((int)joy.GetJoyType() != (byte)IMyJoy.TYPE.SEED)
+        if ((int)joy.GetJoyType() != (byte)IMyJoy.Type.Seed)
         {
             return;
         }
@@ -249,7 +249,7 @@ public class CurJoyDlg
                 (seed.mState == MySeed.STATE.LACK) ? true : false);
 
             mBtnGrow.gameObject.SetActiveRecursively(
-                (seed.mState == MySeed.STATE.CHARM) ? true : false);
+                (seed.mState == MySeed.STATE.NORMAL) ? true : false);
         }
 
         // 돌봐줘야 하는 시간 표시

@@ -1,4 +1,20 @@
 /// <summary>
+/// One player's record in EVENT_GAME_END, in wire order. A struct, because the array is filled
+/// without new.
+/// </summary>
+public struct ENDING_USER_INFO {
+	public uint	Uid;
+	public uint	WinBounsCoin;
+	public uint	Winning_Streak_BounsCoin;
+	public uint	Winning_Streak_Count;
+	public byte	IsBattingCoinUpgrade;
+	public byte	IsWin;
+	public uint	TotalExp;
+	public uint	GainExp;
+	public uint	RemainBlockCount;
+}
+
+/// <summary>
 /// Game end event, carrying exactly two player records followed by a count byte.
 /// </summary>
 public class EVENT_GAME_END : PACKET {

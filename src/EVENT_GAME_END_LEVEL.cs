@@ -1,4 +1,15 @@
 /// <summary>
+/// The level record of EVENT_GAME_END_LEVEL, in wire order. A struct, because the field holding it
+/// is filled without new.
+/// </summary>
+public struct ENDING_LEVEL_INFO {
+	public uint	Uid;
+	public uint	Level;
+	public byte	LevelType;
+	public uint	Relative_class_rank;
+}
+
+/// <summary>
 /// Level result at game end, carrying the answer code followed by one level record.
 /// </summary>
 public class EVENT_GAME_END_LEVEL : PACKET {

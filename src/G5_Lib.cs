@@ -3480,7 +3480,7 @@ public partial class G5_Lib
 		POINT pCount = new POINT();
 		POINT pLine  = new POINT();
 
-		// Time items add time and hit only their own cell. ItemType_None reads the area from item
+		// Time items add time and hit only their own cell. Bomb items read the area from item
 		// data. Any other type leaves all sizes at 0 and hits nothing.
 		if(gameItemData.ltemType == GameItemData.ItemTypeEnum.ItemType_Time)
 		{
@@ -3490,7 +3490,7 @@ public partial class G5_Lib
 			pLine.m_Height = 1;
 			pLine.m_Width = 1;
 		}
-		else if(gameItemData.ltemType == GameItemData.ItemTypeEnum.ItemType_None)
+		else if(gameItemData.ltemType == GameItemData.ItemTypeEnum.ItemType_Bomb)
 		{
 			pCount.m_Height = DataManager.GetGameItemData(gameItemData.ItemCode).TargetBlockCount_Height;
 			pCount.m_Width  = DataManager.GetGameItemData(gameItemData.ItemCode).TargetBlockCount_Width;

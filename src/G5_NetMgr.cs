@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using Messenger;
 
 public class G5_NetMgr : NetManager
 {
@@ -433,14 +434,14 @@ public class G5_NetMgr : NetManager
             GlobalPopup.Popup(70000002);            //BLOCK
             break;
 
-        case ANS_GAME_CONNECTION.eAnsCode.NO_ENTRANCE:
+        case ANS_GAME_CONNECTION.eAnsCode.FAIL_CHANNEL_FULL:
             if (fbUtil.m_IsAutoConnect == false)
                 GlobalPopup.Popup(70000003);
             
             G5_OneLobby.inst.ClearReserveLoginNextAction(1);
             break;
 
-        case ANS_GAME_CONNECTION.eAnsCode.CHANGE_PTCL_VER:
+        case ANS_GAME_CONNECTION.eAnsCode.FAIL_PROTOCOL_VERSION:
             GlobalPopup.Popup( 70000169, ePopupStyle._JustClose , G5_OneLobby.inst.Different_PTCL_Must_GoAppStore );
             break;
 
@@ -982,9 +983,9 @@ public class G5_NetMgr : NetManager
             ANS_EXIST_GIFTBOX_NEW _RecvdPacket3 = new ANS_EXIST_GIFTBOX_NEW(ref _ReceivedPacket);
             ST<Util>.inst().Log("ANS_EXIST_GIFTBOX_NEW AnsCode:" + (ANS_EXIST_GIFTBOX_NEW.eAnsCode)_RecvdPacket3.AnsCode );
 
-            if( _RecvdPacket3.AnsCode == (int)ANS_EXIST_GIFTBOX_NEW.eAnsCode.EXIST_GIFTBOX_NEW_Y )
+            if( _RecvdPacket3.AnsCode == (int)ANS_EXIST_GIFTBOX_NEW.eAnsCode.EXIST_GIFTBOX_NEW )
                 GlobalMyInfo.m_bChangedGift = true;
-            else if ( _RecvdPacket3.AnsCode == (int)ANS_EXIST_GIFTBOX_NEW.eAnsCode.EXIST_GIFTBOX_NEW_N )
+            else if ( _RecvdPacket3.AnsCode == (int)ANS_EXIST_GIFTBOX_NEW.eAnsCode.NOT_EXIST_GIFTBOX_NEW )
                 GlobalMyInfo.m_bChangedGift = false;
 
             G5_OneLobby.inst.RefreshExclmataionMark();
@@ -1014,7 +1015,7 @@ public class G5_NetMgr : NetManager
 
             if (IsMyReadyStart)
                 PacketUnLock(20026);
-            else if (_Recvdpacket15.Start_Type == ((byte)ANS_START_GAME.eStartType.START_READY))
+            else if (_Recvdpacket15.Start_Type == ((byte)ANS_START_GAME.eStartType.START_TYPE))
                 MultiEnemyList.SetReady(true);
             else
                 MultiEnemyList.SetReady(false);
@@ -1151,7 +1152,7 @@ public class G5_NetMgr : NetManager
             ANS_MY_INFO _Recvdpacket39 = new ANS_MY_INFO(ref _ReceivedPacket);
             ST<Util>.inst().Log("ANS_MY_INFO  ansCode : " + (ANS_MY_INFO.eAnsCode)_Recvdpacket39.AnsCode );
             
-            if( _Recvdpacket39.AnsCode == (byte)ANS_MY_INFO.enumAnsCode.ANS_NO_EXIST_USER_INFO )
+            if( _Recvdpacket39.AnsCode == (byte)ANS_MY_INFO.eAnsCode.MY_INFO_FAIL )
             {
                 GlobalPopup.Popup( 70000012 );
                 break;
@@ -1253,7 +1254,7 @@ public class G5_NetMgr : NetManager
 
             ST<Util>.inst().Log("ANS_EMBLEM_INFO AnsCode" + (ANS_EMBLEM_INFO.eAnsCode)_Recvdpacket40.AnsCode + ",  CurPage ---- : " + mCurEmbPage );
 
-            if (_Recvdpacket40.AnsCode == (byte)ANS_EMBLEM_INFO.eAnsCode.SUCCESS)
+            if (_Recvdpacket40.AnsCode == (byte)ANS_EMBLEM_INFO.eAnsCode.EMBLEM_SUCCESS)
             {        
                 for(int i=0; i<_Recvdpacket40.EmblemInfoData.Length; i++)
                 {
@@ -1291,7 +1292,7 @@ public class G5_NetMgr : NetManager
         case TALTETIA_GAME_PROTOCOL.PTCL_ANS_LEVEL_INFO:
             ANS_LEVEL_INFO _Recvdpacket42 = new ANS_LEVEL_INFO(ref _ReceivedPacket);
 
-            if (_Recvdpacket42.AnsCode == (int)ANS_LEVEL_INFO.eAnsCode.SUCCESS)
+            if (_Recvdpacket42.AnsCode == (int)ANS_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_INFO)
             {
                 GlobalMyInfo.nLevel         = (int)_Recvdpacket42.Level;
                 GlobalMyInfo.m_LevelType    = _Recvdpacket42.LevelType;
@@ -1439,7 +1440,7 @@ public class G5_NetMgr : NetManager
         case TALTETIA_GAME_PROTOCOL.PTCL_ANS_GIVE_GUIDE_ITEM:
             ANS_GIVE_GUIDE_ITEM _Recvdpacket60 = new ANS_GIVE_GUIDE_ITEM(ref _ReceivedPacket);
 
-            if (_Recvdpacket60.AnsType == (int)ANS_GIVE_GUIDE_ITEM.eAnsType.SUCCESS)
+            if (_Recvdpacket60.AnsType == (int)ANS_GIVE_GUIDE_ITEM.enumAnsType.GIVE_GUIDE_ITEM_SUCC)
             {
                 GlobalMyInfo.Set_FreeEquipItem(_Recvdpacket60.nItemID, _Recvdpacket60.nItemCount); 
             }
@@ -1448,7 +1449,7 @@ public class G5_NetMgr : NetManager
         case TALTETIA_GAME_PROTOCOL.PTCL_ANS_ADD_JUNGLE_COIN_UPDATE:
             ANS_ADD_JUNGLE_COIN_UPDATE _Recvdpacket61 = new ANS_ADD_JUNGLE_COIN_UPDATE(ref _ReceivedPacket);
 
-            if (_Recvdpacket61.AnsCode == (int)ANS_ADD_JUNGLE_COIN_UPDATE.eAnsCode.SUCCESS)
+            if (_Recvdpacket61.AnsCode == (int)ANS_ADD_JUNGLE_COIN_UPDATE.eAnsCode.SUCESS_ADD_JUNGLE_COIN)
             {
                 GlobalMyInfo.m_nCoin                    = (int)_Recvdpacket61.TotalJungleCoin;
                 GlobalMyInfo.m_nObtained_Offline_Coin   = 0;
@@ -1463,7 +1464,7 @@ public class G5_NetMgr : NetManager
         case TALTETIA_GAME_PROTOCOL.PTCL_ANS_ADD_JUNGLE_CASH_UPDATE:
             ANS_ADD_JUNGLE_CASH_UPDATE _Recvdpacket62 = new ANS_ADD_JUNGLE_CASH_UPDATE(ref _ReceivedPacket);
 
-            if (_Recvdpacket62.AnsCode == (int)ANS_ADD_JUNGLE_CASH_UPDATE.eAnsCode.SUCCESS ||
+            if (_Recvdpacket62.AnsCode == (int)ANS_ADD_JUNGLE_CASH_UPDATE.eAnsCode.SUCESS_ADD_JUNGLE_CASH ||
                 _Recvdpacket62.AnsCode == (int)ANS_ADD_JUNGLE_CASH_UPDATE.eAnsCode.ENOUGH_CHARGE_GIFT_LIMITED)
             {
                 GlobalMyInfo.m_nCash                    = (int)_Recvdpacket62.TotalJungleCash;
@@ -1479,7 +1480,7 @@ public class G5_NetMgr : NetManager
         case TALTETIA_GAME_PROTOCOL.PTCL_ANS_SET_UPDATE_LEVEL_INFO:
             ANS_SET_UPDATE_LEVEL_INFO _Recvdpacket63 = new ANS_SET_UPDATE_LEVEL_INFO(ref _ReceivedPacket);
             PacketUnLock(20052);
-            if (_Recvdpacket63.AnsCode == (int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.SUCCESS)
+            if (_Recvdpacket63.AnsCode == (int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_UPDATE)
             {
                 // A level-up is flagged only for a non-zero level type whose new level is higher
                 // than the current one.
@@ -1496,7 +1497,7 @@ public class G5_NetMgr : NetManager
                 GlobalMyInfo.Save("ANS_SET_UPDATE_LEVEL_INFO");
                 G5_OneLobby.inst.mMyInfo.Refresh();
             }
-            else if( _Recvdpacket63.AnsCode == (int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.LIMIT_OF_USE )
+            else if( _Recvdpacket63.AnsCode == (int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.YOU_HACK_USER )
                 GlobalPopup.Popup(70000176);
             break;
 
@@ -1540,7 +1541,7 @@ public class G5_NetMgr : NetManager
                 // Each level gained also adds 1 cash.
                 for( int n=GlobalMyInfo.nLevel; n<68; n++ )
                 {
-                    uint uExp = DataManager.GetExp_ByLevel(GlobalMyInfo.nLevel+1);
+                    int uExp = DataManager.GetExp_ByLevel(GlobalMyInfo.nLevel+1);
                     if( GlobalMyInfo.mExp >= uExp )
                     {
                         GlobalMyInfo.nLevel++;

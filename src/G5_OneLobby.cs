@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Kakera;
-using PacketType;
 
 //
 // Script Root Start. (Login-Game-Result)
@@ -1308,7 +1306,7 @@ public class G5_OneLobby : MonoBehaviour
 
 		switch (akKeepAliveEvent)
 		{
-		case eKeepAliveEvent.Kick_None:
+		case eKeepAliveEvent.None:
 			break;
 		default:
 			ST<Util>.inst().Log("KeepAliveEventor.popEvent() : " + akKeepAliveEvent + ",CurLobby : " + mCurLobby + ", Mode : " + GlobalMyInfo.m_CurrentMode);

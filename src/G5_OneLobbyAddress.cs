@@ -12,7 +12,7 @@ public class G5_OneLobbyAddress : G5_OneLobbyBase
 		m_RegionList = GameObject.Find("G5_address_ui_scrollList").GetComponent<UIScrollList>();
 		m_RegionList.ClearList(true);
 		
-		for ( int i = (int)enumAddressDepth.STATE ; i < (int)enumAddressDepth.MAX ; ++i )
+		for ( int i = (int)enumAddressDepth.STATE ; i < (int)enumAddressDepth.MAX_DEPTH ; ++i )
 		{
 			m_AddressBtn[i] = GameObject.Find("G5_address_ui_bt_date"+(i-1)).GetComponent<UIButton>();
 			m_AddressText[i] =  m_AddressBtn[i].transform.GetChild(0).GetComponent<SpriteText>();
@@ -26,7 +26,7 @@ public class G5_OneLobbyAddress : G5_OneLobbyBase
 		m_AddressCodes[(int)enumAddressDepth.NATION] = 1; // 대한민국
 		m_BtnChanged= true;	
 		
-		for ( int i = 0 ; i < (int)enumAddressDepth.MAX ; ++i ) m_fScrollValue[i] = 0.0f;
+		for ( int i = 0 ; i < (int)enumAddressDepth.MAX_DEPTH ; ++i ) m_fScrollValue[i] = 0.0f;
 	}
 	
 	~G5_OneLobbyAddress()
@@ -44,7 +44,7 @@ public class G5_OneLobbyAddress : G5_OneLobbyBase
 		RankManager.SetCurMaxDepth();
 		eScrollState = (enumAddressDepth)( RankManager.m_maxDepth - 1 );
 		
-		for ( enumAddressDepth eType = enumAddressDepth.STATE ; eType < enumAddressDepth.MAX ; ++eType )
+		for ( enumAddressDepth eType = enumAddressDepth.STATE ; eType < enumAddressDepth.MAX_DEPTH ; ++eType )
 		{
 			m_AddressCodes[(int)eType] = RankManager.GetLocalCode(eType);
 			
@@ -182,7 +182,7 @@ public class G5_OneLobbyAddress : G5_OneLobbyBase
 		m_AddressBtn[iNextBtn].controlIsEnabled = !toOk;
 
 
-		for ( int i = iNextBtn+1 ; i < (int)enumAddressDepth.MAX ; ++i )
+		for ( int i = iNextBtn+1 ; i < (int)enumAddressDepth.MAX_DEPTH ; ++i )
 		{
 			m_AddressText[i].Text = StringMgr.GetName( m_StringBtnCode[i] );
 			m_AddressBtn[i].controlIsEnabled = false;
@@ -192,11 +192,11 @@ public class G5_OneLobbyAddress : G5_OneLobbyBase
 	// object
 	UIButton m_btnCancel;
 	UIButton m_btnOk;
-	UIButton[] m_AddressBtn = new UIButton[(int)enumAddressDepth.MAX];
-	SpriteText[] m_AddressText = new SpriteText[(int)enumAddressDepth.MAX];
-	int[] m_AddressCodes = new int[(int)enumAddressDepth.MAX];
-	int[] m_StringBtnCode = new int[(int)enumAddressDepth.MAX];
-	float[] m_fScrollValue = new float[(int)enumAddressDepth.MAX];
+	UIButton[] m_AddressBtn = new UIButton[(int)enumAddressDepth.MAX_DEPTH];
+	SpriteText[] m_AddressText = new SpriteText[(int)enumAddressDepth.MAX_DEPTH];
+	int[] m_AddressCodes = new int[(int)enumAddressDepth.MAX_DEPTH];
+	int[] m_StringBtnCode = new int[(int)enumAddressDepth.MAX_DEPTH];
+	float[] m_fScrollValue = new float[(int)enumAddressDepth.MAX_DEPTH];
 	
 	UIScrollList m_RegionList;
 	enumAddressDepth eScrollState;

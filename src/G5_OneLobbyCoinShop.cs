@@ -124,7 +124,7 @@ public class G5_OneLobbyCoinShop : G5_OneLobbyBase
 
 		Close_n_SetState_None();
 
-		if (ansPacket.AnsCode == (int)ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM.eAnsCode.OK )
+		if (ansPacket.AnsCode == (int)ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM.eAnsCode.BUY_JUNGLE_COIN_GIFTCARD_SUCCESS )
 		{
 
 			mBonusCoin = (int)ansPacket.BonusCoin;
@@ -165,7 +165,7 @@ public class G5_OneLobbyCoinShop : G5_OneLobbyBase
 		
 		Close_n_SetState_None();
 		
-		if (ansPacket.AnsCode == (int)ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM.eAnsCode.OK )
+		if (ansPacket.AnsCode == (int)ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM.eAnsCode.BUY_JUNGLE_CASH_GIFTCARD_SUCCESS )
 		{
 			mState = State.Congra;
 			mBonusCoin = (int)ansPacket.BonusCoin;

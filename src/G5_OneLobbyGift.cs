@@ -89,7 +89,7 @@ public class G5_OneLobbyGift : G5_OneLobbyBase
             case 20109:
                 ANS_USE_GIFT ans = new ANS_USE_GIFT(ref _ReceivedPacket);
                 ST<G5_NetMgr>.inst().PacketUnLock(20108);
-                if (ans.AnsCode != (int)eJoyResultCode.SUCC)
+                if (ans.AnsCode != (int)ANS_USE_GIFT.eAnsCode.USE_GIFT_SUCCESS)
                 {
                     // 선물 사용 실패
                     GlobalPopup.Popup(70000172);

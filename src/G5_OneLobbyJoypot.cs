@@ -523,7 +523,7 @@ public class G5_OneLobbyJoypot : G5_OneLobbyBase
             joyCode = myjoy.mCode;
             repRep.JoypotCode = (uint)myjoy.mCode;
             repRep.PotCode = (uint)mypot.mData.mCode;
-            if (JoyDataMgr.Kind.SEED == myjoy.GetJoyType())
+            if (IMyJoy.Type.Seed == myjoy.GetJoyType())
             {
                 repRep.Representative_Type = 0;
                 MySeed tseed = (MySeed)myjoy;
@@ -672,9 +672,9 @@ public class G5_OneLobbyJoypot : G5_OneLobbyBase
                     MyJoyLine curLine = JoySys.GetCurLine();
                     DelAllAlarm(JoySys.mCurLine, -1);
                     curLine.SetCurCharSlot(-1);
-                    MySeed seed = curLine.BuySeed(60000000 + JoySys.mCurLine);
+                    MySeed newSeed = curLine.BuySeed(60000000 + JoySys.mCurLine);
                     mCurJoyDlg.Refresh();
-                    seed.SendStatePacket();
+                    newSeed.SendStatePacket();
                     mLineDlg.RefreshCurLine();
                     ST<G5_NetMgr>.inst().SendREQ_JUNGLE_COIN_INFO();
                     ST<G5_NetMgr>.inst().SendREQ_JUNGLE_CASH_INFO();

@@ -73,7 +73,7 @@ public class G5_OneLobbyMain : G5_OneLobbyBase
 
         m_btn_Nonstop = GameObject.Find("G5_main_ui_bt_dun");
 
-        m_Enable_Nonstop = GlobalMyInfo.isHaveEmblem((int)MyEmblem.eEmblemType.Unlimited);
+        m_Enable_Nonstop = GlobalMyInfo.isHaveEmblem((int)Constants.EmblemCode_Nonstop);
 
         // 무한던전
         if (m_Enable_Nonstop == true)
@@ -87,7 +87,7 @@ public class G5_OneLobbyMain : G5_OneLobbyBase
 
         m_btn_Multi = GameObject.Find("G5_main_ui_bt_multi").GetComponent<UIButton>();
 
-        m_Enable_Multi = GlobalMyInfo.isHaveEmblem((int)MyEmblem.eEmblemType.Invite_Friend);
+        m_Enable_Multi = GlobalMyInfo.isHaveEmblem((int)Constants.EmblemCode_Multi);
 
         // 멀티플레이
         if (m_Enable_Multi == true)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NetData;
 
 
 
@@ -245,7 +244,7 @@ public class G5_OneLobbyMultiLobby : G5_OneLobbyBase
         G5_ItemShop.Release(true);
 
         // Any result but success shows a popup and reconnects.
-        if (_Received.AnsCode == (short)ANS_MAKE_FRIEND_ROOM.eAnsCode.SUCCESS_MAKE_ROOM)
+        if (_Received.AnsCode == (short)ANS_MAKE_FRIEND_ROOM.eAnsCode.MAKE_FRIEND_ROOM_SUCCESS)
         {
             GlobalMyInfo.m_Invite.Host_Name = GlobalMyInfo.m_NickName;
             G5_OneLobby.inst.SetCurScene(G5_OneLobby.E_LOBBY_TYPE.MULTI_FRIEND);

@@ -293,7 +293,7 @@ protected void ShowReady_CancelButton(bool _Show)
             {
                 G5_ItemShop.eInspectResult e = G5_ItemShop.Inspect_EnoughCoin_All();
 
-                if (e != G5_ItemShop.eInspectResult.OK)
+                if (e != G5_ItemShop.eInspectResult.Success)
                 {
                     G5_ItemShop.ClearWishList();
                     G5_ItemShop.m_WishList.Refresh();
@@ -422,7 +422,7 @@ protected void ShowReady_CancelButton(bool _Show)
 
         switch ((ANS_START_GAME.eAnsCode)packet.AnsCode)
         {
-            case ANS_START_GAME.eAnsCode.Player_Start_gameroom:
+            case ANS_START_GAME.eAnsCode.SUCCESS:
                 {
                     bool bMe = false;
 
@@ -431,7 +431,7 @@ protected void ShowReady_CancelButton(bool _Show)
 
                     // START_TYPE means the sender turned ready on; any other start type is handled
                     // as a cancel, for both this player and the enemy.
-                    if (packet.Start_Type == (byte)ANS_START_GAME.eStart_Type.START_TYPE)
+                    if (packet.Start_Type == (byte)ANS_START_GAME.eStartType.START_TYPE)
                     {
                         if (bMe)
                             ReadyOn(true);
@@ -454,7 +454,7 @@ protected void ShowReady_CancelButton(bool _Show)
 
                     // WAIT_TYPE means the room has moved into the start wait. From here on a
                     // leaving enemy is reported with a popup and the local controls are reset.
-                    if (packet.Room_Type == (byte)ANS_START_GAME.eRoom_Type.WAIT_TYPE)
+                    if (packet.Room_Type == (byte)ANS_START_GAME.eRoomType.ROOM_START)
                     {
                         ShowReady_Button(false);
                         ShowReady_CancelButton(true);
@@ -553,7 +553,7 @@ protected void ShowReady_CancelButton(bool _Show)
                 this.ShowContinueCount(1, string.Format(StringMgr.GetDesc(70000103), m_pEnemy.User.Current_Straight_win));
                 this.ShowOtherUserLevel(true);
 
-                if (_GameRoomUser.StartState == (byte)GAMEROOMUSER.eStartState.START )
+                if (_GameRoomUser.StartState == (byte)GAMEROOMUSER.eStartState.START_STATE )
                     ShowReady_Mark_Enemy(true);
                 else
                     ShowReady_Mark_Enemy(false);
@@ -612,7 +612,7 @@ protected void ShowReady_CancelButton(bool _Show)
 
         switch ((ANS_INSERT_GAMEROOM.eAnsCode)packet.AnsCode)
         {
-            case ANS_INSERT_GAMEROOM.eAnsCode.Can_Insert_Room:
+            case ANS_INSERT_GAMEROOM.eAnsCode.SUCCESS_INSERT_GAMEROOM:
                 {
                     ST<G5_NetMgr>.inst().SendREQ_GAMEROOMUSER_LIST();
                 }

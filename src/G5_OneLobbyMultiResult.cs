@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using BingoInfo;
-using BingoCommon;
 
 /// <summary>
 /// Result screen after a head-to-head match. Slot 0 of every two-element array is the local player

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BingoInfo;
 
 public class G5_OneLobbyOption : G5_OneLobbyBase 
 {

@@ -476,7 +476,7 @@ public class G5_OneLobbyResult : G5_OneLobbyBase
 
         if (ST<G5_NetMgr>.inst().IsConnectGameServer() && GlobalMyInfo.nLevel >= ST<G5_Global>.inst().m_LimitLevelForEquip)
         {
-            G5_ItemShop.Init("G5_adv_clear_1", G5_OneLobby.inst.Replay_Adventure);
+            G5_ItemShop.Init("G5_adv_clear_1", G5_OneLobby.inst.Replay_Adventure, 8.5f, false);
         }
 
         if (!G5_ItemShop.m_Opened)

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Messenger;
 
 /// <summary>
 /// Stage selection: stages up to the last one unlocked by emblem are open, later ones locked,

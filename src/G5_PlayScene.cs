@@ -371,7 +371,7 @@ public class G5_PlayScene
         // 멀티에서는 모든 매칭 완전 종료 시점에 게임 시작 UI 날림.
         switch ((ANS_LOADING_END.eAnsCode)packet.AnsCode)
         {
-            case ANS_LOADING_END.eAnsCode.ANSCODE_GEME_START:              
+            case ANS_LOADING_END.eAnsCode.SUCCESS:              
                 ST<G5_NetMgr>.inst().SendREQ_USE_ITEM();       // 첫시작시 사용아이템 정보 요청
                 GameStateMgr.SetState(GameStateMgr.eState.Ready);
                 // 레디효과(동전)

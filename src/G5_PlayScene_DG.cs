@@ -90,7 +90,7 @@ public class G5_PlayScene_DG : G5_PlayScene
 		G5_GameUI.Initialize(  40500000u
 									, data.Mix_Count
 									, data.Hint_Count
-									, (uint)m_pBellMgr.M_MaxBellGage 
+									, m_pBellMgr.M_MaxBellGage 
 									, data.NoMove_DelayTime
 								);
 
@@ -140,7 +140,7 @@ public class G5_PlayScene_DG : G5_PlayScene
 
 		if(block_State == enum_G5_Explosion_Code.eG5_Explosion_Success)
 		{
-			Command command = new Command_BlocksSerialExplosioning();
+			ICommand command = new Command_BlocksSerialExplosioning();
 			m_pCommandList.pushClass( command );
 
 			command = new Command_BlocksDragDownAndRegening( ref m_pCommandList, false);

@@ -533,7 +533,7 @@ public class Command_BlocksMoving : ICommand
                 BM.M_CurrentBellGauge = 0;
                 if (BM.IsFullItem() == false)
                 {
-                    BM.PushItem((uint)40500000);
+                    BM.PushItem(40500000);
                     G5_GameUI.PushItem();
 
                     //  풀 게이지 시, 폭탄 사용 가이드에 해당하는 게이지를 넣어놓는다.

@@ -26,7 +26,7 @@ public class JoyNetMgr {
         {
         case 20059:
             ANS_JOYPOT_INFO JoypotInfo = new ANS_JOYPOT_INFO( ref _ReceivedPacket );
-            if( JoypotInfo.AnsCode == (byte)ANS_JOYPOT_INFO.Ret.SUCCESS) {
+            if( JoypotInfo.AnsCode == (byte)ANS_JOYPOT_INFO.eAnsCode.INQUIRY_SUCCESS) {
                 // The server sends 9 lines per page, so page p fills lines p*9 to p*9+8.
                 int nMaxLine = 9;
                 for( int lineIndex = 0; lineIndex < nMaxLine; ++lineIndex ) {
@@ -69,7 +69,7 @@ public class JoyNetMgr {
                 }
             }
 
-            if( JoypotInfo.AnsCode == (byte)ANS_JOYPOT_INFO.Ret.SUCCESS ){
+            if( JoypotInfo.AnsCode == (byte)ANS_JOYPOT_INFO.eAnsCode.INQUIRY_SUCCESS ){
                 // Pages are requested one after another; after the last page the featured entry,
                 // server time and care end date are queued in that order.
                 int maxPage = DataManager.GetSeedDataCount() / 9;
@@ -84,7 +84,7 @@ public class JoyNetMgr {
                     ST<G5_NetMgr>.inst().add_SendPacketQ( new CallBackFunc( SendREQ_USER_JOYPOT_CARE_END_DATE_INFO ));
                 }
             }
-            else if( JoypotInfo.AnsCode == (byte)ANS_JOYPOT_INFO.Ret.NEED_RESTART ){
+            else if( JoypotInfo.AnsCode == (byte)ANS_JOYPOT_INFO.eAnsCode.INQUIRY_NOT_LOAD ){
                 // NEED_RESTART asks for the same page again, with no retry limit.
                 SendREQ_JOYPOT_INFO(JoypotInfo.Page);
             }
@@ -141,7 +141,7 @@ public class JoyNetMgr {
                         req.JoypotCode = (uint)joy.mCode;
                         req.PotCode = (uint)joyLine.GetPot().mData.mCode;
                         // 시드
-                        if( joy.GetJoyType() == IMyJoy.eTYPE.SEED ){
+                        if( joy.GetJoyType() == IMyJoy.Type.Seed ){
                             req.Representative_Type = 0;
                             MySeed seed = (MySeed)joy;
                             req.SeedLevel = (uint)seed.mLevel;
@@ -220,7 +220,7 @@ public class JoyNetMgr {
 
             ST<G5_NetMgr>.inst().PacketUnLock( Packet.REQ_UPDATE_JOYPOT_STATE );
 
-            if( joyState.AnsCode == (byte)ANS_UPDATE_JOYPOT_STATE.Ret.SUCCESS ){
+            if( joyState.AnsCode == (byte)ANS_UPDATE_JOYPOT_STATE.Ret.JOYPOT_STATE_UPDATE_SUCCESS ){
                 // 주인없는 씨드를 만들 수 있다. 보내진 씨드코드가 실제로 존재하는지 확인 해야함.
                 MySeed joySeed = JoySys.GetSeed(joyState.JoyPotSeedCode);
                 // The coin balance is only updated when the seed exists locally and the server
@@ -229,7 +229,7 @@ public class JoyNetMgr {
                     GlobalMyInfo.m_nCoin = (int)joyState.Coin;
                     joySeed.CareComplete();
                 }
-            }else if( joyState.AnsCode == (byte)ANS_UPDATE_JOYPOT_STATE.Ret.NOENOUGH_GOLD) { 
+            }else if( joyState.AnsCode == (byte)ANS_UPDATE_JOYPOT_STATE.Ret.JOYPOT_STATE_UPDATE_SHORTAGE_MONEY) { 
                 GlobalPopup.Popup( 70000229 );
             }else{                
             }

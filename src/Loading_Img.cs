@@ -57,6 +57,14 @@ public static class Loading_Img
         ,Connecting
     };
 
+    /// <summary>
+    /// Caller ids for OffAll, which only logs them.
+    /// </summary>
+    public static class G5_eLock
+    {
+        public const byte SERVER_TIME_WAIT = 68;
+    }
+
     static GameObject m_pLoading = null;
 
     static bool m_bShow = false;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using protocol;
 using UnityEngine;
-using Common.Packet;
 
 
 

@@ -481,7 +481,7 @@ public class PotItemDlg
 
         IMyJoy _Joy																				= JoySys.GetCurLineJoy();
         
-        if( _JoyItemData.mType == Item_type.Wear )
+        if( _JoyItemData.mType == JoyItemData.Type.MaxLevel )
         {
             // Wear items fit only a seed below level 4.
             if( _Joy.GetJoyType() != IMyJoy.Type.Seed || ((MySeed)_Joy).mLevel >= 4 )

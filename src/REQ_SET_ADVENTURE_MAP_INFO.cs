@@ -1,3 +1,5 @@
+using Messenger;
+
 /// <summary>
 /// Sends the stage index, then a code and a rank for every base map, then a count byte.
 /// </summary>

@@ -95,7 +95,7 @@ public static class RankManager    // New Ranking System
         // the top-level view shows a rank label.
         if (m_eButtonType == enumRankRange.FRIEND || m_eDetailDepth != enumAddressDepth.MAX_DEPTH)
         {
-            if (m_eRankMode == enumRankMode.STRAIGHT_WIN_RANK)
+            if (m_eRankMode == enumRankMode.MULTI_RANK)
             {
                 _ID = 70000137;     // n연승
             }
@@ -412,7 +412,7 @@ public static class RankManager    // New Ranking System
             // out-of-rank -1.
             Refresh_MyUI(_Rank + 1);
         }
-        else if (m_eRankMode == enumRankMode.STRAIGHT_WIN_RANK)
+        else if (m_eRankMode == enumRankMode.MULTI_RANK)
         {
             int _Rank = RankMgr_Friends.GetMyRank_byStraightWin();
             Refresh_MyUI(_Rank + 1);
@@ -431,7 +431,7 @@ public static class RankManager    // New Ranking System
             {
                 _NewUser = RankMgr_Friends.GetRank_byMaxMeter(_Rank);
             }
-            else if (m_eRankMode == enumRankMode.STRAIGHT_WIN_RANK)
+            else if (m_eRankMode == enumRankMode.MULTI_RANK)
             {
                 _NewUser = RankMgr_Friends.GetRank_byStraightWin(_Rank);
             }
@@ -491,7 +491,7 @@ public static class RankManager    // New Ranking System
             return;
 
         // Chooses the description string for streak mode versus distance mode.
-        int _ID = (m_eRankMode == enumRankMode.STRAIGHT_WIN_RANK) ? 70000158 : 70000159;
+        int _ID = (m_eRankMode == enumRankMode.MULTI_RANK) ? 70000158 : 70000159;
         _MyRank.Text = string.Format(StringMgr.GetDesc(_ID), m_MyRank.m_nScore.ToString());
     }
 
@@ -511,7 +511,7 @@ public static class RankManager    // New Ranking System
             return;
 
         // 승승파인 경우
-        if (m_eRankMode == enumRankMode.STRAIGHT_WIN_RANK)
+        if (m_eRankMode == enumRankMode.MULTI_RANK)
         {
             // A zero record shows out-of-rank, whatever rank was passed in.
             if (GlobalMyInfo.m_Straight_Win_Count_Max == 0)

@@ -25,6 +25,14 @@ public class Util : MonoBehaviour
     //-------------------------변수선언 끝!--------------------
     public static bool IsDebugStatic = false;
 
+    /// <summary>
+    /// The same shared instance as ST<Util>.inst(), for the network code that calls it this way.
+    /// </summary>
+    public static Util inst()
+    {
+        return ST<Util>.inst();
+    }
+
     //---------------------------------Func : SetUtil
     public void SetUtil(ref Util _pUtil)
     {

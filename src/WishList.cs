@@ -1,5 +1,3 @@
-using GlobalDefine;
-
 /// <summary>
 /// Holds up to three picked shop items and shows their summed coin and cash cost next to the
 /// player's own balance.

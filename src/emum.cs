@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 
-using G5_SelectBoard;
-using G5_OneLobby;
-
 //===============================================================================
 public enum eDefine
 {
@@ -15,6 +12,15 @@ public enum eDefine
 };
 //-------------------------------------------------------------------------------
 public delegate void SetCurSceneAfterLoading(G5_OneLobby.E_LOBBY_TYPE eScene);
+public delegate void CallBackFunc();
+public delegate void CallBack_After_Receive1(int n1);
+public delegate void CallBack_After_Receive2(int n1, int n2);
+public delegate void CallBack_After_Receive3(int n1, int n2, int n3);
+public delegate void CallBack_After_Receive_str(string str);
+public delegate void CallBack_After_AnsUseItem();
+public delegate void CallBackAfterLoading(int nValue);
+public delegate void CallBackAfterLoading2();
+public delegate void Fb_CallBackFunc(long memberNo, string name);
 //===============================================================================
 public enum enum_LackJoyLevel
 {
@@ -154,6 +160,43 @@ public enum eKeepAliveEvent
     Kick_ResumeOverGap,
     Kick_MultiReConnect,
     Kick_MaxDelay,
+};
+//===============================================================================
+/// <summary>
+/// Item-shop item codes, 40000014 to 40000019 in the order of the shop's itemShop_ buttons.
+/// </summary>
+public enum E_GameItem
+{
+    eGameItem_Add_Bell_Time = Constants.EquipItem_Start_Code,
+    eGameItem_Elixir_A,
+    eGameItem_Elixir_B,
+    eGameItem_Elixir_C,
+    eGameItem_Vitamin_A,
+    eGameItem_Vitamin_B,
+};
+//===============================================================================
+/// <summary>
+/// Frames of the item shop's price icon, in the same order as the coin and cash frames elsewhere.
+/// </summary>
+public enum E_CoinOrCash
+{
+    e_Coin = 0,
+    e_Cash,
+    e_Coupon,
+};
+//===============================================================================
+public enum E_GUI_MESSAGE
+{
+    E_GUI_MESSAGE_BUTTON_CLICK,
+};
+//===============================================================================
+/// <summary>
+/// String-table ids; each value is the id itself.
+/// </summary>
+public enum StringTable
+{
+    _70000044 = 70000044,
+    _70000105 = 70000105,
 };
 //===============================================================================
 public enum eMoney
