@@ -9,7 +9,7 @@ public class WebLoader
     public WWW mWeb = null;
 
     /// <summary>
-    /// Drops any download still running and starts one for strUrl.
+    /// Drops any earlier download and starts one for strUrl.
     /// </summary>
     public void SetImagePath(string strUrl)
     {
@@ -31,8 +31,6 @@ public class WebLoader
 
     public void Dispose()
     {
-        if (mWeb != null)
-            mWeb.Dispose();
         mWeb = null;
     }
 }

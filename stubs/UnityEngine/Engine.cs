@@ -404,6 +404,7 @@ namespace UnityEngine
         public bool isDone { get { return m_isDone; } }
         public string error { get { return m_isDone ? m_error : null; } }
         public string text { get { return m_isDone && m_text != null ? m_text : ""; } }
+        public Texture2D texture { get { return m_isDone && m_bytes != null ? new Texture2D(1, 1) : null; } }
     }
 
     public sealed class iPhoneSettings
