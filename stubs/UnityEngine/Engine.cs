@@ -153,7 +153,8 @@ namespace UnityEngine
         // <Resources folder>/<path>.<any extension>, case-insensitively, as a TextAsset. A missing asset is
         // answered as the game's call sites read it: null for the data folders (attribute/, MapFile/), a
         // blank texture for the textures (the OnGUI controls' "UI_Data/..." images, sound/facebookNoPhoto),
-        // and a blank prefab for everything else.
+        // and a blank prefab for everything else; the block, board and layer prefabs (block_prefeb/)
+        // carry a collider, so that a touch finds them.
         public static Object Load(string path)
         {
             Object found;
@@ -171,7 +172,11 @@ namespace UnityEngine
             else if (lower == "sound/facebooknophoto" || (lower.StartsWith("ui_data/") && !lower.StartsWith("ui_data/prefab/")))
                 found = new Texture2D(1, 1);
             else
-                found = GameObject.Prefab(path.Substring(path.LastIndexOf('/') + 1));
+            {
+                GameObject prefab = GameObject.Prefab(path.Substring(path.LastIndexOf('/') + 1));
+                if (lower.StartsWith("block_prefeb/")) prefab.AddComponent(typeof(Collider));
+                found = prefab;
+            }
             found.name = Path.GetFileName(path);
             loaded[path] = found;
             return found;

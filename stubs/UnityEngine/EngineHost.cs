@@ -22,6 +22,7 @@ namespace UnityEngine
         }
 
         static readonly List<Pending> pending = new List<Pending>();
+        static readonly List<Object> destroyLater = new List<Object>();
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static double lastFrame;
         static bool quit;
@@ -43,13 +44,14 @@ namespace UnityEngine
         public static void LoadScene(string name)
         {
             foreach (GameObject go in GameObject.Live())
-                if (go && go.transform.parent == null && !go.keepOnLoad) Object.Destroy(go);
+                if (go && go.transform.parent == null && !go.keepOnLoad) Object.DestroyImmediate(go);
             if (SceneBuilder != null) SceneBuilder(name);
         }
 
         // One frame: time advances by the real time since the last frame (scaled by Time.timeScale);
         // Start runs once, then Update, due Invokes, LateUpdate and OnGUI on the scripts of active
-        // objects; a level asked for loads at the end; the input of this frame then ends.
+        // objects; at the end the objects given to Destroy go, a level asked for loads, and the input
+        // of this frame ends.
         public static void Frame()
         {
             double now = clock.Elapsed.TotalSeconds;
@@ -63,6 +65,10 @@ namespace UnityEngine
             RunDue();
             Send("LateUpdate", true);
             Send("OnGUI", true);
+
+            Object[] doomed;
+            lock (destroyLater) { doomed = destroyLater.ToArray(); destroyLater.Clear(); }
+            foreach (Object o in doomed) Object.DestroyImmediate(o);
 
             string level = Application.pendingLevel;
             Application.pendingLevel = null;
@@ -116,6 +122,8 @@ namespace UnityEngine
 
         // Seeds UnityEngine.Random, for a repeatable run.
         public static void SeedRandom(int seed) { Random.generator = new System.Random(seed); }
+
+        internal static void DestroyLater(Object obj) { lock (destroyLater) destroyLater.Add(obj); }
 
         internal static void Schedule(MonoBehaviour target, string method, float delay, params object[] args)
         {

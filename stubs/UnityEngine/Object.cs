@@ -13,7 +13,12 @@ namespace UnityEngine
         internal bool keepOnLoad;
         string m_name = "";
 
-        public string name { get { return m_name; } set { m_name = value; } }
+        // A component's name is its object's.
+        public string name
+        {
+            get { Component c = this as Component; return c != null && c.m_gameObject != null ? c.m_gameObject.name : m_name; }
+            set { Component c = this as Component; if (c != null && c.m_gameObject != null) c.m_gameObject.name = value; else m_name = value; }
+        }
 
         static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
@@ -53,7 +58,10 @@ namespace UnityEngine
             return comp != null ? (Object)map[comp] : copy;
         }
 
-        public static void Destroy(Object obj)
+        // Destroyed at the end of the frame, as Unity does.
+        public static void Destroy(Object obj) { EngineHost.DestroyLater(obj); }
+
+        public static void DestroyImmediate(Object obj)
         {
             if (Dead(obj)) return;
             GameObject go = obj as GameObject;
@@ -61,8 +69,6 @@ namespace UnityEngine
             else if (obj is Component) ((Component)obj).Remove();
             else obj.destroyed = true;
         }
-
-        public static void DestroyImmediate(Object obj) { Destroy(obj); }
 
         public static void DestroyObject(Object obj) { Destroy(obj); }
 
@@ -78,7 +84,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> live = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
-        internal bool placeholder;
+        internal bool placeholder, asset;
         bool m_active = true;
         Transform m_transform;
 
@@ -94,7 +100,12 @@ namespace UnityEngine
         }
 
         // A blank prefab standing for a missing asset: not in the scene, so neither found nor updated.
-        internal static GameObject Prefab(string prefabName) { return new GameObject(prefabName, true, false); }
+        internal static GameObject Prefab(string prefabName)
+        {
+            GameObject prefab = new GameObject(prefabName, true, false);
+            prefab.asset = true;
+            return prefab;
+        }
 
         internal static GameObject[] Live() { lock (live) return live.ToArray(); }
 
@@ -118,7 +129,8 @@ namespace UnityEngine
         }
 
         // The live, active object of that name; null where it is inactive; where no object of that
-        // name exists, a placeholder standing for the missing scene's object.
+        // name exists, a placeholder standing for the missing scene's object (but none for Unity's
+        // default name, which only objects made with new GameObject() bear).
         public static GameObject Find(string name)
         {
             if (name == null) return null;
@@ -132,7 +144,7 @@ namespace UnityEngine
                     inactive = true;
                 }
             }
-            return inactive ? null : new GameObject(name, true, true);
+            return inactive || name == "New Game Object" ? null : new GameObject(name, true, true);
         }
 
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
@@ -191,7 +203,7 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
-            if (m_active) c.Awaken();
+            if (m_active && !asset) c.Awaken();
             return c;
         }
 
@@ -203,7 +215,7 @@ namespace UnityEngine
 
         internal void Awaken()
         {
-            if (!m_active) return;
+            if (!m_active || asset) return;
             foreach (Component c in components.ToArray()) c.Awaken();
             foreach (Transform child in transform.children.ToArray()) child.gameObject.Awaken();
         }
@@ -238,17 +250,26 @@ namespace UnityEngine
             return copy;
         }
 
-        // Field values are copied; references to objects inside the copied tree point at their copies.
+        // Field values are copied (arrays as new arrays); references to objects inside the copied tree
+        // point at their copies.
         static void CopyFields(Component from, Component to, Dictionary<object, object> map)
         {
             for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    object v = f.GetValue(from);
-                    object mapped;
-                    if (v != null && map.TryGetValue(v, out mapped)) v = mapped;
-                    f.SetValue(to, v);
-                }
+                    f.SetValue(to, Mapped(f.GetValue(from), map));
+        }
+
+        static object Mapped(object v, Dictionary<object, object> map)
+        {
+            object mapped;
+            if (v == null) return null;
+            if (map.TryGetValue(v, out mapped)) return mapped;
+            Array a = v as Array;
+            if (a == null) return v;
+            Array copy = (Array)a.Clone();
+            if (a.Rank == 1 && !a.GetType().GetElementType().IsValueType)
+                for (int i = 0; i < a.Length; i++) copy.SetValue(Mapped(a.GetValue(i), map), i);
+            return copy;
         }
     }
 
