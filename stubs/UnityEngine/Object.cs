@@ -107,6 +107,14 @@ namespace UnityEngine
             return prefab;
         }
 
+        internal void AddPlaceholderChild()
+        {
+            GameObject child = new GameObject("", true, !asset);
+            child.asset = asset;
+            child.m_active = m_active;
+            child.transform.CopyLocal(new Transform(), transform);
+        }
+
         internal static GameObject[] Live() { lock (live) return live.ToArray(); }
 
         public Transform transform { get { return m_transform; } }

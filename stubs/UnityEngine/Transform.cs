@@ -73,7 +73,13 @@ namespace UnityEngine
 
         public int GetChildCount() { return children.Count; }
 
-        public Transform GetChild(int index) { return children[index]; }
+        // A placeholder stands for an object of the missing scene or prefab: the children asked for are
+        // there, as blank placeholders.
+        public Transform GetChild(int index)
+        {
+            while (index >= children.Count && gameObject != null && gameObject.placeholder) gameObject.AddPlaceholderChild();
+            return children[index];
+        }
 
         // Moves along the object's own axes.
         public void Translate(Vector3 translation) { position = position + Quaternion.Rotate(rotation, translation); }
