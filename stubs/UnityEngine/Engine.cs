@@ -357,25 +357,27 @@ namespace UnityEngine
         public AnimationClip clip { get { return m_clip; } }
     }
 
-    // Legacy animation: remembers what plays; with no clips, nothing is left playing after the call.
+    // Legacy animation with no clips (no art exists): a blank default clip, and nothing stays playing.
     public sealed class Animation : Component, IEnumerable
     {
         internal readonly List<AnimationState> states = new List<AnimationState>();
-        string playing;
+        AnimationClip m_clip = new AnimationClip();
 
-        public AnimationClip clip { get; set; }
-        public bool Play() { return Play(clip == null ? null : clip.name); }
-        public bool Play(string animation) { playing = animation; return animation != null; }
-        public void CrossFade(string animation) { playing = animation; }
+        public AnimationClip clip { get { return m_clip; } set { m_clip = value; } }
+        public bool Play() { return false; }
+        public bool Play(string animation) { return false; }
+        public void CrossFade(string animation) { }
         public void Rewind() { }
-        public void Stop() { playing = null; }
+        public void Stop() { }
         public bool IsPlaying(string name) { return false; }
         public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
     }
 
     public sealed class GUIText : Component
     {
-        public string text { get; set; }
+        string m_text = "";
+
+        public string text { get { return m_text; } set { m_text = value; } }
     }
 
     // Reads file:// addresses from disk and http(s) addresses on a background thread; an address that
