@@ -153,7 +153,8 @@ namespace UnityEngine
         // <Resources folder>/<path>.<any extension>, case-insensitively, as a TextAsset. A missing asset is
         // answered as the game's call sites read it: null for the data folders (attribute/, MapFile/), a
         // blank texture for the textures (the OnGUI controls' "UI_Data/..." images, sound/facebookNoPhoto),
-        // and a blank prefab for everything else.
+        // and a blank prefab for everything else; the block, board and layer prefabs (block_prefeb/)
+        // carry a collider, so that a touch finds them.
         public static Object Load(string path)
         {
             Object found;
@@ -171,7 +172,11 @@ namespace UnityEngine
             else if (lower == "sound/facebooknophoto" || (lower.StartsWith("ui_data/") && !lower.StartsWith("ui_data/prefab/")))
                 found = new Texture2D(1, 1);
             else
-                found = GameObject.Prefab(path.Substring(path.LastIndexOf('/') + 1));
+            {
+                GameObject prefab = GameObject.Prefab(path.Substring(path.LastIndexOf('/') + 1));
+                if (lower.StartsWith("block_prefeb/")) prefab.AddComponent(typeof(Collider));
+                found = prefab;
+            }
             found.name = Path.GetFileName(path);
             loaded[path] = found;
             return found;
@@ -352,25 +357,27 @@ namespace UnityEngine
         public AnimationClip clip { get { return m_clip; } }
     }
 
-    // Legacy animation: remembers what plays; with no clips, nothing is left playing after the call.
+    // Legacy animation with no clips (no art exists): a blank default clip, and nothing stays playing.
     public sealed class Animation : Component, IEnumerable
     {
         internal readonly List<AnimationState> states = new List<AnimationState>();
-        string playing;
+        AnimationClip m_clip = new AnimationClip();
 
-        public AnimationClip clip { get; set; }
-        public bool Play() { return Play(clip == null ? null : clip.name); }
-        public bool Play(string animation) { playing = animation; return animation != null; }
-        public void CrossFade(string animation) { playing = animation; }
+        public AnimationClip clip { get { return m_clip; } set { m_clip = value; } }
+        public bool Play() { return false; }
+        public bool Play(string animation) { return false; }
+        public void CrossFade(string animation) { }
         public void Rewind() { }
-        public void Stop() { playing = null; }
+        public void Stop() { }
         public bool IsPlaying(string name) { return false; }
         public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
     }
 
     public sealed class GUIText : Component
     {
-        public string text { get; set; }
+        string m_text = "";
+
+        public string text { get { return m_text; } set { m_text = value; } }
     }
 
     // Reads file:// addresses from disk and http(s) addresses on a background thread; an address that
