@@ -1345,6 +1345,7 @@ public class G5_OneLobby : MonoBehaviour
 		//---------------------------------------
 		ST<G5_NetMgr>.inst().CheckWaitingTime_ReserveReConnect();
 
+		update_CancelKeyProcess();
 		__DebugTest();
 	}
 	 // 로긴큐에서 끊김이 처리되고 메시지도 처리되기 때문에 이 부분은 큐에서 처리하게 해야한다.

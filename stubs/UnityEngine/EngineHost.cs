@@ -120,6 +120,12 @@ namespace UnityEngine
         // The text the next GUI.TextField returns.
         public static void TypeText(string text) { GUI.typedText = text; }
 
+        // The host's view of the screen: the scene's live objects, whether one is shown (active, and so
+        // are its parents), and the components it holds (none added).
+        public static GameObject[] Objects() { return GameObject.Live(); }
+        public static bool Shown(GameObject go) { return go.Shown; }
+        public static Component[] Components(GameObject go) { return go.components.ToArray(); }
+
         // Seeds UnityEngine.Random, for a repeatable run.
         public static void SeedRandom(int seed) { Random.generator = new System.Random(seed); }
 

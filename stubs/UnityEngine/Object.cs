@@ -52,6 +52,8 @@ namespace UnityEngine
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject copy = go.CloneTree(null, map);
             copy.name = go.name + "(Clone)";
+            copy.dialog = go.dialog;
+            copy.opened = ++GameObject.openings;
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             copy.Awaken();
@@ -84,7 +86,9 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> live = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
-        internal bool placeholder, asset;
+        internal bool placeholder, asset, dialog;
+        internal int opened;
+        internal static int openings;
         bool m_active = true;
         Transform m_transform;
 
@@ -107,15 +111,52 @@ namespace UnityEngine
             return prefab;
         }
 
-        internal void AddPlaceholderChild()
+        internal void AddPlaceholderChild() { AddPlaceholderChild(""); }
+
+        internal void AddPlaceholderChild(string childName)
         {
-            GameObject child = new GameObject("", true, !asset);
+            GameObject child = new GameObject(childName, true, !asset);
             child.asset = asset;
             child.m_active = m_active;
             child.transform.CopyLocal(new Transform(), transform);
         }
 
         internal static GameObject[] Live() { lock (live) return live.ToArray(); }
+
+        // A dialog prefab's buttons: a blank child for each handler of the scene's scripts that is
+        // named after the dialog (the game names a button's handler like the button), unless an
+        // object of that name is already in the scene.
+        internal void AddButtons()
+        {
+            List<string> names = new List<string>();
+            foreach (GameObject go in Live())
+                if (go.m_active)
+                    foreach (Component c in go.components)
+                        if (c is MonoBehaviour)
+                            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                                if (m.Name.StartsWith(name) && m.Name != name && m.GetParameters().Length == 0 && !names.Contains(m.Name)) names.Add(m.Name);
+            foreach (GameObject go in Live()) names.Remove(go.name);
+            foreach (string button in names) AddPlaceholderChild(button);
+        }
+
+        // Active, and so are all its parents.
+        internal bool Shown
+        {
+            get { return m_active && (transform.parentTransform == null || transform.parentTransform.gameObject.Shown); }
+        }
+
+        // The dialog that a placeholder of that name belongs to: the dialog whose name begins it,
+        // else the shown dialog opened last; null where none is open.
+        static GameObject OpenDialog(string name)
+        {
+            GameObject best = null;
+            foreach (GameObject go in Live())
+                if (go.dialog && name.StartsWith(go.name) && (best == null || go.name.Length > best.name.Length)) best = go;
+            if (best != null) return best;
+            foreach (GameObject go in Live())
+                if (go.dialog && go.Shown && (best == null || go.opened > best.opened)) best = go;
+            return best;
+        }
 
         public Transform transform { get { return m_transform; } }
         public GameObject gameObject { get { return this; } }
@@ -137,8 +178,10 @@ namespace UnityEngine
         }
 
         // The live, active object of that name; null where it is inactive; where no object of that
-        // name exists, a placeholder standing for the missing scene's object (but none for Unity's
-        // default name, which only objects made with new GameObject() bear).
+        // name exists, a placeholder standing for the missing scene's or dialog's object (but none
+        // for Unity's default name, which only objects made with new GameObject() bear). A
+        // placeholder found while a dialog is open is that dialog's child, so it goes when the
+        // dialog is hidden or destroyed.
         public static GameObject Find(string name)
         {
             if (name == null) return null;
@@ -152,7 +195,11 @@ namespace UnityEngine
                     inactive = true;
                 }
             }
-            return inactive || name == "New Game Object" ? null : new GameObject(name, true, true);
+            if (inactive || name == "New Game Object") return null;
+            GameObject made = new GameObject(name, true, true);
+            GameObject owner = OpenDialog(name);
+            if (owner != null) made.transform.CopyLocal(made.transform, owner.transform);
+            return made;
         }
 
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
