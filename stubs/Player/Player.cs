@@ -32,7 +32,10 @@ public class Player
             Console.Error.WriteLine(Usage);
             return 2;
         }
-        new Player(Console.Out).Run(Console.In);
+        // The game's log goes to standard error, the answers to the commands to standard output.
+        TextWriter answers = Console.Out;
+        Console.SetOut(Console.Error);
+        new Player(answers).Run(Console.In);
         // The game's network threads don't hold the program open.
         Environment.Exit(0);
         return 0;
@@ -161,13 +164,46 @@ public class Player
     // The EZ GUI control of that name that is on the screen.
     void Click(string name)
     {
-        foreach (GameObject go in EngineHost.Objects())
-            if (go.name == name && EngineHost.Shown(go))
+        foreach (KeyValuePair<string, GameObject> shown in OnScreen())
+            if (shown.Key == name)
             {
-                AutoSpriteControlBase.Click(go);
+                foreach (Component c in EngineHost.Components(shown.Value))
+                    if (c is AutoSpriteControlBase && !((AutoSpriteControlBase)c).controlIsEnabled)
+                        output.WriteLine("click: " + name + " is disabled");
+                AutoSpriteControlBase.Click(shown.Value);
                 return;
             }
         output.WriteLine("click: " + name + " is not on the screen");
+    }
+
+    // The objects on the screen, each under its name: an object without one is named after its
+    // parent and its place there (LIST/0), and a name that is on the screen more than once is
+    // numbered from its second (NAME#2).
+    List<KeyValuePair<string, GameObject>> OnScreen()
+    {
+        List<KeyValuePair<string, GameObject>> list = new List<KeyValuePair<string, GameObject>>();
+        Dictionary<GameObject, string> labels = new Dictionary<GameObject, string>();
+        Dictionary<string, int> seen = new Dictionary<string, int>();
+        foreach (GameObject go in EngineHost.Objects())
+        {
+            if (!EngineHost.Shown(go)) continue;
+            string label = Label(go, labels);
+            int n;
+            seen[label] = n = seen.ContainsKey(label) ? seen[label] + 1 : 1;
+            labels[go] = n == 1 ? label : label + "#" + n;
+            list.Add(new KeyValuePair<string, GameObject>(labels[go], go));
+        }
+        return list;
+    }
+
+    static string Label(GameObject go, Dictionary<GameObject, string> labels)
+    {
+        Transform parent = go.transform.parent;
+        if (go.name.Length > 0 || parent == null) return go.name;
+        string parentLabel;
+        if (!labels.TryGetValue(parent.gameObject, out parentLabel)) parentLabel = Label(parent.gameObject, labels);
+        for (int i = 0; ; i++)
+            if (parent.GetChild(i) == go.transform) return parentLabel + "/" + i;
     }
 
     // The mouse and a touch go down at the first point, move to the second over the given number of
@@ -202,9 +238,10 @@ public class Player
     {
         Camera camera = Camera.main;
         StringBuilder sb = new StringBuilder();
-        foreach (GameObject go in EngineHost.Objects())
+        foreach (KeyValuePair<string, GameObject> shown in OnScreen())
         {
-            if (!go.name.StartsWith(prefix) || !EngineHost.Shown(go)) continue;
+            GameObject go = shown.Value;
+            if (!shown.Key.StartsWith(prefix)) continue;
             string kind = null, text = null;
             foreach (Component c in EngineHost.Components(go))
             {
@@ -216,7 +253,7 @@ public class Player
             }
             if (kind == null && text == null) continue;
             Vector3 p = camera == null ? go.transform.position : camera.WorldToScreenPoint(go.transform.position);
-            sb.AppendFormat(CultureInfo.InvariantCulture, "  {0} ({1:0}, {2:0})", go.name, p.x, p.y);
+            sb.AppendFormat(CultureInfo.InvariantCulture, "  {0} ({1:0}, {2:0})", shown.Key, p.x, p.y);
             if (kind != null) sb.Append(" " + kind);
             if (text != null) sb.Append(" \"" + text.Replace("\n", " | ") + "\"");
             sb.AppendLine();
