@@ -20,6 +20,7 @@ public static class DataManager
     private static List<ExpData> mExpData;
     private static List<BlockSetData> m_list_BlockSetData;
     private static BalanceData m_BalanceData;
+    private static AdGradeSet m_AdGradeSet;
     private static Dictionary<int, GuideData> m_GuideData;
 
     public static int mWinExp;
@@ -62,6 +63,7 @@ public static class DataManager
 
         LoadAdvExpData();
         LoadAdvCoinData();
+        LoadAdGradeData();
         LoadDgExpData();
         LoadDgCoinData();
         LoadMultiExpData();
@@ -116,6 +118,7 @@ public static class DataManager
         m_list_BlockSetData = new List<BlockSetData>();
 
         m_BalanceData = new BalanceData();
+        m_AdGradeSet = new AdGradeSet();
         m_GuideData = new Dictionary<int, GuideData>();
 
         preLoad_1();
@@ -247,6 +250,71 @@ public static class DataManager
         }
 
         return true;
+    }
+
+    /// <summary>
+    /// One row per adventure stage: stage, then the S, A and B percents of the map time that must
+    /// be left for that grade.
+    /// </summary>
+    public static bool LoadAdGradeData()
+    {
+        TextAsset data = Resources.Load("attribute/g5_grade_ad_attribute_smart") as TextAsset; //파일을 읽어오는 코드
+        if (data == null)
+        {
+            ST<G5_NetMgr>.inst().SendNOTIFY_CLIENT_ERROR("LoadAdGrade Fail");
+        }
+        StringReader stringReader = new System.IO.StringReader(data.text);
+        string line = null;
+        line = stringReader.ReadLine();
+        int parseIndex = 0;
+        while (line != null)
+        {
+            bool bIsStringRead = true;
+            int nStage = 0;
+            try
+            {
+                parseIndex = 0;
+                line = line.Trim();
+                while (bIsStringRead)
+                {
+                    int nIdx = line.IndexOf(',');
+                    if (nIdx <= 0)
+                    {
+                        nIdx = line.Length;
+                        bIsStringRead = false;            //마지막
+                    }
+
+                    switch (parseIndex)
+                    {
+                        case 0: nStage = int.Parse(line.Substring(0, nIdx)); break;
+                        case 1: m_AdGradeSet.S_Percent[nStage] = int.Parse(line.Substring(0, nIdx)); break;
+                        case 2: m_AdGradeSet.A_Percent[nStage] = int.Parse(line.Substring(0, nIdx)); break;
+                        case 3: m_AdGradeSet.B_Percent[nStage] = int.Parse(line.Substring(0, nIdx)); break;
+                    }
+
+                    if (nIdx != line.Length)
+                    {
+                        line = line.Remove(0, nIdx + 1);        //1을 더한다.
+                    }
+                    parseIndex++;
+
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.Log(parseIndex);
+                Debug.Log(e.Message);
+
+            }
+            line = stringReader.ReadLine();
+        }
+
+        return true;
+    }
+
+    public static AdGradeSet GetAdGradeSet()
+    {
+        return m_AdGradeSet;
     }
 
     // 무한도전    

@@ -242,7 +242,40 @@ public enum enum_G5_Block
 	/// </summary>
 	eG5_Block_ItemEnd = 19,
 
-	eG5_Block_Enum_End = 19
+	eG5_Block_Enum_End = 19,
+
+	// Bounds the rules code tests against. Normal..Max-1 are the six colours, so "below Max" is an
+	// ordinary colour block and "above Max" an item or other special block.
+	eG5_Block_Normal = 0,
+	eG5_Block_Correct = 5,				// last colour a hint may change a block to
+	eG5_Block_Max = 6,
+	// Items lie strictly between Block_Move_Left and UncommonEnd (7 to 18), as in CheckItem.
+	eG5_Block_Block_Move_Left = 6,
+	eG5_Block_UncommonEnd = 19,
+	eG5_Block_Item_Attribute = 7,		// first item
+	eG5_Block_Lightning_Attribute = 19,	// end of the items
+
+	// Items that line matches make (ThunderBolt, Blizzard, Meteo, TimeMachine) and their upgrades,
+	// made by swapping two of the same. The upgrades reuse the other item blocks, so every made item
+	// is a real item with a prefab and item data.
+	eG5_Block_UpgradeThunderBolt = 7,
+	eG5_Block_UpgradeBlizzard = 8,
+	eG5_Block_UpgradeMeteo = 9,
+	eG5_Block_UpgradeTimeMachine = 13,
+
+	// Made-item kinds counted by G5_Item_Manager: Gold..DeadSkull are the made items, BombBetty..
+	// Eyeball their upgrades.
+	eG5_Block_Gold = 10,
+	eG5_Block_Silver = 11,
+	eG5_Block_Bronze = 12,
+	eG5_Block_DeadSkull = 14,
+	eG5_Block_BombBetty = 7,
+	eG5_Block_Zombie = 8,
+	eG5_Block_HealingBlock = 9,
+	eG5_Block_Eyeball = 13,
+
+	// Charges the bell gauge. No map, table or prefab makes this block in this version.
+	eG5_Block_Bell = 20
 
 };
 //-------------------------------------------------------------------------------
@@ -288,7 +321,15 @@ public enum enum_G5_Board
 	/// </summary>
 	eG5_Board_None = 4,
 
-	eG5_Board_Enum_End = 5
+	eG5_Board_Enum_End = 5,
+
+	// A cleared board: no longer a goal, and 0 in the board grid sent to the server.
+	eG5_Board_None3 = 0,
+	eG5_Board_Use = 0,
+	eG5_Board_1 = 0,
+
+	eG5_Board_Max = 5,
+	BOARD_EMPTY = 4
 };
 //===============================================================================
 //Layer 타입
@@ -298,7 +339,11 @@ public enum enum_G5_Layer
 
 	eG5_Layer_None = 1,
 
-	eG5_Layer_Enum_End = 2
+	eG5_Layer_Enum_End = 2,
+
+	// The layer that holds its block in place and has a layer object: ice is the only one.
+	eG5_Layer_Box = 0,
+	eG5_Layer_Vase = 0
 };
 //===============================================================================
 public enum enum_G5_Explosion_Code
