@@ -44,33 +44,21 @@ public partial class G5_Lib
 					tempData = m_Board[i, j].m_eBlock;
 				}
 
-				G5_Board pBoard = new G5_Board();
-				switch(tData.m_g5_first_create_block_data)
+				// A cell without a block in the map (INSTALL_IMPOSSIBLE) gets none.
+				if( G5_FIRST_CREATE_BLOCK_DATA.INSTALL_POSSIBLE != tData.m_g5_first_create_block_data )
 				{
-				case G5_FIRST_CREATE_BLOCK_DATA.INSTALL_IMPOSSIBLE:
-					pBoard.Set(
-								(enum_G5_Install)tData.m_g5_first_create_block_data,
-								(enum_G5_Board)tData.m_g5_block_board_data,
-								(enum_G5_Layer)tData.m_g5_block_attribute_data,
-								enum_G5_Block.eG5_Block_None,
-								false,
-								false,
-								false);
-					break;
-				case G5_FIRST_CREATE_BLOCK_DATA.INSTALL_POSSIBLE:
-					pBoard.Set(
-								(enum_G5_Install)tData.m_g5_first_create_block_data,
-								(enum_G5_Board)tData.m_g5_block_board_data,
-								(enum_G5_Layer)tData.m_g5_block_attribute_data,
-								tempData,
-								false,
-								false,
-								false);
-					break;
-				default:
-					break;
+					tempData = enum_G5_Block.eG5_Block_None;
 				}
 
+				G5_Board pBoard = new G5_Board();
+				pBoard.Set(
+							(enum_G5_Install)tData.m_g5_first_create_block_data,
+							(enum_G5_Board)tData.m_g5_block_board_data,
+							(enum_G5_Layer)tData.m_g5_block_attribute_data,
+							tempData,
+							false,
+							false,
+							false);
 				SetMixBoard(j, i, ref pBoard);
 			}
 		}
