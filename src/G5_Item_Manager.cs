@@ -37,8 +37,11 @@ public class G5_Item_Manager
 
 	// 아이템 폭발 규칙
 	public bool m_IsItemExplosion				= true;		// items in a line fire, and match with their own kind
-	public bool m_IsUseItem_BySwap				= false;	// a swapped item also fires when its swap makes a line
-	public bool m_IsUseItem_ByEachOtherSwap		= true;		// two swapped items fire each other
+	// Off: a swapped item that makes a line fires only as part of the line.
+	public bool m_IsUseItem_BySwap				= false;
+	// Off: two swapped items that don't upgrade are refused unless they make a line. Firing them
+	// would go through UseItem in CheckBoardSwap's trial too, which marks both items used.
+	public bool m_IsUseItem_ByEachOtherSwap		= false;
 
 	// 이번 게임에서 만든 아이템 수
 	public int m_LightningCount;
