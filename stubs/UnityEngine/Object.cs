@@ -124,19 +124,31 @@ namespace UnityEngine
         internal static GameObject[] Live() { lock (live) return live.ToArray(); }
 
         // A dialog prefab's buttons: a blank child for each handler of the scene's scripts that is
-        // named after the dialog (the game names a button's handler like the button), unless an
-        // object of that name is already in the scene.
+        // named after the dialog (the game names a button's handler like the button, "G5_" and the
+        // dialog's name, which may be written in camel case: G5_dunStart_ui_bt_ok on G5_dun_start),
+        // unless an object of that name is already in the scene.
         internal void AddButtons()
         {
             List<string> names = new List<string>();
+            string dialogName = Letters(name);
             foreach (GameObject go in Live())
                 if (go.m_active)
                     foreach (Component c in go.components)
                         if (c is MonoBehaviour)
                             foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                                if (m.Name.StartsWith(name) && m.Name != name && m.GetParameters().Length == 0 && !names.Contains(m.Name)) names.Add(m.Name);
+                                if (m.Name.StartsWith("G5_") && m.Name != name && Letters(m.Name).StartsWith(dialogName)
+                                    && m.GetParameters().Length == 0 && !names.Contains(m.Name)) names.Add(m.Name);
             foreach (GameObject go in Live()) names.Remove(go.name);
             foreach (string button in names) AddPlaceholderChild(button);
+        }
+
+        // The name without "G5_", in lower-case letters only.
+        static string Letters(string s)
+        {
+            string letters = "";
+            foreach (char c in s.StartsWith("G5_") ? s.Substring(3) : s)
+                if (char.IsLetter(c)) letters += char.ToLowerInvariant(c);
+            return letters;
         }
 
         // Active, and so are all its parents.
