@@ -232,8 +232,9 @@ public class Player
         });
     }
 
-    // Every object on the screen that shows something (a sprite, a control or a text), or those whose
-    // name starts with the prefix: name, screen position, kind and text.
+    // Every object on the screen that shows something (a sprite, a control, a text or a block of the
+    // board, which has a collider), or those whose name starts with the prefix: name, screen position,
+    // kind and text.
     void Show(string prefix)
     {
         Camera camera = Camera.main;
@@ -250,9 +251,10 @@ public class Player
                 else if (c is AutoSpriteControlBase && kind == null)
                     kind = ((AutoSpriteControlBase)c).controlIsEnabled ? "button" : "button (disabled)";
                 else if (c is SpriteRoot && kind == null) kind = "sprite";
+                else if (c is Collider && kind == null) kind = "block";
             }
-            if (kind == null && text == null) continue;
             Vector3 p = camera == null ? go.transform.position : camera.WorldToScreenPoint(go.transform.position);
+            if (kind == null && text == null || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
             sb.AppendFormat(CultureInfo.InvariantCulture, "  {0} ({1:0}, {2:0})", shown.Key, p.x, p.y);
             if (kind != null) sb.Append(" " + kind);
             if (text != null) sb.Append(" \"" + text.Replace("\n", " | ") + "\"");

@@ -42,12 +42,12 @@ public static class Scenes
         server.RoutingServer_IP = ServerIp;
         server.RoutingServer_Port = ServerPort;
 
-        // The lobby's UI camera and the play camera, which looks at the 10x8 board centred on G5_Script
-        // and holds the play panel.
+        // The lobby's UI camera and the play camera, which holds the play panel and sees the 10x8 board
+        // (it reaches left and down from G5_Script) with the game's panel at its right.
         GameObject gui = Make("0GUI", null);
         Make("G5_ScrollCamera", gui).AddComponent<Camera>();
         GameObject play = Make("G5_Play_Main_Camera", null);
-        play.transform.position = new Vector3(-0.75f, -0.75f, -10f);
+        play.transform.position = new Vector3(-5.25f, -5.25f, -10f);
         play.AddComponent<Camera>().orthographicSize = 7f;
         play.AddComponent<G5_PlayCamera>();
         Make("UIpanalmgr_play", play);
