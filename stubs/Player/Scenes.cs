@@ -50,7 +50,7 @@ public static class Scenes
         play.transform.position = new Vector3(-5.25f, -5.25f, -10f);
         play.AddComponent<Camera>().orthographicSize = 7f;
         play.AddComponent<G5_PlayCamera>();
-        Make("UIpanalmgr_play", play);
+        Make("UIpanalmgr_play", play).transform.localPosition = new Vector3(0f, 0f, 10f);
 
         // The lobby's panel manager and the bottom menu: its button, the "!" marks and the menu
         // background with the shortcut buttons.
