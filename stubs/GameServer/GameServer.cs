@@ -11,11 +11,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Messenger;
-using P = TALTETIA_GAME_PROTOCOL;
+using GP = TALTETIA_GAME_PROTOCOL;
 
-public class GameServer
+public partial class GameServer
 {
-    public const ushort ChannelId = 1;
+    const ushort ChannelId = 1;
     // The client's clamp on coin and cash and its top level (GlobalMyInfo).
     const int MaxMoney = 999999;
     const int MaxLevel = 68;
@@ -30,53 +30,42 @@ public class GameServer
 
     public int RoutPort = 10001, GamePort = 10002;
     public string CheckUrl, NoticeUrl;
-    public uint PtclVersion = (uint)P.GAME_PROTOCOL_VERSION;
+    public uint PtclVersion = (uint)GP.GAME_PROTOCOL_VERSION;
 
     readonly object m_Gate = new object();
     readonly Dictionary<long, Member> m_Members = new Dictionary<long, Member>();
     readonly List<Connection> m_Conns = new List<Connection>();
     readonly List<Room> m_Rooms = new List<Room>();
     readonly System.Random m_Random = new System.Random();
-    TcpListener m_RoutListener, m_GameListener;
-    volatile bool m_Stop;
 
     public void Start()
     {
         DataManager.Init();
-        m_RoutListener = Listen(RoutPort, true);
-        RoutPort = ((IPEndPoint)m_RoutListener.LocalEndpoint).Port;
-        m_GameListener = Listen(GamePort, false);
-        GamePort = ((IPEndPoint)m_GameListener.LocalEndpoint).Port;
+        RoutPort = Listen(RoutPort, true);
+        GamePort = Listen(GamePort, false);
         Run(Tick);
         Console.WriteLine("routing server on 127.0.0.1:{0}, game server on 127.0.0.1:{1}", RoutPort, GamePort);
     }
 
-    public void Stop()
-    {
-        m_Stop = true;
-        m_RoutListener.Stop();
-        m_GameListener.Stop();
-        lock (m_Gate)
-            foreach (Connection c in m_Conns)
-                c.Close();
-    }
-
-    TcpListener Listen(int port, bool isRout)
+    /// <summary>
+    /// Listens on 127.0.0.1 (port 0 takes a free one) and gives back the port.
+    /// </summary>
+    int Listen(int port, bool isRout)
     {
         TcpListener l = new TcpListener(IPAddress.Loopback, port);
         l.Start();
         Run(delegate
         {
-            while (!m_Stop)
+            while (true)
             {
                 TcpClient client;
                 try { client = l.AcceptTcpClient(); }
-                catch (SocketException) { return; }
+                catch (Exception) { return; }
                 Connection c = new Connection(client, isRout);
                 Run(delegate { Serve(c); });
             }
         });
-        return l;
+        return ((IPEndPoint)l.LocalEndpoint).Port;
     }
 
     static void Run(ThreadStart f)
@@ -128,7 +117,7 @@ public class GameServer
     /// </summary>
     void Tick()
     {
-        for (int n = 1; !m_Stop; n++)
+        for (int n = 1; ; n++)
         {
             Thread.Sleep(1000);
             lock (m_Gate)
@@ -139,17 +128,17 @@ public class GameServer
                 if (n % 10 == 0)
                     foreach (Connection c in m_Conns)
                         if (c.Member != null)
-                            Push(c.Member, P.PTCL_KEEP_ALIVE_CLIENT, new Body().I64(DateTime.Now.Ticks));
+                            Push(c.Member, GP.PTCL_KEEP_ALIVE_CLIENT, new Body().I64(DateTime.Now.Ticks));
             }
         }
     }
 
-    static void Ans(Connection c, P ptcl, Body b)
+    static void Ans(Connection c, GP ptcl, Body b)
     {
         c.Send((ushort)ptcl, b);
     }
 
-    static void Push(Member m, P ptcl, Body b)
+    static void Push(Member m, GP ptcl, Body b)
     {
         if (m != null && m.Conn != null)
             m.Conn.Send((ushort)ptcl, b);
@@ -178,7 +167,7 @@ public class GameServer
 
     void Game(Connection c, ushort ptcl, BinaryReader r, int size)
     {
-        if (ptcl == (ushort)P.PTCL_REQ_GAME_CONNECTION)
+        if (ptcl == (ushort)GP.PTCL_REQ_GAME_CONNECTION)
         {
             Connect(c, r);
             return;
@@ -186,69 +175,69 @@ public class GameServer
         Member m = c.Member;
         if (m == null)
             return;
-        switch ((P)ptcl)
+        switch ((GP)ptcl)
         {
-        case P.PTCL_REQ_OTHER_GAME_URL_INFO:
-            Ans(c, P.PTCL_ANS_OTHER_GAME_URL_INFO, new Body().Str(GlobalMyInfo.Url_JungleBellPage, 104));
+        case GP.PTCL_REQ_OTHER_GAME_URL_INFO:
+            Ans(c, GP.PTCL_ANS_OTHER_GAME_URL_INFO, new Body().Str(GlobalMyInfo.Url_JungleBellPage, 104));
             break;
-        case P.PTCL_REQ_MY_INFO:
-            Ans(c, P.PTCL_ANS_MY_INFO, new Body().B((int)ANS_MY_INFO.eAnsCode.MY_INFO_SUCCESS).I32(m.LocalInfo).U32(m.Exp)
+        case GP.PTCL_REQ_MY_INFO:
+            Ans(c, GP.PTCL_ANS_MY_INFO, new Body().B((int)ANS_MY_INFO.eAnsCode.MY_INFO_SUCCESS).I32(m.LocalInfo).U32(m.Exp)
                 .U32(m.Win).U32(m.Lose).U32(m.DungeonMax).I32(m.Guide).Str(m.PrincessName, 32).B(m.Recommended ? 1 : 0));
             break;
-        case P.PTCL_REQ_STRAIGHT_WIN_INFO:
-            Ans(c, P.PTCL_ANS_STRAIGHT_WIN_INFO, new Body().B((int)ANS_STRAIGHT_WIN_INFO.eAnsCode.MAX_STRAIGHT_WIN_SUCCESS)
+        case GP.PTCL_REQ_STRAIGHT_WIN_INFO:
+            Ans(c, GP.PTCL_ANS_STRAIGHT_WIN_INFO, new Body().B((int)ANS_STRAIGHT_WIN_INFO.eAnsCode.MAX_STRAIGHT_WIN_SUCCESS)
                 .U32(m.StraightMax).U32(m.StraightCur));
             break;
-        case P.PTCL_REQ_SET_LOCAL_UPDATE:
+        case GP.PTCL_REQ_SET_LOCAL_UPDATE:
             {
                 int local = r.ReadInt32();
                 ANS_SET_LOCAL_UPDATE.eAnsCode code = local == m.LocalInfo ? ANS_SET_LOCAL_UPDATE.eAnsCode.SET_LOCAL_SAME_LOCAL
                     : ANS_SET_LOCAL_UPDATE.eAnsCode.SET_LOCAL_UPDATE_SUCCESS;
                 m.LocalInfo = local;
-                Ans(c, P.PTCL_ANS_SET_LOCAL_UPDATE, new Body().B((int)code).I32(local));
+                Ans(c, GP.PTCL_ANS_SET_LOCAL_UPDATE, new Body().B((int)code).I32(local));
                 break;
             }
-        case P.PTCL_REQ_REENTRY_GAMEROOM:
-            Ans(c, P.PTCL_ANS_REENTRY_GAMEROOM, new Body().B((int)(m.Room != null && m.Room.Playing
+        case GP.PTCL_REQ_REENTRY_GAMEROOM:
+            Ans(c, GP.PTCL_ANS_REENTRY_GAMEROOM, new Body().B((int)(m.Room != null && m.Room.Playing
                 ? ANS_REENTRY_GAMEROOM.eAnsCode.REENTRY_GAMEROOM_SUCESS : ANS_REENTRY_GAMEROOM.eAnsCode.REENTRY_GAMEROOM_FAIL)));
             if (m.Room != null && m.Room.Playing)
-                Push(m.Room.Other(m), P.PTCL_EVENT_REENTRY_GAME_DATA, new Body());
+                Push(m.Room.Other(m), GP.PTCL_EVENT_REENTRY_GAME_DATA, new Body());
             break;
-        case P.PTCL_REQ_INSERT_GAMEROOM:
+        case GP.PTCL_REQ_INSERT_GAMEROOM:
             InsertRoom(c, m, r.ReadUInt32());
             break;
-        case P.PTCL_REQ_INSERT_FRIEND_GAMEROOM:
+        case GP.PTCL_REQ_INSERT_FRIEND_GAMEROOM:
             {
                 uint id = r.ReadUInt32();
                 Room room = m_Rooms.Find(x => x.Id == id && x.Friend && x.Users.Count == 1 && !x.Users.Contains(m));
                 if (room != null)
                     Join(m, room);
-                Ans(c, P.PTCL_ANS_INSERT_FRIEND_GAMEROOM, new Body().B((int)(room != null
+                Ans(c, GP.PTCL_ANS_INSERT_FRIEND_GAMEROOM, new Body().B((int)(room != null
                     ? ANS_INSERT_FRIEND_GAMEROOM.eAnsCode.INSERT_FRIEND_GAMEROOM_SUCCESS : ANS_INSERT_FRIEND_GAMEROOM.eAnsCode.INSERT_FRIEND_GAMEROOM_FAIL))
                     .U32(room != null ? room.Difficulty : 0));
                 break;
             }
-        case P.PTCL_REQ_MAKE_FRIEND_ROOM:
+        case GP.PTCL_REQ_MAKE_FRIEND_ROOM:
             {
                 Room room = new Room();
                 room.Friend = true;
                 room.Difficulty = r.ReadUInt32();
                 m_Rooms.Add(room);
                 Join(m, room);
-                Ans(c, P.PTCL_ANS_MAKE_FRIEND_ROOM, new Body().B((int)ANS_MAKE_FRIEND_ROOM.eAnsCode.MAKE_FRIEND_ROOM_SUCCESS));
+                Ans(c, GP.PTCL_ANS_MAKE_FRIEND_ROOM, new Body().B((int)ANS_MAKE_FRIEND_ROOM.eAnsCode.MAKE_FRIEND_ROOM_SUCCESS));
                 break;
             }
-        case P.PTCL_REQ_LEAVE_GAMEROOM:
-            Ans(c, P.PTCL_ANS_LEAVE_GAMEROOM, new Body().B((int)ANS_LEAVE_GAMEROOM.eAnsCode.SUCCESS_LEAVE_GAMEROOM).U16(m.Uid));
+        case GP.PTCL_REQ_LEAVE_GAMEROOM:
+            Ans(c, GP.PTCL_ANS_LEAVE_GAMEROOM, new Body().B((int)ANS_LEAVE_GAMEROOM.eAnsCode.SUCCESS_LEAVE_GAMEROOM).U16(m.Uid));
             LeaveRoom(m);
             break;
-        case P.PTCL_REQ_GAMEROOMUSER_LIST:
+        case GP.PTCL_REQ_GAMEROOMUSER_LIST:
             // The list goes to both players, so the one waiting in the room learns of the other.
-            Ans(c, P.PTCL_ANS_GAMEROOMUSER_LIST, UserList(m.Room));
+            Ans(c, GP.PTCL_ANS_GAMEROOMUSER_LIST, UserList(m.Room));
             if (m.Room != null)
-                Push(m.Room.Other(m), P.PTCL_ANS_GAMEROOMUSER_LIST, UserList(m.Room));
+                Push(m.Room.Other(m), GP.PTCL_ANS_GAMEROOMUSER_LIST, UserList(m.Room));
             break;
-        case P.PTCL_REQ_GAMEROOM_STATE_INFO:
+        case GP.PTCL_REQ_GAMEROOM_STATE_INFO:
             {
                 Body b = new Body();
                 for (int i = 0; i < 2; i++)
@@ -256,42 +245,42 @@ public class GameServer
                     Member u = m.Room != null && i < m.Room.Users.Count ? m.Room.Users[i] : null;
                     b.U32(u != null ? u.Uid : 0).U32(u != null ? u.Remain : 0);
                 }
-                Ans(c, P.PTCL_ANS_GAMEROOM_STATE_INFO, b.B((int)(m.Room != null && m.Room.Playing
+                Ans(c, GP.PTCL_ANS_GAMEROOM_STATE_INFO, b.B((int)(m.Room != null && m.Room.Playing
                     ? ANS_GAMEROOM_STATE_INFO.eState.ING_STATE : ANS_GAMEROOM_STATE_INFO.eState.END_STATE)));
                 break;
             }
-        case P.PTCL_REQ_START_GAME:
+        case GP.PTCL_REQ_START_GAME:
             StartGame(c, m, r.ReadUInt32(), r.ReadByte());
             break;
-        case P.PTCL_REQ_LOADING_END:
+        case GP.PTCL_REQ_LOADING_END:
             LoadingEnd(m, r.ReadUInt32(), r.ReadUInt32());
             break;
-        case P.PTCL_REQ_GAME_INFO:
+        case GP.PTCL_REQ_GAME_INFO:
             {
                 byte[] map = r.ReadBytes(80);
                 m.Remain = (uint)map.Count(x => x == 1);
                 // Both players get the board; the sender's own copy is skipped by its Uid.
                 Body b = new Body().B((int)ANS_GAME_INFO.eAnsCode.SUCCESS).Bytes(map).U32(m.Uid);
-                Ans(c, P.PTCL_ANS_GAME_INFO, b);
+                Ans(c, GP.PTCL_ANS_GAME_INFO, b);
                 if (m.Room != null && m.Room.Playing)
                 {
-                    Push(m.Room.Other(m), P.PTCL_ANS_GAME_INFO, b);
+                    Push(m.Room.Other(m), GP.PTCL_ANS_GAME_INFO, b);
                     if (m.Remain == 0)
                         EndGame(m.Room, m);
                 }
                 break;
             }
-        case P.PTCL_REQ_CONTINUE_GAME_INFO:
+        case GP.PTCL_REQ_CONTINUE_GAME_INFO:
             {
                 uint use = r.ReadUInt32();
                 bool paid = m.Cash >= use;
                 if (paid)
                     m.Cash -= (int)use;
-                Ans(c, P.PTCL_ANS_CONTINUE_GAME_INFO, new Body().B((int)(paid ? ANS_CONTINUE_GAME_INFO.eAnsCode.ANS_CONTINUE_SUCCESS
+                Ans(c, GP.PTCL_ANS_CONTINUE_GAME_INFO, new Body().B((int)(paid ? ANS_CONTINUE_GAME_INFO.eAnsCode.ANS_CONTINUE_SUCCESS
                     : ANS_CONTINUE_GAME_INFO.eAnsCode.ANS_CONTINUE_FAIL)).U32(m.Cash));
                 break;
             }
-        case P.PTCL_REQ_ADVENTURE_MAP_INFO:
+        case GP.PTCL_REQ_ADVENTURE_MAP_INFO:
             {
                 int stage = r.ReadByte();
                 Dictionary<uint, int> maps = stage < m.Maps.Length ? m.Maps[stage] : new Dictionary<uint, int>();
@@ -301,10 +290,10 @@ public class GameServer
                     b.U32(map.Key).I32(map.Value);
                 for (int i = maps.Count; i < 40; i++)
                     b.U32(0).I32(0);
-                Ans(c, P.PTCL_ANS_ADVENTURE_MAP_INFO, b);
+                Ans(c, GP.PTCL_ANS_ADVENTURE_MAP_INFO, b);
                 break;
             }
-        case P.PTCL_REQ_SET_ADVENTURE_MAP_INFO:
+        case GP.PTCL_REQ_SET_ADVENTURE_MAP_INFO:
             {
                 // StageIndex, then a fixed array of {Code, Rank}, then Count.
                 int stage = r.ReadByte();
@@ -324,11 +313,11 @@ public class GameServer
                     if (!m.Maps[stage].TryGetValue(codes[i], out old) || old < ranks[i])
                         m.Maps[stage][codes[i]] = ranks[i];
                 }
-                Ans(c, P.PTCL_ANS_SET_ADVENTURE_MAP_INFO, new Body().B((int)(ok ? ANS_SET_ADVENTURE_MAP_INFO.eAnsCode.SUCCESS
+                Ans(c, GP.PTCL_ANS_SET_ADVENTURE_MAP_INFO, new Body().B((int)(ok ? ANS_SET_ADVENTURE_MAP_INFO.eAnsCode.SUCCESS
                     : ANS_SET_ADVENTURE_MAP_INFO.eAnsCode.INDEX_ERROR)));
                 break;
             }
-        case P.PTCL_REQ_EMBLEM_INFO:
+        case GP.PTCL_REQ_EMBLEM_INFO:
             {
                 int page = r.ReadByte();
                 Body b = new Body().B((int)(page < 4 ? ANS_EMBLEM_INFO.eAnsCode.EMBLEM_SUCCESS : ANS_EMBLEM_INFO.eAnsCode.EMBLEM_PAGE_ERROR));
@@ -338,10 +327,10 @@ public class GameServer
                     m.Emblems.TryGetValue(i, out value);
                     b.B(i).U32(value);
                 }
-                Ans(c, P.PTCL_ANS_EMBLEM_INFO, b);
+                Ans(c, GP.PTCL_ANS_EMBLEM_INFO, b);
                 break;
             }
-        case P.PTCL_REQ_SET_EMBLEM_INFO:
+        case GP.PTCL_REQ_SET_EMBLEM_INFO:
             {
                 // A fixed array of {EmblemIndex, Value, Obtain_Place, Sequence_Number, Step_Up},
                 // then Count and TotalEmblemCount.
@@ -357,41 +346,41 @@ public class GameServer
                 int count = r.ReadByte();
                 for (int i = 0; i < count && i < slots; i++)
                     m.Emblems[index[i]] = value[i];
-                Ans(c, P.PTCL_ANS_SET_EMBLEM_INFO, new Body().B((int)ANS_SET_EMBLEM_INFO.CODE.EMBLEM_UPDATE_SUCCESS));
+                Ans(c, GP.PTCL_ANS_SET_EMBLEM_INFO, new Body().B((int)ANS_SET_EMBLEM_INFO.CODE.EMBLEM_UPDATE_SUCCESS));
                 break;
             }
-        case P.PTCL_REQ_JUNGLE_COIN_INFO:
-            Ans(c, P.PTCL_ANS_JUNGLE_COIN_INFO, new Body().B((int)ANS_JUNGLE_COIN_INFO.eAnsCode.Success).U32(m.Coin));
+        case GP.PTCL_REQ_JUNGLE_COIN_INFO:
+            Ans(c, GP.PTCL_ANS_JUNGLE_COIN_INFO, new Body().B((int)ANS_JUNGLE_COIN_INFO.eAnsCode.Success).U32(m.Coin));
             break;
-        case P.PTCL_REQ_JUNGLE_CASH_INFO:
-            Ans(c, P.PTCL_ANS_JUNGLE_CASH_INFO, new Body().B((int)ANS_JUNGLE_CASH_INFO.eAnsCode.Success).U32(m.Cash));
+        case GP.PTCL_REQ_JUNGLE_CASH_INFO:
+            Ans(c, GP.PTCL_ANS_JUNGLE_CASH_INFO, new Body().B((int)ANS_JUNGLE_CASH_INFO.eAnsCode.Success).U32(m.Cash));
             break;
-        case P.PTCL_REQ_ADD_JUNGLE_COIN_UPDATE:
+        case GP.PTCL_REQ_ADD_JUNGLE_COIN_UPDATE:
             {
                 uint add = r.ReadUInt32();
                 m.Coin = Cap(m.Coin + add);
-                Ans(c, P.PTCL_ANS_ADD_JUNGLE_COIN_UPDATE, new Body().B((int)(add > 0 ? ANS_ADD_JUNGLE_COIN_UPDATE.eAnsCode.SUCESS_ADD_JUNGLE_COIN
+                Ans(c, GP.PTCL_ANS_ADD_JUNGLE_COIN_UPDATE, new Body().B((int)(add > 0 ? ANS_ADD_JUNGLE_COIN_UPDATE.eAnsCode.SUCESS_ADD_JUNGLE_COIN
                     : ANS_ADD_JUNGLE_COIN_UPDATE.eAnsCode.ADD_ZERO_JUNGLE_COIN)).U32(m.Coin));
                 break;
             }
-        case P.PTCL_REQ_LEVEL_INFO:
-            Ans(c, P.PTCL_ANS_LEVEL_INFO, new Body().B((int)ANS_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_INFO).B((int)ANS_LEVEL_INFO.eRankType.ABSOLUTE_GADE)
+        case GP.PTCL_REQ_LEVEL_INFO:
+            Ans(c, GP.PTCL_ANS_LEVEL_INFO, new Body().B((int)ANS_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_INFO).B((int)ANS_LEVEL_INFO.eRankType.ABSOLUTE_GADE)
                 .U32(0).U32(Level(m.Exp)));
             break;
-        case P.PTCL_REQ_SET_UPDATE_LEVEL_INFO:
+        case GP.PTCL_REQ_SET_UPDATE_LEVEL_INFO:
             m.Exp += r.ReadUInt32();
-            Ans(c, P.PTCL_ANS_SET_UPDATE_LEVEL_INFO, new Body().B((int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_UPDATE)
+            Ans(c, GP.PTCL_ANS_SET_UPDATE_LEVEL_INFO, new Body().B((int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_UPDATE)
                 .B((int)ANS_SET_UPDATE_LEVEL_INFO.eRankType.ABSOLUTE_GADE).U32(0).U32(Level(m.Exp)).U32(m.Exp));
             break;
-        case P.PTCL_REQ_USER_JOYPOT_CARE_END_DATE_INFO:
-            Ans(c, P.PTCL_ANS_USER_JOYPOT_CARE_END_DATE_INFO, new Body()
+        case GP.PTCL_REQ_USER_JOYPOT_CARE_END_DATE_INFO:
+            Ans(c, GP.PTCL_ANS_USER_JOYPOT_CARE_END_DATE_INFO, new Body()
                 .B((int)ANS_USER_JOYPOT_CARE_END_DATE_INFO.eAnsCode.USER_JOYPOT_CARE_END_DATE_INFO_SUCESS).I64(m.CareEndDate));
             break;
-        case P.PTCL_REQ_SET_USER_JOYPOT_CARE_END_DATE_INFO:
+        case GP.PTCL_REQ_SET_USER_JOYPOT_CARE_END_DATE_INFO:
             m.CareEndDate = r.ReadInt64();
-            Ans(c, P.PTCL_ANS_SET_USER_JOYPOT_CARE_END_DATE_INFO, new Body().B(Ok));
+            Ans(c, GP.PTCL_ANS_SET_USER_JOYPOT_CARE_END_DATE_INFO, new Body().B(Ok));
             break;
-        case P.PTCL_REQ_JOYPOT_INFO:
+        case GP.PTCL_REQ_JOYPOT_INFO:
             {
                 int page = r.ReadInt32();
                 Body b = new Body().B((int)ANS_JOYPOT_INFO.eAnsCode.INQUIRY_SUCCESS).I32(page);
@@ -403,39 +392,39 @@ public class GameServer
                         .I64(Time(l.LastCare)).I64(0).U32(l.CurChar).I32(SeedLevel(l)).U32(l.Exp).I64(0)
                         .U32(l.Gifts[0]).U32(l.Gifts[1]).U32(l.Gifts[2]).I64(Time(l.Start));
                 }
-                Ans(c, P.PTCL_ANS_JOYPOT_INFO, b);
+                Ans(c, GP.PTCL_ANS_JOYPOT_INFO, b);
                 break;
             }
-        case P.PTCL_REQ_UPDATE_JOYPOT_STATE:
+        case GP.PTCL_REQ_UPDATE_JOYPOT_STATE:
             JoyState(c, m, Line(m, r.ReadInt32(), r.ReadByte()), (enum_JoyPotState)r.ReadInt32(), r.ReadInt64());
             break;
-        case P.PTCL_REQ_UPDATE_JOYPOT_EXP:
+        case GP.PTCL_REQ_UPDATE_JOYPOT_EXP:
             {
                 JoyLine l = Line(m, r.ReadInt32(), r.ReadByte());
                 r.ReadBytes(2);
                 // The client counts the growth over time and reports it (MySeed.Update).
                 if (l != null && l.Seed != 0)
                     l.Exp = r.ReadByte();
-                Ans(c, P.PTCL_ANS_UPDATE_JOYPOT_EXP, new Body().B(Ok));
+                Ans(c, GP.PTCL_ANS_UPDATE_JOYPOT_EXP, new Body().B(Ok));
                 break;
             }
-        case P.PTCL_REQ_DEL_JOYPOT_GIFTCODE:
+        case GP.PTCL_REQ_DEL_JOYPOT_GIFTCODE:
             {
                 JoyLine l = Line(m, r.ReadInt32(), r.ReadByte());
                 r.ReadUInt32();
                 int slot = l == null ? -1 : Array.IndexOf(l.Chars, r.ReadUInt32());
                 if (slot >= 0)
                     l.Gifts[slot] = 0;
-                Ans(c, P.PTCL_ANS_DEL_JOYPOT_GIFTCODE, new Body());
+                Ans(c, GP.PTCL_ANS_DEL_JOYPOT_GIFTCODE, new Body());
                 break;
             }
-        case P.PTCL_REQ_UPDATE_JOYPOT_CREATE_CHAR:
-            Ans(c, P.PTCL_ANS_UPDATE_JOYPOT_CREATE_CHAR, new Body().B((int)CreateChar(m, Line(m, r.ReadInt32(), r.ReadByte()))));
+        case GP.PTCL_REQ_UPDATE_JOYPOT_CREATE_CHAR:
+            Ans(c, GP.PTCL_ANS_UPDATE_JOYPOT_CREATE_CHAR, new Body().B((int)CreateChar(m, Line(m, r.ReadInt32(), r.ReadByte()))));
             break;
-        case P.PTCL_REQ_BUY_JOYPOT_SEED:
-            Ans(c, P.PTCL_ANS_BUY_JOYPOT_SEED, new Body().B((int)BuySeed(m, r.ReadUInt32())));
+        case GP.PTCL_REQ_BUY_JOYPOT_SEED:
+            Ans(c, GP.PTCL_ANS_BUY_JOYPOT_SEED, new Body().B((int)BuySeed(m, r.ReadUInt32())));
             break;
-        case P.PTCL_REQ_BUY_JOYPOT_POT:
+        case GP.PTCL_REQ_BUY_JOYPOT_POT:
             {
                 JoyLine l = Line(m, r.ReadByte(), r.ReadByte());
                 int code = r.ReadInt32();
@@ -448,20 +437,20 @@ public class GameServer
                     ret = ANS_BUY_JOYPOT_POT.Ret.BUY_JOYPOT_POT_SHORTAGE_MONEY;
                 else
                     l.Pot = (uint)code;
-                Ans(c, P.PTCL_ANS_BUY_JOYPOT_POT, new Body().B((int)ret));
+                Ans(c, GP.PTCL_ANS_BUY_JOYPOT_POT, new Body().B((int)ret));
                 break;
             }
-        case P.PTCL_REQ_DEL_JOYPOT_SEED:
+        case GP.PTCL_REQ_DEL_JOYPOT_SEED:
             {
                 JoyLine l = Line(m, r.ReadByte(), r.ReadByte());
                 bool had = l != null && l.Seed != 0;
                 if (had)
                     l.Seed = 0;
-                Ans(c, P.PTCL_ANS_DEL_JOYPOT_SEED, new Body().B((int)(had ? ANS_DEL_JOYPOT_SEED.Ret.DEL_JOYPOT_SEED_SUCCESS
+                Ans(c, GP.PTCL_ANS_DEL_JOYPOT_SEED, new Body().B((int)(had ? ANS_DEL_JOYPOT_SEED.Ret.DEL_JOYPOT_SEED_SUCCESS
                     : ANS_DEL_JOYPOT_SEED.Ret.DEL_JOYPOT_SEED_SEED_ERROR)));
                 break;
             }
-        case P.PTCL_REQ_DEL_CHARACTER:
+        case GP.PTCL_REQ_DEL_CHARACTER:
             {
                 JoyLine l = Line(m, r.ReadByte(), r.ReadByte());
                 int slot = l == null ? -1 : Array.IndexOf(l.Chars, r.ReadUInt32());
@@ -474,27 +463,27 @@ public class GameServer
                     l.Chars = chars.Concat(new uint[] { 0 }).ToArray();
                     l.Gifts = gifts.Concat(new uint[] { 0 }).ToArray();
                 }
-                Ans(c, P.PTCL_ANS_DEL_CHARACTER, new Body().B((int)(slot >= 0 ? ANS_DEL_CHARACTER.Ret.DEL_CHARACTER_SUCCESS
+                Ans(c, GP.PTCL_ANS_DEL_CHARACTER, new Body().B((int)(slot >= 0 ? ANS_DEL_CHARACTER.Ret.DEL_CHARACTER_SUCCESS
                     : ANS_DEL_CHARACTER.Ret.DEL_CHARACTER_NOT_FIND)));
                 break;
             }
-        case P.PTCL_REQ_BUY_JOYPOT_SPECIAL_ITEM:
+        case GP.PTCL_REQ_BUY_JOYPOT_SPECIAL_ITEM:
             {
                 JoyLine l = Line(m, r.ReadByte(), r.ReadByte());
                 int code = r.ReadInt32();
                 uint charCode = r.ReadUInt32();
                 uint changed;
-                Ans(c, P.PTCL_ANS_BUY_JOYPOT_SPECIAL_ITEM, new Body().B((int)SpecialItem(m, l, code, charCode, out changed)).U32(changed));
+                Ans(c, GP.PTCL_ANS_BUY_JOYPOT_SPECIAL_ITEM, new Body().B((int)SpecialItem(m, l, code, charCode, out changed)).U32(changed));
                 break;
             }
-        case P.PTCL_REQ_DART_INFO:
+        case GP.PTCL_REQ_DART_INFO:
             // A free dart comes an hour after the last throw, when none is left.
             if (m.Darts == 0 && DateTime.Now - m.LastThrow >= TimeSpan.FromHours(1))
                 m.Darts = 1;
-            Ans(c, P.PTCL_ANS_DART_INFO, new Body().B((int)ANS_DART_INFO.eAnsCode.DART_INFO_SUCESS).B(m.Darts).B(0)
+            Ans(c, GP.PTCL_ANS_DART_INFO, new Body().B((int)ANS_DART_INFO.eAnsCode.DART_INFO_SUCESS).B(m.Darts).B(0)
                 .I64(Seconds(DateTime.Now)).I64(Seconds(m.LastThrow)));
             break;
-        case P.PTCL_REQ_DART_THROW_INFO:
+        case GP.PTCL_REQ_DART_THROW_INFO:
             {
                 uint prize = 0;
                 ANS_DART_THROW_INFO.eAnsCode code = ANS_DART_THROW_INFO.eAnsCode.DART_THROW_NOT_DART_ERROR;
@@ -506,11 +495,11 @@ public class GameServer
                     ApplyItem(m, prize);
                     code = ANS_DART_THROW_INFO.eAnsCode.DART_THROW_SUCCESS;
                 }
-                Ans(c, P.PTCL_ANS_DART_THROW_INFO, new Body().B((int)code).B(m.Darts).B(0).U32(prize)
+                Ans(c, GP.PTCL_ANS_DART_THROW_INFO, new Body().B((int)code).B(m.Darts).B(0).U32(prize)
                     .I64(Seconds(DateTime.Now)).I64(Seconds(m.LastThrow)));
                 break;
             }
-        case P.PTCL_REQ_BUY_DART:
+        case GP.PTCL_REQ_BUY_DART:
             {
                 int count = r.ReadByte();
                 ANS_BUY_DART.eAnsCode code = ANS_BUY_DART.eAnsCode.BUY_DART_SUCCESS;
@@ -520,18 +509,18 @@ public class GameServer
                     code = ANS_BUY_DART.eAnsCode.BUY_DART_MONEY_ERROR;
                 else
                     m.Darts += count;
-                Ans(c, P.PTCL_ANS_BUY_DART, new Body().B((int)code).B(m.Darts).U32(m.Cash));
+                Ans(c, GP.PTCL_ANS_BUY_DART, new Body().B((int)code).B(m.Darts).U32(m.Cash));
                 break;
             }
-        case P.PTCL_REQ_HAVE_ITEM:
+        case GP.PTCL_REQ_HAVE_ITEM:
             {
                 Body b = new Body().B((int)ANS_HAVE_ITEM.eAnsCode.HAVE_ITEM_SUCCESS);
                 for (int i = 0; i < m.FreeItems.Length; i++)
                     b.U32(FirstFreeItem + i).U32(m.FreeItems[i]);
-                Ans(c, P.PTCL_ANS_HAVE_ITEM, b);
+                Ans(c, GP.PTCL_ANS_HAVE_ITEM, b);
                 break;
             }
-        case P.PTCL_REQ_USE_ITEM:
+        case GP.PTCL_REQ_USE_ITEM:
             {
                 // Each item takes a free copy when one is held, else it is paid (WishList.Refresh).
                 uint[] items = { r.ReadUInt32(), r.ReadUInt32(), r.ReadUInt32() };
@@ -551,10 +540,10 @@ public class GameServer
                 bool paid = Pay(m, coin, cash);
                 if (paid)
                     m.FreeItems = free;
-                Ans(c, P.PTCL_ANS_USE_ITEM, new Body().B((int)(paid ? ANS_USE_ITEM.eAnsCode.USE_ITEM_SUCCESS : ANS_USE_ITEM.eAnsCode.USE_ITEM_MONEY_ERROR)));
+                Ans(c, GP.PTCL_ANS_USE_ITEM, new Body().B((int)(paid ? ANS_USE_ITEM.eAnsCode.USE_ITEM_SUCCESS : ANS_USE_ITEM.eAnsCode.USE_ITEM_MONEY_ERROR)));
                 break;
             }
-        case P.PTCL_REQ_BUY_JUNGLE_COIN_GIFTCARD_ITEM:
+        case GP.PTCL_REQ_BUY_JUNGLE_COIN_GIFTCARD_ITEM:
             {
                 // Reported after the store has taken the payment; the card's value is added.
                 int code = r.ReadInt32();
@@ -562,44 +551,44 @@ public class GameServer
                 bool card = item.mCode == code && item.mType == ItemData.Type.CoinGiftCard;
                 if (card)
                     ApplyItem(m, (uint)code);
-                Ans(c, P.PTCL_ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM, new Body().B((int)(card ? ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM.eAnsCode.BUY_JUNGLE_COIN_GIFTCARD_SUCCESS
+                Ans(c, GP.PTCL_ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM, new Body().B((int)(card ? ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM.eAnsCode.BUY_JUNGLE_COIN_GIFTCARD_SUCCESS
                     : ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM.eAnsCode.INVALID_TICKET)).U32(card ? item.mValue : 0).U32(code));
                 break;
             }
-        case P.PTCL_REQ_BUY_JUNGLE_CASH_GIFTCARD_ITEM:
+        case GP.PTCL_REQ_BUY_JUNGLE_CASH_GIFTCARD_ITEM:
             {
                 int code = r.ReadInt32();
                 ItemData item = DataManager.GetItemData(code);
                 bool card = item.mCode == code && item.mType == ItemData.Type.CashGiftCard;
                 if (card)
                     ApplyItem(m, (uint)code);
-                Ans(c, P.PTCL_ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM, new Body().B((int)(card ? ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM.eAnsCode.BUY_JUNGLE_CASH_GIFTCARD_SUCCESS
+                Ans(c, GP.PTCL_ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM, new Body().B((int)(card ? ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM.eAnsCode.BUY_JUNGLE_CASH_GIFTCARD_SUCCESS
                     : ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM.eAnsCode.INVALID_TICKET)).U32(card ? item.mValue : 0).U32(code));
                 break;
             }
-        case P.PTCL_REQ_REPRESENTATIVE_JOYPOT:
+        case GP.PTCL_REQ_REPRESENTATIVE_JOYPOT:
             r.ReadByte();
             m.RepJoy = r.ReadUInt32();
             m.RepPot = r.ReadUInt32();
             m.RepSeedLevel = r.ReadUInt32();
             m.RepSeedState = r.ReadUInt32();
-            Ans(c, P.PTCL_ANS_REPRESENTATIVE_JOYPOT, new Body().B((int)ANS_REPRESENTATIVE_JOYPOT.eAnsCode.REPRESENTATIVE_JOYPOT_SUCCESS));
+            Ans(c, GP.PTCL_ANS_REPRESENTATIVE_JOYPOT, new Body().B((int)ANS_REPRESENTATIVE_JOYPOT.eAnsCode.REPRESENTATIVE_JOYPOT_SUCCESS));
             break;
-        case P.PTCL_REQ_SELECT_JOYPOT_INDEX:
+        case GP.PTCL_REQ_SELECT_JOYPOT_INDEX:
             {
                 JoyLine l = Line(m, r.ReadByte(), r.ReadByte());
                 if (l != null)
                     l.CurChar = r.ReadUInt32();
-                Ans(c, P.PTCL_ANS_SELECT_JOYPOT_INDEX, new Body().B(Ok));
+                Ans(c, GP.PTCL_ANS_SELECT_JOYPOT_INDEX, new Body().B(Ok));
                 break;
             }
-        case P.PTCL_REQ_SERVERTIME_INFO:
-            Ans(c, P.PTCL_ANS_SERVERTIME_INFO, new Body().I64(Time(DateTime.Now)));
+        case GP.PTCL_REQ_SERVERTIME_INFO:
+            Ans(c, GP.PTCL_ANS_SERVERTIME_INFO, new Body().I64(Time(DateTime.Now)));
             break;
-        case P.PTCL_REQ_REPRESENTATIVE_JOYPOT_INFO:
-            Ans(c, P.PTCL_ANS_REPRESENTATIVE_JOYPOT_INFO, new Body().U32(m.RepJoy).U32(m.RepPot));
+        case GP.PTCL_REQ_REPRESENTATIVE_JOYPOT_INFO:
+            Ans(c, GP.PTCL_ANS_REPRESENTATIVE_JOYPOT_INFO, new Body().U32(m.RepJoy).U32(m.RepPot));
             break;
-        case P.PTCL_REQ_GIFT_INFO:
+        case GP.PTCL_REQ_GIFT_INFO:
             {
                 List<Gift> page = m.Gifts.Skip((int)r.ReadUInt32() * 8).Take(8).ToList();
                 Body b = new Body().B((int)ANS_GIFT_INFO.eAnsCode.GIFT_INFO_SUCCESS).U32(page.Count);
@@ -609,27 +598,27 @@ public class GameServer
                     b.U32(g.Uid).U32(g.Code).Str(g.From, 32).B(g.IsNew && g.Code != 0 ? 1 : 0);
                     g.IsNew = false;
                 }
-                Ans(c, P.PTCL_ANS_GIFT_INFO, b);
+                Ans(c, GP.PTCL_ANS_GIFT_INFO, b);
                 break;
             }
-        case P.PTCL_REQ_USE_GIFT:
+        case GP.PTCL_REQ_USE_GIFT:
             {
                 uint uid = r.ReadUInt32();
                 Gift g = m.Gifts.Find(x => x.Uid == uid);
                 bool used = g != null && UseGift(m, g.Code);
                 if (used)
                     m.Gifts.Remove(g);
-                Ans(c, P.PTCL_ANS_USE_GIFT, new Body().B((int)(used ? ANS_USE_GIFT.eAnsCode.USE_GIFT_SUCCESS : ANS_USE_GIFT.eAnsCode.USE_GIFT_FAIL)));
+                Ans(c, GP.PTCL_ANS_USE_GIFT, new Body().B((int)(used ? ANS_USE_GIFT.eAnsCode.USE_GIFT_SUCCESS : ANS_USE_GIFT.eAnsCode.USE_GIFT_FAIL)));
                 break;
             }
-        case P.PTCL_REQ_DEL_GIFT:
+        case GP.PTCL_REQ_DEL_GIFT:
             {
                 uint uid = r.ReadUInt32();
                 m.Gifts.RemoveAll(x => x.Uid == uid);
-                Ans(c, P.PTCL_ANS_DEL_GIFT, new Body().B(Ok));
+                Ans(c, GP.PTCL_ANS_DEL_GIFT, new Body().B(Ok));
                 break;
             }
-        case P.PTCL_REQ_MY_SEND_JOYPOT_GIFT:
+        case GP.PTCL_REQ_MY_SEND_JOYPOT_GIFT:
             {
                 // A character's gift goes to the member's own gift box.
                 JoyLine l = Line(m, r.ReadByte(), r.ReadByte());
@@ -639,24 +628,24 @@ public class GameServer
                     m.AddGift(l.Gifts[slot], m.NickName);
                     l.Gifts[slot] = 0;
                 }
-                Ans(c, P.PTCL_ANS_MY_SEND_JOYPOT_GIFT, new Body());
+                Ans(c, GP.PTCL_ANS_MY_SEND_JOYPOT_GIFT, new Body());
                 break;
             }
-        case P.PTCL_REQ_DUNGEON_MAX_POINT_INFO:
-            Ans(c, P.PTCL_ANS_DUNGEON_MAX_POINT_INFO, new Body().B((int)ANS_DUNGEON_MAX_POINT_INFO.eAnsCode.DUNGEON_MAX_POINT_INFO_SUCCESS)
+        case GP.PTCL_REQ_DUNGEON_MAX_POINT_INFO:
+            Ans(c, GP.PTCL_ANS_DUNGEON_MAX_POINT_INFO, new Body().B((int)ANS_DUNGEON_MAX_POINT_INFO.eAnsCode.DUNGEON_MAX_POINT_INFO_SUCCESS)
                 .I32((int)m.DungeonMax));
             break;
-        case P.PTCL_REQ_UPDATE_DUNGEON_MAX_POINT:
+        case GP.PTCL_REQ_UPDATE_DUNGEON_MAX_POINT:
             {
                 uint point = r.ReadUInt32();
                 bool higher = point > m.DungeonMax;
                 if (higher)
                     m.DungeonMax = point;
-                Ans(c, P.PTCL_ANS_UPDATE_DUNGEON_MAX_POINT, new Body().B((int)(higher ? ANS_UPDATE_DUNGEON_MAX_POINT.eAnsCode.UPDATE_DUNGEON_MAX_POINT_SUCCESS
+                Ans(c, GP.PTCL_ANS_UPDATE_DUNGEON_MAX_POINT, new Body().B((int)(higher ? ANS_UPDATE_DUNGEON_MAX_POINT.eAnsCode.UPDATE_DUNGEON_MAX_POINT_SUCCESS
                     : ANS_UPDATE_DUNGEON_MAX_POINT.eAnsCode.UPDATE_DUNGEON_MAX_POINT_NOT_UPDATE)).B(r.ReadByte()));
                 break;
             }
-        case P.PTCL_REQ_GIVE_GUIDE_ITEM:
+        case GP.PTCL_REQ_GIVE_GUIDE_ITEM:
             {
                 // The guide's item (guide_popup_smart), one more free copy.
                 GuideData guide = DataManager.GetGuide(r.ReadByte());
@@ -664,32 +653,32 @@ public class GameServer
                 bool given = i >= 0 && i < m.FreeItems.Length;
                 if (given)
                     m.FreeItems[i]++;
-                Ans(c, P.PTCL_ANS_GIVE_GUIDE_ITEM, new Body().B((int)(given ? ANS_GIVE_GUIDE_ITEM.enumAnsType.GIVE_GUIDE_ITEM_SUCC
+                Ans(c, GP.PTCL_ANS_GIVE_GUIDE_ITEM, new Body().B((int)(given ? ANS_GIVE_GUIDE_ITEM.enumAnsType.GIVE_GUIDE_ITEM_SUCC
                     : ANS_GIVE_GUIDE_ITEM.enumAnsType.GIVE_GUIDE_ITEM_FAIL))
                     .I32(given ? guide.Get_Item_No : 0).I32(given ? (int)m.FreeItems[i] : 0));
                 break;
             }
-        case P.PTCL_REQ_UPDATE_RECOMMAND:
+        case GP.PTCL_REQ_UPDATE_RECOMMAND:
             m.Recommended = r.ReadByte() == 1;
-            Ans(c, P.PTCL_ANS_UPDATE_RECOMMAND, new Body().B((int)ANS_UPDATE_RECOMMAND.eAnsCode.RECOMMAND_UPDATE_SUCESS).U32(m.Coin));
+            Ans(c, GP.PTCL_ANS_UPDATE_RECOMMAND, new Body().B((int)ANS_UPDATE_RECOMMAND.eAnsCode.RECOMMAND_UPDATE_SUCESS).U32(m.Coin));
             break;
-        case P.PTCL_REQ_UPDATE_PRINCESSNAME:
+        case GP.PTCL_REQ_UPDATE_PRINCESSNAME:
             {
                 string name = Body.ReadStr(r, 32);
                 if (name.Length > 0)
                     m.PrincessName = name;
-                Ans(c, P.PTCL_ANS_UPDATE_PRINCESSNAME, new Body().B((int)(name.Length > 0 ? ANS_UPDATE_PRINCESSNAME.eAnsCode.PRINCESSNAME_UPDATE_SUCESS
+                Ans(c, GP.PTCL_ANS_UPDATE_PRINCESSNAME, new Body().B((int)(name.Length > 0 ? ANS_UPDATE_PRINCESSNAME.eAnsCode.PRINCESSNAME_UPDATE_SUCESS
                     : ANS_UPDATE_PRINCESSNAME.eAnsCode.PRINCESSNAME_UPDATE_FAIL)));
                 break;
             }
-        case P.PTCL_REQ_LAST_LOGIN_DATE:
-            Ans(c, P.PTCL_ANS_LAST_LOGIN_DATE, new Body().B((int)ANS_LAST_LOGIN_DATE.eAnsCode.LAST_LOGIN_DATE_SUCESS).I64(Time(m.LastLogin)));
+        case GP.PTCL_REQ_LAST_LOGIN_DATE:
+            Ans(c, GP.PTCL_ANS_LAST_LOGIN_DATE, new Body().B((int)ANS_LAST_LOGIN_DATE.eAnsCode.LAST_LOGIN_DATE_SUCESS).I64(Time(m.LastLogin)));
             break;
-        case P.PTCL_REQ_EXIST_GIFTBOX_NEW:
-            Ans(c, P.PTCL_ANS_EXIST_GIFTBOX_NEW, new Body().B((int)(m.Gifts.Any(g => g.IsNew)
+        case GP.PTCL_REQ_EXIST_GIFTBOX_NEW:
+            Ans(c, GP.PTCL_ANS_EXIST_GIFTBOX_NEW, new Body().B((int)(m.Gifts.Any(g => g.IsNew)
                 ? ANS_EXIST_GIFTBOX_NEW.eAnsCode.EXIST_GIFTBOX_NEW : ANS_EXIST_GIFTBOX_NEW.eAnsCode.NOT_EXIST_GIFTBOX_NEW)));
             break;
-        case P.PTCL_REQ_EXIST_GAMEDB_BY_MEBER_NUMBER:
+        case GP.PTCL_REQ_EXIST_GAMEDB_BY_MEBER_NUMBER:
             {
                 Body b = new Body().B((int)ANS_EXIST_GAMEDB_BY_MEBER_NUMBER.eAnsCode.SUCESS_EXIST_GAMEDB_BY_MEBER_NUMBER);
                 for (int i = 0; i < 100; i++)
@@ -697,10 +686,10 @@ public class GameServer
                     long no = r.ReadInt64();
                     b.B(no != 0 && m_Members.ContainsKey(no) ? 1 : 0);
                 }
-                Ans(c, P.PTCL_ANS_EXIST_GAMEDB_BY_MEBER_NUMBER, b);
+                Ans(c, GP.PTCL_ANS_EXIST_GAMEDB_BY_MEBER_NUMBER, b);
                 break;
             }
-        case P.PTCL_EVENT_INVITE_FRIEND:
+        case GP.PTCL_EVENT_INVITE_FRIEND:
             {
                 // Passed on to the invited member, with the host's room and this channel filled in.
                 string host = Body.ReadStr(r, 32);
@@ -709,14 +698,14 @@ public class GameServer
                 long guestNo = r.ReadInt64();
                 Member to;
                 if (m.Room != null && m_Members.TryGetValue(guestNo, out to))
-                    Push(to, P.PTCL_EVENT_INVITE_FRIEND, new Body().Str(host, 32).I64(hostNo).Str(guest, 32).I64(guestNo)
+                    Push(to, GP.PTCL_EVENT_INVITE_FRIEND, new Body().Str(host, 32).I64(hostNo).Str(guest, 32).I64(guestNo)
                         .U32(m.Room.Id).U32(ChannelId));
                 break;
             }
-        case P.PTCL_EVENT_SEND_GIFT:
-        case P.PTCL_EVENT_SEND_DART_GIFT:
-        case P.PTCL_EVENT_SEND_SEED_GIFT:
-        case P.PTCL_EVENT_SEND_CHAR_GIFT:
+        case GP.PTCL_EVENT_SEND_GIFT:
+        case GP.PTCL_EVENT_SEND_DART_GIFT:
+        case GP.PTCL_EVENT_SEND_SEED_GIFT:
+        case GP.PTCL_EVENT_SEND_CHAR_GIFT:
             {
                 // The gift lands in the receiver's box; the receiver is told who sent it.
                 Body.ReadStr(r, 32);
@@ -725,33 +714,33 @@ public class GameServer
                 {
                     uint code = r.ReadUInt32();
                     to.AddGift(code, m.NickName);
-                    Push(to, (P)ptcl, new Body().Str(m.NickName, 32).I64(m.MemberNo).U32(code));
+                    Push(to, (GP)ptcl, new Body().Str(m.NickName, 32).I64(m.MemberNo).U32(code));
                 }
                 break;
             }
-        case P.PTCL_REQ_CHECK_KEEP_ALIVE:
-            Ans(c, P.PTCL_ANS_CHECK_KEEP_ALIVE, new Body());
+        case GP.PTCL_REQ_CHECK_KEEP_ALIVE:
+            Ans(c, GP.PTCL_ANS_CHECK_KEEP_ALIVE, new Body());
             break;
-        case P.PTCL_NOTIFY_GUIDE_VIEW:
+        case GP.PTCL_NOTIFY_GUIDE_VIEW:
             m.Guide |= r.ReadInt32();
             break;
-        case P.PTCL_REQ_GAME_EXIT:
-            Ans(c, P.PTCL_ANS_GAME_EXIT, new Body());
+        case GP.PTCL_REQ_GAME_EXIT:
+            Ans(c, GP.PTCL_ANS_GAME_EXIT, new Body());
             break;
-        case P.PTCL_REQ_RANK_MY_LIST:
+        case GP.PTCL_REQ_RANK_MY_LIST:
             RankList(c, m, r.ReadByte(), r.ReadByte());
             break;
-        case P.PTCL_REQ_RANK_MY_INFO:
+        case GP.PTCL_REQ_RANK_MY_INFO:
             {
                 int type = r.ReadByte();
                 Body b = new Body().B((int)ANS_RANK_MY_INFO.eAnsCode.ANS_MY_LOCAL_RANK_INFO_SUCCESS).B(type)
                     .I32((int)m.StraightMax).I32((int)m.DungeonMax);
                 for (int depth = 0; depth < 5; depth++)
                     b.I32(Ranked(m, depth, type).IndexOf(m) + 1);
-                Ans(c, P.PTCL_ANS_RANK_MY_INFO, b);
+                Ans(c, GP.PTCL_ANS_RANK_MY_INFO, b);
                 break;
             }
-        case P.PTCL_REQ_RANK_USER_LIST:
+        case GP.PTCL_REQ_RANK_USER_LIST:
             {
                 // The friends' records, for each member number asked (-1 is an empty slot).
                 Body b = new Body().I32(30);
@@ -763,7 +752,7 @@ public class GameServer
                     else
                         b.I64(-1).I32(0).I32(0);
                 }
-                Ans(c, P.PTCL_ANS_RANK_USER_LIST, b);
+                Ans(c, GP.PTCL_ANS_RANK_USER_LIST, b);
                 break;
             }
         }
@@ -796,7 +785,7 @@ public class GameServer
             if (m.Conn != null && m.Conn != c)
             {
                 // A second login: the older connection is told and let go.
-                Push(m, P.PTCL_EVENT_GM_DUPLICATION_OUT, new Body());
+                Push(m, GP.PTCL_EVENT_GM_DUPLICATION_OUT, new Body());
                 m.Conn.Member = null;
                 LeaveRoom(m);
             }
@@ -808,7 +797,7 @@ public class GameServer
         }
         ANS_GAME_CONNECTION.eInsertAnsCode insertCode = insert != (int)ANS_GAME_CONNECTION.eInsertType.INSERT_TYPE_GAME || inGame
             ? ANS_GAME_CONNECTION.eInsertAnsCode.INSERT_SUCESS : ANS_GAME_CONNECTION.eInsertAnsCode.INSERT_FAIL;
-        Ans(c, P.PTCL_ANS_GAME_CONNECTION, new Body().B((int)code).U16(m == null ? 0 : m.Uid).Str(nick, 32).I64(Time(last))
+        Ans(c, GP.PTCL_ANS_GAME_CONNECTION, new Body().B((int)code).U16(m == null ? 0 : m.Uid).Str(nick, 32).I64(Time(last))
             .B(insert).B((int)insertCode).B(NoticeUrl != null ? 1 : 0).Str(NoticeUrl, 104).B(CheckUrl != null ? 1 : 0).Str(CheckUrl, 104)
             .Str(GlobalMyInfo.Url_JungleBellPage, 104));
     }
@@ -963,7 +952,7 @@ public class GameServer
         }
         else
             l.State = state;
-        Ans(c, P.PTCL_ANS_UPDATE_JOYPOT_STATE, new Body().B((int)ret).U32(l == null ? 0 : l.Seed).I64(m.Coin)
+        Ans(c, GP.PTCL_ANS_UPDATE_JOYPOT_STATE, new Body().B((int)ret).U32(l == null ? 0 : l.Seed).I64(m.Coin)
             .B((int)(paid ? ANS_UPDATE_JOYPOT_STATE.eBool.DecreaseCoin_TRUE : ANS_UPDATE_JOYPOT_STATE.eBool.DecreaseCoin_FALSE)));
     }
 
@@ -1025,175 +1014,6 @@ public class GameServer
     }
     #endregion
 
-    #region Two-player rooms
-    void InsertRoom(Connection c, Member m, uint difficulty)
-    {
-        LeaveRoom(m);
-        ANS_INSERT_GAMEROOM.eAnsCode code;
-        Room room = null;
-        if (m.Coin < DataManager.mFightCoin)
-            code = ANS_INSERT_GAMEROOM.eAnsCode.FAIL_INSERT_GAMEROOM;
-        else
-        {
-            // A random room of the same difficulty with one player waiting, else a new one.
-            room = m_Rooms.Find(x => !x.Friend && !x.Playing && x.Difficulty == difficulty && x.Users.Count == 1);
-            code = room != null ? ANS_INSERT_GAMEROOM.eAnsCode.SUCCESS_INSERT_GAMEROOM : ANS_INSERT_GAMEROOM.eAnsCode.CREATE_ROOM;
-            if (room == null)
-            {
-                room = new Room();
-                room.Difficulty = difficulty;
-                m_Rooms.Add(room);
-            }
-            Join(m, room);
-        }
-        Ans(c, P.PTCL_ANS_INSERT_GAMEROOM, new Body().U16(room == null ? 0 : room.Id).B((int)code));
-    }
-
-    static void Join(Member m, Room room)
-    {
-        room.Users.Add(m);
-        m.Room = room;
-        m.Ready = m.Loaded = false;
-    }
-
-    /// <summary>
-    /// The one left behind is told; a race in progress is won by the one who stays.
-    /// </summary>
-    void LeaveRoom(Member m)
-    {
-        Room room = m.Room;
-        if (room == null)
-            return;
-        Member other = room.Other(m);
-        if (room.Playing)
-            EndGame(room, other);
-        room.Users.Remove(m);
-        m.Room = null;
-        if (room.Users.Count == 0)
-            m_Rooms.Remove(room);
-        else
-        {
-            room.MapCode = 0;
-            other.Ready = false;
-            Push(other, P.PTCL_EVENT_LEAVE_USER, new Body().U32(m.Uid));
-        }
-    }
-
-    Body UserList(Room room)
-    {
-        Body b = new Body().B((int)(room != null ? ANS_GAMEROOMUSER_LIST.eAnsCode.SUCCESS_GAMEROOMUSER_LIST
-            : ANS_GAMEROOMUSER_LIST.eAnsCode.NOT_LOAD_GAMEROOMUSER_LIST)).B(room != null ? room.Users.Count : 0);
-        for (int i = 0; i < 2; i++)
-        {
-            Member u = room != null && i < room.Users.Count ? room.Users[i] : new Member(0, 0, 0);
-            b.Str(u.NickName, 32).U16(u.Uid).B(Level(u.Exp)).U32(u.Win).U32(u.Lose).U32(u.StraightCur).U32(u.StraightMax)
-                .U32(u.RepJoy).U32(u.RepPot).U32(u.RepSeedLevel).U32(u.RepSeedState).I64(u.MemberNo).I32(u.LocalInfo)
-                .B((int)(u.Ready ? GAMEROOMUSER.eStartState.START_STATE : GAMEROOMUSER.eStartState.NONE_START_STATE));
-        }
-        return b;
-    }
-
-    /// <summary>
-    /// Ready or cancel, told to both players; once both are ready the room starts, on the map the
-    /// first ready player picked.
-    /// </summary>
-    void StartGame(Connection c, Member m, uint mapCode, int startType)
-    {
-        Room room = m.Room;
-        if (room == null || room.Playing)
-        {
-            Ans(c, P.PTCL_ANS_START_GAME, new Body().B((int)ANS_START_GAME.eAnsCode.NONE_REQ_GAMEROOM).U32(0).B(startType).U32(m.Uid)
-                .B((int)ANS_START_GAME.eRoomType.NONE_ROOM_START));
-            return;
-        }
-        m.Ready = startType == (int)REQ_START_GAME.eStartType.START_TYPE;
-        if (m.Ready && room.MapCode == 0)
-            room.MapCode = mapCode;
-        bool start = room.Users.Count == 2 && room.Users.All(u => u.Ready);
-        Body b = new Body().B((int)ANS_START_GAME.eAnsCode.SUCCESS).U32(room.MapCode).B(startType).U32(m.Uid)
-            .B((int)(start ? ANS_START_GAME.eRoomType.ROOM_START : ANS_START_GAME.eRoomType.NONE_ROOM_START));
-        Ans(c, P.PTCL_ANS_START_GAME, b);
-        Push(room.Other(m), P.PTCL_ANS_START_GAME, b);
-        if (start)
-            foreach (Member u in room.Users)
-                u.Ready = u.Loaded = false;
-    }
-
-    /// <summary>
-    /// Each player's loading answer waits for the other; then the race starts for both, and its
-    /// time runs from here (with a few seconds for the start effects).
-    /// </summary>
-    void LoadingEnd(Member m, uint gameTime, uint blocks)
-    {
-        Room room = m.Room;
-        m.Loaded = true;
-        m.Remain = blocks;
-        if (room == null || room.Users.Count < 2)
-        {
-            Push(m, P.PTCL_ANS_LOADING_END, new Body().B((int)ANS_LOADING_END.eAnsCode.ANSCODE_OPPONENT_DISCONNECT).I64(0));
-            return;
-        }
-        if (!room.Users.All(u => u.Loaded))
-            return;
-        room.Playing = true;
-        room.EndAt = DateTime.Now.AddSeconds(gameTime + 3);
-        foreach (Member u in room.Users)
-            Push(u, P.PTCL_ANS_LOADING_END, new Body().B((int)ANS_LOADING_END.eAnsCode.SUCCESS).I64(room.Id));
-    }
-
-    static Member Leader(Room room)
-    {
-        List<Member> order = room.Users.OrderBy(u => u.Remain).ToList();
-        return order.Count == 2 && order[0].Remain == order[1].Remain ? null : order[0];
-    }
-
-    /// <summary>
-    /// Ends the race for both: the winner takes the bet (DataManager.mFightCoin) and the streak
-    /// bonus of get_multi_coin_smart, the loser pays the bet; exp by get_multi_exp_smart. Friend
-    /// games and draws move no coins and count no wins (as the client counts them).
-    /// </summary>
-    void EndGame(Room room, Member winner)
-    {
-        room.Playing = false;
-        room.MapCode = 0;
-        bool counts = !room.Friend && winner != null;
-        Body end = new Body();
-        foreach (Member u in room.Users)
-        {
-            bool win = u == winner;
-            int winCoin = 0, streakCoin = 0;
-            uint gain = (uint)(win ? DataManager.mWinExp : DataManager.mLostExp);
-            if (counts && win)
-            {
-                u.Win++;
-                u.StraightCur++;
-                u.StraightMax = Math.Max(u.StraightMax, u.StraightCur);
-                winCoin = DataManager.mFightCoin;
-                MultiCoin bonus = DataManager.mMultiCoin.LastOrDefault(x => x.mContinuousWinCount <= u.StraightCur);
-                streakCoin = bonus == null ? 0 : bonus.mCoin;
-                MultiExp exp = DataManager.mMultiExp.LastOrDefault(x => x.mContinuousWinCount <= u.StraightCur);
-                gain += exp == null ? 0 : (uint)exp.mExp;
-                u.Coin = Cap(u.Coin + winCoin + streakCoin);
-            }
-            else if (counts)
-            {
-                u.Lose++;
-                u.StraightCur = 0;
-                u.Coin = Math.Max(0, u.Coin - DataManager.mFightCoin);
-            }
-            u.Exp += gain;
-            end.U32(u.Uid).U32(winCoin).U32(streakCoin).U32(u.StraightCur).B(0).B(win ? 1 : 0).U32(u.Exp).U32(gain).U32(u.Remain);
-        }
-        end.B(room.Users.Count);
-        foreach (Member u in room.Users)
-        {
-            Push(u, P.PTCL_EVENT_GAME_END, end);
-            foreach (Member v in room.Users)
-                Push(u, P.PTCL_EVENT_GAME_END_LEVEL, new Body().B((int)EVENT_GAME_END_LEVEL.eAnsCode.SUCCESS).U32(v.Uid)
-                    .U32(Level(v.Exp)).B(0).U32(0));
-        }
-    }
-    #endregion
 
     #region Rankings over the members seen
     /// <summary>
@@ -1233,7 +1053,7 @@ public class GameServer
             else
                 b.I64(-1).I32(0).I32(0);
         }
-        Ans(c, P.PTCL_ANS_RANK_MY_LIST, b);
+        Ans(c, GP.PTCL_ANS_RANK_MY_LIST, b);
     }
     #endregion
 }

@@ -82,20 +82,3 @@ public class JoyLine
         return Array.IndexOf(Chars, 0u);
     }
 }
-
-public class Room
-{
-    static int s_Count;
-    public readonly int Id = ++s_Count;
-    public bool Friend;
-    public uint Difficulty;
-    public List<Member> Users = new List<Member>();
-    public uint MapCode;
-    public bool Playing;
-    public DateTime EndAt;
-
-    public Member Other(Member m)
-    {
-        return Users.Find(u => u != m);
-    }
-}
