@@ -544,26 +544,19 @@ public partial class GameServer
                 break;
             }
         case GP.PTCL_REQ_BUY_JUNGLE_COIN_GIFTCARD_ITEM:
-            {
-                // Reported after the store has taken the payment; the card's value is added.
-                int code = r.ReadInt32();
-                ItemData item = DataManager.GetItemData(code);
-                bool card = item.mCode == code && item.mType == ItemData.Type.CoinGiftCard;
-                if (card)
-                    ApplyItem(m, (uint)code);
-                Ans(c, GP.PTCL_ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM, new Body().B((int)(card ? ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM.eAnsCode.BUY_JUNGLE_COIN_GIFTCARD_SUCCESS
-                    : ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM.eAnsCode.INVALID_TICKET)).U32(card ? item.mValue : 0).U32(code));
-                break;
-            }
         case GP.PTCL_REQ_BUY_JUNGLE_CASH_GIFTCARD_ITEM:
             {
+                // Reported after the store has taken the payment; the card's value is added. The
+                // coin and cash answers share their layout and codes.
+                bool coin = ptcl == (ushort)GP.PTCL_REQ_BUY_JUNGLE_COIN_GIFTCARD_ITEM;
                 int code = r.ReadInt32();
                 ItemData item = DataManager.GetItemData(code);
-                bool card = item.mCode == code && item.mType == ItemData.Type.CashGiftCard;
+                bool card = item.mCode == code && item.mType == (coin ? ItemData.Type.CoinGiftCard : ItemData.Type.CashGiftCard);
                 if (card)
                     ApplyItem(m, (uint)code);
-                Ans(c, GP.PTCL_ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM, new Body().B((int)(card ? ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM.eAnsCode.BUY_JUNGLE_CASH_GIFTCARD_SUCCESS
-                    : ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM.eAnsCode.INVALID_TICKET)).U32(card ? item.mValue : 0).U32(code));
+                Ans(c, coin ? GP.PTCL_ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM : GP.PTCL_ANS_BUY_JUNGLE_CASH_GIFTCARD_ITEM, new Body()
+                    .B((int)(card ? ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM.eAnsCode.BUY_JUNGLE_COIN_GIFTCARD_SUCCESS : ANS_BUY_JUNGLE_COIN_GIFTCARD_ITEM.eAnsCode.INVALID_TICKET))
+                    .U32(card ? item.mValue : 0).U32(code));
                 break;
             }
         case GP.PTCL_REQ_REPRESENTATIVE_JOYPOT:
