@@ -130,6 +130,7 @@ namespace UnityEngine
         public static void SeedRandom(int seed) { Random.generator = new System.Random(seed); }
 
         internal static void DestroyLater(Object obj) { lock (destroyLater) destroyLater.Add(obj); }
+        internal static bool IsDestroyedLater(Object obj) { lock (destroyLater) return destroyLater.Contains(obj); }
 
         internal static void Schedule(MonoBehaviour target, string method, float delay, params object[] args)
         {

@@ -198,15 +198,19 @@ namespace UnityEngine
         {
             if (name == null) return null;
             bool inactive = false;
+            GameObject doomed = null;
             lock (live)
             {
                 foreach (GameObject go in live)
                 {
                     if (go.name != name) continue;
+                    // One destroyed this frame is found only when no other of that name is there.
+                    if (go.m_active && EngineHost.IsDestroyedLater(go)) { if (doomed == null) doomed = go; continue; }
                     if (go.m_active) return go;
                     inactive = true;
                 }
             }
+            if (doomed != null) return doomed;
             if (inactive || name == "New Game Object") return null;
             GameObject made = new GameObject(name, true, true);
             GameObject owner = OpenDialog(name);
