@@ -142,6 +142,12 @@ namespace UnityEngine
         public static Color white { get { return new Color(1f, 1f, 1f); } }
         public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f); } }
         public static Color black { get { return new Color(0f, 0f, 0f); } }
+
+        // The text form EZ GUI takes as an inline colour in a SpriteText (the joypot prices and levels).
+        public override string ToString()
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+        }
     }
 
     public struct Rect
