@@ -232,9 +232,9 @@ public class Player
         });
     }
 
-    // Every object on the screen that shows something (a sprite, a control, a text or a block of the
-    // board, which has a collider), or those whose name starts with the prefix: name, screen position,
-    // kind and text.
+    // Every object on the screen that shows something (a sprite, a control, a text, a block of the
+    // board, which has a collider, or a joypot model), or those whose name starts with the prefix: name,
+    // screen position, kind (a progress bar with its value) and text.
     void Show(string prefix)
     {
         Camera camera = Camera.main;
@@ -248,10 +248,12 @@ public class Player
             {
                 if (c is SpriteText) text = ((SpriteText)c).Text;
                 else if (c is GUIText) text = ((GUIText)c).text;
+                else if (c is UIProgressBar) kind = string.Format(CultureInfo.InvariantCulture, "bar {0:0.00}", ((UIProgressBar)c).Value);
                 else if (c is AutoSpriteControlBase && kind == null)
                     kind = ((AutoSpriteControlBase)c).controlIsEnabled ? "button" : "button (disabled)";
                 else if (c is SpriteRoot && kind == null) kind = "sprite";
                 else if (c is Collider && kind == null) kind = "block";
+                else if (c is Renderer && kind == null) kind = "model";
             }
             Vector3 p = camera == null ? go.transform.position : camera.WorldToScreenPoint(go.transform.position);
             if (kind == null && text == null || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
