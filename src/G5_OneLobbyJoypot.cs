@@ -645,7 +645,7 @@ public class G5_OneLobbyJoypot : G5_OneLobbyBase
                 break;
             case (ushort)pktTypeB.ANS_UPDATE_JOYPOT_CREATE_CHAR:
                 ANS_UPDATE_JOYPOT_CREATE_CHAR mkChar = new ANS_UPDATE_JOYPOT_CREATE_CHAR(ref _ReceivedPacket);
-                // The lock released is JOYPOT_UPDATE_CURE, not the create-char type.
+                // JOYPOT_UPDATE_CURE is the lock JoyNetMgr set when it sent the create-char request.
                 ST<G5_NetMgr>.inst().PacketUnLock((int)pktTypeB.JOYPOT_UPDATE_CURE);
                 if (0 == mkChar.AnsCode)
                 {
