@@ -368,7 +368,13 @@ public partial class GameServer
                 .U32(0).U32(Level(m.Exp)));
             break;
         case GP.PTCL_REQ_SET_UPDATE_LEVEL_INFO:
-            m.Exp += r.ReadUInt32();
+            {
+                int before = Level(m.Exp);
+                m.Exp += r.ReadUInt32();
+                // A cash for each level reached below 58, as the client adds it (GlobalMyInfo.CalcExpCoin).
+                for (int level = before + 1; level <= Level(m.Exp) && level < 58; level++)
+                    m.Cash = Cap(m.Cash + 1);
+            }
             Ans(c, GP.PTCL_ANS_SET_UPDATE_LEVEL_INFO, new Body().B((int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_UPDATE)
                 .B((int)ANS_SET_UPDATE_LEVEL_INFO.eRankType.ABSOLUTE_GADE).U32(0).U32(Level(m.Exp)).U32(m.Exp));
             break;
