@@ -32,21 +32,21 @@ public class JoypotTests : IClassFixture<JoypotTests.Game>
         }
     }
 
-    // The exp of the six adventure clears that take a new member to level 5 and emblem 24, reported as a
-    // clear reports it (GlobalMyInfo.CalcExpCoin), while the member picks a region.
-    public class SixClears : MonoBehaviour
+    // Runs the test's step on the game's thread once, when the new member picks a region after logging in.
+    public class AtRegionScreen : MonoBehaviour
     {
-        bool sent;
-
         void Update()
         {
-            if (!sent && G5_OneLobby.inst != null && G5_OneLobby.inst.mCurLobby == G5_OneLobby.E_LOBBY_TYPE.SELECT_ADDRESS)
-                sent = true;
-            else
+            if (G5_OneLobby.inst == null || G5_OneLobby.inst.mCurLobby != G5_OneLobby.E_LOBBY_TYPE.SELECT_ADDRESS)
                 return;
-            ST<G5_NetMgr>.inst().SendREQ_SET_UPDATE_LEVEL_INFO(180);
+            ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("step"))();
+            Destroy(this);
         }
     }
+
+    // The exp of the six adventure clears that take a new member to level 5 and emblem 24, reported as a
+    // clear reports it (GlobalMyInfo.CalcExpCoin).
+    static void SixClears() { ST<G5_NetMgr>.inst().SendREQ_SET_UPDATE_LEVEL_INFO(180); }
 
     static G5_OneLobby.E_LOBBY_TYPE Lobby() { return G5_OneLobby.inst.mCurLobby; }
 
@@ -63,12 +63,8 @@ public class JoypotTests : IClassFixture<JoypotTests.Game>
         AppDomain self = AppDomain.CurrentDomain;
         string data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Player.Configure(new string[] { "--server", "127.0.0.1:" + self.GetData("port"), "--data", data });
-        GameObject helper = new GameObject();
-        if (self.GetData("clears") != null)
-            helper.AddComponent<SixClears>();
-        if (self.GetData("rules") != null)
-            helper.AddComponent<Rules>();
-        UnityEngine.Object.DontDestroyOnLoad(helper);
+        if (self.GetData("step") != null)
+            UnityEngine.Object.DontDestroyOnLoad(new GameObject().AddComponent<AtRegionScreen>().gameObject);
         StringWriter output = new StringWriter();
         new Player(output).Run(((Func<Script>)self.GetData("script"))());
         self.SetData("output", output.ToString());
@@ -103,7 +99,7 @@ public class JoypotTests : IClassFixture<JoypotTests.Game>
             players.Add(Domain("member 2", server));
             Play(players[0], MemberTwoJoins);
             players.Add(Domain("member 1", server));
-            players[1].SetData("clears", true);
+            players[1].SetData("step", (CrossAppDomainDelegate)SixClears);
             string[] shows = Play(players[1], MemberOneGifts).Split(new string[] { "show:" }, StringSplitOptions.RemoveEmptyEntries);
             players.Add(Domain("member 2 again", server));
             string box = Play(players[2], MemberTwoOpensTheGiftBox);
@@ -156,20 +152,14 @@ public class JoypotTests : IClassFixture<JoypotTests.Game>
 
     // The rules run in the game as the Player starts it, on its thread, once member 1 has logged in to a
     // server stand-in of their own (the purchases need the connection); each leaves its result.
-    public class Rules : MonoBehaviour
+    static void AllRules()
     {
-        void Update()
+        foreach (CrossAppDomainDelegate rule in new CrossAppDomainDelegate[] { GrowAndStarve, BuyAndCare, LogIn })
         {
-            if (G5_OneLobby.inst == null || G5_OneLobby.inst.mCurLobby != G5_OneLobby.E_LOBBY_TYPE.SELECT_ADDRESS)
-                return;
-            foreach (CrossAppDomainDelegate rule in new CrossAppDomainDelegate[] { GrowAndStarve, BuyAndCare, LogIn })
-            {
-                try { rule(); }
-                catch (Exception e) { Result(rule.Method.Name, e.ToString()); }
-            }
-            AppDomain.CurrentDomain.SetData("done", true);
-            Destroy(this);
+            try { rule(); }
+            catch (Exception e) { Result(rule.Method.Name, e.ToString()); }
         }
+        AppDomain.CurrentDomain.SetData("done", true);
     }
 
     public class Game : IDisposable
@@ -181,7 +171,7 @@ public class JoypotTests : IClassFixture<JoypotTests.Game>
         {
             server.DoCallBack(StartServer);
             domain = Domain("joypot rules", server);
-            domain.SetData("rules", true);
+            domain.SetData("step", (CrossAppDomainDelegate)AllRules);
             Play(domain, RulesAfterLogIn);
         }
 
