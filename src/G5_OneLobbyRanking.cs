@@ -82,6 +82,8 @@ public class G5_OneLobbyRanking : G5_OneLobbyBase
 
 		m_MyInfoText	= GameObject.Find( "G5_rank_ui_txt_myinfo" ).GetComponent<SpriteText>();
 		m_MyInfoText.Text = "";
+		RankListData mine = new RankListData();
+		mine.m_Rank = m_MyInfoText;
 
 		m_btnPrevPage	= GameObject.Find( "G5_rank_ui_bt_left" ).GetComponent<UIButton>();
 		m_btnNextPage	= GameObject.Find( "G5_rank_ui_bt_right" ).GetComponent<UIButton>();
@@ -116,6 +118,7 @@ public class G5_OneLobbyRanking : G5_OneLobbyBase
 
 		// m_List is handed over by ref together with the count callback, so the rows must already
 		// be built above. Every reply then passes through SetCurListCount and RefreshPage.
+		RankManager.SetCurUI_Mine( ref mine );
 		RankManager.SetCurUI( ref	m_List, ListSize,
 								new RankManager.OnReciveCallBack( SetCurListCount ) );
 	}
@@ -157,9 +160,9 @@ public class G5_OneLobbyRanking : G5_OneLobbyBase
 		}
 
 		// 던전정보 상세보기 중이면 안나옴.
-		m_btnPrevPage.gameObject.SetActiveRecursively( bInDetailInfo && RankManager.m_nStartRank != 1 );
-		// Paging arrows appear only while bInDetailInfo is true. Previous is hidden when the first
-		// shown rank is 1. Next needs a full page back: with PageSize 4, a reply of 4 or 5 rows
+		m_btnPrevPage.gameObject.SetActiveRecursively( bInDetailInfo && RankManager.GetCurStart() > 1 );
+		// Paging arrows appear only while bInDetailInfo is true. Previous is hidden on the first
+		// page. Next needs a full page back: with PageSize 4, a reply of 4 or 5 rows
 		// shows it and 3 rows hides it.
 		m_btnNextPage.gameObject.SetActiveRecursively( bInDetailInfo && PageSize <= m_nCurListCount );
 
@@ -282,6 +285,21 @@ public class G5_OneLobbyRanking : G5_OneLobbyBase
 				
 			}
 			break;
+			// 내 랭킹: one row for each depth of my region, with my rank there.
+			case ( int )TALTETIA_GAME_PROTOCOL.PTCL_ANS_RANK_MY_INFO :
+			{
+				ANS_RANK_MY_INFO ansMyInfo = new ANS_RANK_MY_INFO( ref _ReceivedPacket );
+				RankManager.m_MyRank.m_nScore = ( RankManager.m_eRankMode == enumRankMode.MULTI_RANK ) ? ansMyInfo.WinCnt : ansMyInfo.Meter;
+				RankManager.SetNormalMyRank( ref m_MyInfoText );
+				for( int i = 0; i < RankManager.m_maxDepth; ++i )
+				{
+					SetLine( i, GlobalMyInfo.m_MemberNo, DataManager.GetRegionName( RankManager.GetLocalCode( ( enumAddressDepth )i ) ),
+							 RankManager.GetScoreString( ansMyInfo.nRank[i] ), "", false, "" );
+				}
+				m_nCurListCount = RankManager.m_maxDepth;
+				RankManager.bWaitAnswer = false;
+			}
+			break;
 		}
 
 		RefreshPage();
@@ -345,11 +363,13 @@ public class G5_OneLobbyRanking : G5_OneLobbyBase
 	}
 
 	// Left
+	// MovePage redraws the rows from the list already received; asking again would start it over
+	// at the first page.
 	public void G5_rank_ui_bt_left()
 	{
 		if( RankManager.MovePage( false ) == true )
 		{
-			SendReqRank();
+			RefreshPage();
 		}
 	}
 
@@ -358,7 +378,7 @@ public class G5_OneLobbyRanking : G5_OneLobbyBase
 	{
 		if( RankManager.MovePage( true ) == true )
 		{
-			SendReqRank();
+			RefreshPage();
 		}
 	}
 	
@@ -389,7 +409,7 @@ public class G5_OneLobbyRanking : G5_OneLobbyBase
 	public void G5_rank_ui_bt_title()
 	{
 		// 전환
-		int nValue = ( RankManager.m_eRankMode == enumRankMode.NONE_STOP_RANK ) ? 1 : 0;
+		int nValue = ( RankManager.m_eRankMode == enumRankMode.NONE_STOP_RANK ) ? 0 : 1;
 
 		// The mode toggles between the enumRankMode values 1 and 0. ChangeButton_Non_Multi then
 		// maps it back to the title frame the same way.
