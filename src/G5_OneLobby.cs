@@ -3847,6 +3847,12 @@ public class G5_OneLobby : MonoBehaviour
 		Loading_Img.On(new SetCurSceneAfterLoading(SetCurScene), E_LOBBY_TYPE.OPTION);
 	}
 
+	// The ranking screen (G5_rank) shows its offline cover itself when no server is connected.
+	void G5_main_ui_bt_sub_rank()
+	{
+		Loading_Img.On(new SetCurSceneAfterLoading(SetCurScene), E_LOBBY_TYPE.RANKING);
+	}
+
 	void G5_main_ui_bt_sub_gift()
 	{
 		ST<Util>.inst().Log(" push  G5_main_ui_bt_sub_gift");
