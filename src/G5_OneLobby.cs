@@ -3385,6 +3385,16 @@ public class G5_OneLobby : MonoBehaviour
 		((G5_OneLobbyGift)m_pCurLobby).G5_giftPopup_ui_bt_recive();
 	}
 
+	public void G5_giftPopup_ui_bt_del()
+	{
+		if (IsPopup_by3GCheck() == true)
+		{
+			return;
+		}
+
+		((G5_OneLobbyGift)m_pCurLobby).G5_giftPopup_ui_bt_del();
+	}
+
 	public void G5_gift_ui_bt_up()
 	{
 		if (IsPopup_by3GCheck() == true)

@@ -269,6 +269,18 @@ public class G5_OneLobbyGift : G5_OneLobbyBase
         mPopup.SetActiveRecursively(false);
     }
 
+    /// <summary>
+    /// Deletes the open gift; the answer (20111) asks for the page again.
+    /// </summary>
+    public void G5_giftPopup_ui_bt_del()
+    {
+        mPopup.SetActiveRecursively(false);
+
+        REQ_DEL_GIFT req = new REQ_DEL_GIFT();
+        req.Gift_Uid = (uint)GlobalMyInfo.mGiftList[mCurSel].mId;
+        ST<G5_NetMgr>.inst().SendREQ_DEL_GIFT(req);
+    }
+
     public void G5_giftPopup_ui_bt_recive()
     {
         mPopup.SetActiveRecursively(false);
