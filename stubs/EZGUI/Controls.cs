@@ -3,7 +3,9 @@
 // A click on an enabled control calls methodToInvoke on scriptWithMethodToInvoke by name, as
 // MonoBehaviour.Invoke does. The missing prefabs set those two for the scene's buttons, and the game
 // names its handlers like the buttons, so a control without methodToInvoke calls the method named like
-// its GameObject, on scriptWithMethodToInvoke or else on the scene's script that has it.
+// its GameObject, on scriptWithMethodToInvoke or else on the scene's script that has it; one whose
+// methodToInvoke the game set without its script (which the prefab's own setting or
+// G5_OneLobby.SetInvoke would have given) calls it on the scene's script that has it.
 // Own code, written from the game's calls.
 using UnityEngine;
 
@@ -40,11 +42,8 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
         if (!controlIsEnabled) return;
         MonoBehaviour script = Script;
         string method = Method;
-        if (string.IsNullOrEmpty(method))
-        {
-            method = gameObject.name;
-            if (script == null || !script.HasMethod(method, 0)) script = GameObject.FindScript(method, 0);
-        }
+        if (string.IsNullOrEmpty(method)) method = gameObject.name;
+        if (script == null || !script.HasMethod(method, 0)) script = GameObject.FindScript(method, 0);
         if (script != null) script.Invoke(method, 0f);
     }
 }

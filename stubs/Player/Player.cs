@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -235,6 +236,14 @@ public class Player
     // Every object on the screen that shows something (a sprite, a control, a text or a block of the
     // board, which has a collider), or those whose name starts with the prefix: name, screen position,
     // kind and text.
+    // A sprite's frame, where the game set one other than the first (an option's on and off).
+    static string Frame(Component sprite)
+    {
+        if (!(sprite is AutoSpriteBase)) return "";
+        int frame = (int)typeof(AutoSpriteBase).GetField("curFrame", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sprite);
+        return frame != 0 ? " frame " + frame : "";
+    }
+
     void Show(string prefix)
     {
         Camera camera = Camera.main;
@@ -250,7 +259,7 @@ public class Player
                 else if (c is GUIText) text = ((GUIText)c).text;
                 else if (c is AutoSpriteControlBase && kind == null)
                     kind = ((AutoSpriteControlBase)c).controlIsEnabled ? "button" : "button (disabled)";
-                else if (c is SpriteRoot && kind == null) kind = "sprite";
+                else if (c is SpriteRoot && kind == null) kind = "sprite" + Frame(c);
                 else if (c is Collider && kind == null) kind = "block";
             }
             Vector3 p = camera == null ? go.transform.position : camera.WorldToScreenPoint(go.transform.position);

@@ -53,7 +53,8 @@ public static class Scenes
         Make("UIpanalmgr_play", play).transform.localPosition = new Vector3(0f, 0f, 10f);
 
         // The lobby's panel manager and the bottom menu: its button, the "!" marks and the menu
-        // background with the shortcut buttons.
+        // background with the shortcut buttons. The marks stand beside the background, not in it:
+        // the menu button shows the background whole, and only RefreshExclmataionMark sets them.
         GameObject panels = Make("UIpanalmgr", gui);
         panels.AddComponent<UIPanelManager>();
         Make("G5_main_ui_backGround", gui).AddComponent<PackedSprite>();
@@ -64,10 +65,10 @@ public static class Scenes
         Make("G5_common_ui_bt_sub_alram", subButton).AddComponent<PackedSprite>();
         GameObject back = Make("G5_main_ui_bt_img_back", sub);
         back.AddComponent<PackedSprite>();
-        foreach (string shortcut in new string[] { "coin", "guide", "setting", "gift", "emb", "joy" })
+        foreach (string shortcut in new string[] { "coin", "guide", "setting", "gift", "emb", "joy", "rank" })
             Make("G5_main_ui_bt_sub_" + shortcut, back).AddComponent<UIButton>();
         foreach (string mark in new string[] { "emb", "joy", "gift" })
-            Make("G5_main_ui_bt_sub_" + mark + "_alram", back).AddComponent<PackedSprite>();
+            Make("G5_main_ui_bt_sub_" + mark + "_alram", sub).AddComponent<PackedSprite>();
 
         // Music, the parents of the board's objects, and the debug overlay.
         Make("g5_bbgm_wait", null).AddComponent<AudioSource>();
