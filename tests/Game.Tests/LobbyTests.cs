@@ -35,7 +35,7 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
 
         public Sessions()
         {
-            server.DoCallBack(StartServer);
+            server.DoCallBack(GameServerLoginTest.StartServer);
             Thread[] others = new Thread[4];
             for (int i = 0; i < others.Length; i++)
             {
@@ -74,15 +74,6 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
                 AppDomain.Unload(domain);
             }
         }
-    }
-
-    static void StartServer()
-    {
-        GameServer server = new GameServer();
-        server.RoutPort = 0;
-        server.GamePort = 0;
-        server.Start();
-        AppDomain.CurrentDomain.SetData("port", server.RoutPort);
     }
 
     static void Play()
