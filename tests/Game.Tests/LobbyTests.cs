@@ -47,8 +47,8 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
             foreach (Thread t in others)
                 t.Join();
             string again;
-            Again = Run(data, out again, "wait 3.5", "click G5_roulette_ui_bt_end", "wait 0.3", "click G5_common_ui_bt_sub",
-                "click G5_main_ui_bt_sub_setting", "wait 0.7", "show G5_option_ui_bt");
+            Again = Run(data, out again, "wait 4", "click G5_roulette_ui_bt_end", "wait 0.3", "click G5_common_ui_bt_sub",
+                "click G5_main_ui_bt_sub_setting", "wait 1.2", "show G5_option_ui_bt");
         }
 
         public void Dispose()
@@ -100,14 +100,14 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
 
     static readonly string[] FirstSession = {
         // 0: a new member picks a region; the main lobby, its HUD, menu, marks and new emblems.
-        "key F1", "wait 3.5", "show G5_address_ui_bt",
+        "key F1", "wait 4", "show G5_address_ui_bt",
         "click G5_address_ui_bt_date0", "click G5_adress_ui_bt_list(Clone)", "wait 0.1", "show G5_address_ui_bt",
         "click G5_address_ui_bt_date1", "click G5_adress_ui_bt_list(Clone)#2", "wait 0.1",
         "click G5_address_ui_bt_date2", "click G5_adress_ui_bt_list(Clone)", "wait 0.1", "show G5_address_ui_bt",
         "click G5_address_ui_bt_date0", "click G5_adress_ui_bt_list(Clone)#2", "wait 0.1", "show G5_address_ui_bt",
         "click G5_address_ui_bt_date1", "click G5_adress_ui_bt_list(Clone)", "wait 0.1",
         "click G5_address_ui_bt_date2", "click G5_adress_ui_bt_list(Clone)", "wait 0.1",
-        "click G5_address_ui_bt_ok", "wait 0.2", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "wait 1",
+        "click G5_address_ui_bt_ok", "wait 0.4", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "wait 1",
         "show G5_grademoney_ui",
         "click G5_guide_ui_bt_next", "click G5_guide_ui_bt_end", "wait 0.1", "show G5_joy_ui",
         "click G5_emblem_ui_bt_end", "show G5_joy_ui_emblumTxt0", "click G5_emblem_ui_bt_end", "show G5_joy_ui_emblumTxt0",
@@ -115,58 +115,58 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         "click G5_main_ui_bt_dun_dis", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
         "show G5_main_ui_bt_sub", "click G5_common_ui_bt_sub", "show G5_main_ui_bt_sub",
         // 1: the emblem album.
-        "click Part", "click G5_main_ui_bt_sub_emb", "wait 0.7", "click G5_emblem_ui_bt_up", "show G5_emblem_ui_sta_page_num",
+        "click Part", "click G5_main_ui_bt_sub_emb", "wait 1.2", "click G5_emblem_ui_bt_up", "show G5_emblem_ui_sta_page_num",
         "click emblum_0_0(Clone)", "show G5_emblem_ui_txt_data", "click G5_emblem_ui_img_popup",
         "click G5_emblem_ui_bt_down", "click G5_emblem_ui_bt_down", "show G5_emblem_ui_sta_page_num",
         "click emblum_null(Clone)", "show G5_emblem_ui_txt_data", "click G5_emblem_ui_img_popup",
         "click G5_emblem_ui_bt_down", "click G5_emblem_ui_bt_down", "show G5_emblem_ui_sta_page_num",
         "key Escape", "click G5_common_ui_bt_sub", "show G5_main_ui_bt_sub_emb",
         // 2: the help pages.
-        "click Part", "click G5_main_ui_bt_sub_guide", "wait 0.7", "show G5_guide_ui_",
+        "click Part", "click G5_main_ui_bt_sub_guide", "wait 1.2", "show G5_guide_ui_",
         "click G5_guide_ui_bt_down", "show G5_guide_ui_", "click G5_guide_ui_bt_up", "click G5_guide_ui_bt_up", "show G5_guide_ui_",
         "key Escape", "show G5_guide", "show G5_main_ui_bt_adv",
         // 3: the options, more games, the Facebook page, the region changed after a cancelled change.
-        "click Part", "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_setting", "wait 0.7",
+        "click Part", "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_setting", "wait 1.2",
         "click G5_option_ui_bt_sound0", "click G5_option_ui_bt_rull0", "show G5_option_ui_bt",
-        "click G5_option_ui_bt_moreGame", "wait 0.2", "click G5_option_ui_bt_likeFacebook", "show G5_option_ui_txt_address",
+        "click G5_option_ui_bt_moreGame", "wait 0.4", "click G5_option_ui_bt_likeFacebook", "show G5_option_ui_txt_address",
         "click G5_option_ui_bt_address", "click G5_address_ui_bt_date0", "click G5_adress_ui_bt_list(Clone)",
         "click G5_address_ui_bt_cancel", "show G5_option_ui_txt_address",
         "click G5_option_ui_bt_address", "click G5_address_ui_bt_date2", "click G5_adress_ui_bt_list(Clone)#2", "wait 0.1",
-        "click G5_address_ui_bt_ok", "wait 0.2", "click G5_sistemPopup_ui_bt_end", "show G5_option_ui_txt_address",
+        "click G5_address_ui_bt_ok", "wait 0.4", "click G5_sistemPopup_ui_bt_end", "show G5_option_ui_txt_address",
         "click G5_option_ui_bt_prevScene",
         // 4: the rankings: mine by region, a region's list and its pages, the two-player streak.
-        "click Part", "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_rank", "wait 0.9", "show G5_rank_ui_",
-        "click G5_rank_ui_bt_detail0", "wait 0.2", "show G5_rank_ui_", "click G5_rank_ui_bt_right", "show G5_rank_ui_",
-        "click G5_rank_ui_bt_left", "show G5_rank_ui_bt_left", "click G5_rank_ui_bt_title", "wait 0.2", "show G5_rank_ui_txt",
+        "click Part", "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_rank", "wait 1.2", "show G5_rank_ui_",
+        "click G5_rank_ui_bt_detail0", "wait 0.4", "show G5_rank_ui_", "click G5_rank_ui_bt_right", "show G5_rank_ui_",
+        "click G5_rank_ui_bt_left", "show G5_rank_ui_bt_left", "click G5_rank_ui_bt_title", "wait 0.4", "show G5_rank_ui_txt",
         "key Escape",
         // 5: the dart: a throw and its prize shared with a friend, no dart left, no diamonds, the hour.
-        "click Part", "click G5_grademoney_ui_bt_dart", "wait 0.9", "show G5_roulette_ui_bt_start",
-        "click G5_roulette_ui_bt_start", "click G5_roulette_ui_bt_stop", "wait 3.2", "show G5_rouletteGet_ui_txt_0",
-        "click G5_rouletteGet_ui_bt_share", "click 1", "wait 0.2", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
+        "click Part", "click G5_grademoney_ui_bt_dart", "wait 1.2", "show G5_roulette_ui_bt_start",
+        "click G5_roulette_ui_bt_start", "click G5_roulette_ui_bt_stop", "wait 3.8", "show G5_rouletteGet_ui_txt_0",
+        "click G5_rouletteGet_ui_bt_share", "click 1", "wait 0.4", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
         "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "click G5_rouletteGet_ui_bt_end",
         "show G5_roulette_ui_bt_start", "show G5_roulette_ui_txt_limit",
         "click G5_roulette_ui_bt_buy", "show G5_rouletteBuy_ui_txt", "click G5_rouletteBuy_ui_bt_buy", "show G5_sistemPopup_txt",
         "click G5_sistemPopup_ui_bt_end", "click G5_rouletteBuy_ui_bt_end",
-        "click HourPassed", "wait 1.3", "show G5_roulette_ui_txt_limit", "click Darts",
-        "click G5_roulette_ui_bt_end", "click HourPassed", "wait 1.3", "click Darts",
+        "click HourPassed", "wait 1.6", "show G5_roulette_ui_txt_limit", "click Darts",
+        "click G5_roulette_ui_bt_end", "click HourPassed", "wait 1.6", "click Darts",
         // 6: the coin shop: the cards, a purchase left unpaid, then paid by the test, and a card for a friend.
-        "click Part", "click G5_grademoney_ui_bt_coinShop", "wait 0.7", "show G5_coin_ui_txt_cupon",
-        "click itemshop_40000010(Clone)", "show G5_coin_txt_data", "click G5_coin_ui_bt_buy", "wait 0.2", "show G5_sistemPopup_txt",
-        "click PaidCashCard", "wait 0.2", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
-        "click itemshop_40000006(Clone)", "click G5_coin_ui_bt_gift", "click 1", "wait 0.2", "click PaidCoinCard", "wait 0.2",
+        "click Part", "click G5_grademoney_ui_bt_coinShop", "wait 1.2", "show G5_coin_ui_txt_cupon",
+        "click itemshop_40000010(Clone)", "show G5_coin_txt_data", "click G5_coin_ui_bt_buy", "wait 0.4", "show G5_sistemPopup_txt",
+        "click PaidCashCard", "wait 0.4", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
+        "click itemshop_40000006(Clone)", "click G5_coin_ui_bt_gift", "click 1", "wait 0.4", "click PaidCoinCard", "wait 0.4",
         "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
-        "click G5_coin_ui_bt_prevScene", "wait 0.2", "show G5_grademoney_ui_txt",
+        "click G5_coin_ui_bt_prevScene", "wait 0.4", "show G5_grademoney_ui_txt",
         // 7: the gift box: the coin card received, the dart prize deleted, no new gift left.
-        "click Part", "click G5_common_ui_bt_sub", "show G5_main_ui_bt_sub_gift_alram", "click G5_main_ui_bt_sub_gift", "wait 0.7",
+        "click Part", "click G5_common_ui_bt_sub", "show G5_main_ui_bt_sub_gift_alram", "click G5_main_ui_bt_sub_gift", "wait 1.2",
         "show G5_gift_ui_txt_itemName", "click G5_gift_ui_sta_item1", "show G5_giftPopup_ui_txt_data",
-        "click G5_giftPopup_ui_bt_recive", "wait 0.2", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
-        "click G5_gift_ui_sta_item0", "click G5_giftPopup_ui_bt_del", "wait 0.2", "show G5_gift_ui_txt_itemName0",
+        "click G5_giftPopup_ui_bt_recive", "wait 0.4", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
+        "click G5_gift_ui_sta_item0", "click G5_giftPopup_ui_bt_del", "wait 0.4", "show G5_gift_ui_txt_itemName0",
         "click G5_gift_ui_bt_up", "show G5_gift_ui_sta_page_num",
-        "click G5_gift_ui_bt_prevScene", "wait 0.2", "show G5_grademoney_ui_txt", "show G5_main_ui_bt_sub_gift_alram",
+        "click G5_gift_ui_bt_prevScene", "wait 0.4", "show G5_grademoney_ui_txt", "show G5_main_ui_bt_sub_gift_alram",
         // 8: darts bought with the diamonds, then the shop's check of a nearly full purse.
-        "click Part", "click G5_grademoney_ui_bt_dart", "wait 0.9", "click G5_roulette_ui_bt_buy",
-        "click G5_rouletteBuy_ui_bt_buy", "wait 0.2", "show G5_roulette_ui_txt_cash", "show G5_roulette_ui_bt_start",
-        "click G5_roulette_ui_bt_end", "click G5_grademoney_ui_bt_coinShop", "wait 0.7", "click CoinNearlyFull",
+        "click Part", "click G5_grademoney_ui_bt_dart", "wait 1.2", "click G5_roulette_ui_bt_buy",
+        "click G5_rouletteBuy_ui_bt_buy", "wait 0.4", "show G5_roulette_ui_txt_cash", "show G5_roulette_ui_bt_start",
+        "click G5_roulette_ui_bt_end", "click G5_grademoney_ui_bt_coinShop", "wait 1.2", "click CoinNearlyFull",
         "click itemshop_40000006(Clone)", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_no", "show G5_coin_txt_data",
         "click itemshop_40000010(Clone)", "show G5_coin_txt_data" };
 
