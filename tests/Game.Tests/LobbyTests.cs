@@ -153,6 +153,8 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         "click Part", "click G5_grademoney_ui_bt_coinShop", "wait 1.2", "show G5_coin_ui_txt_cupon",
         "click itemshop_40000010(Clone)", "show G5_coin_txt_data", "click G5_coin_ui_bt_buy", "wait 0.4", "show G5_sistemPopup_txt",
         "click PaidCashCard", "wait 0.4", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
+        "click itemshop_40000006(Clone)", "click G5_coin_ui_bt_buy", "wait 0.4", "click PaidCoinCard", "wait 2",
+        "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "wait 0.1",
         "click itemshop_40000006(Clone)", "click G5_coin_ui_bt_gift", "click 1", "wait 0.4", "click PaidCoinCard", "wait 0.4",
         "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
         "click G5_coin_ui_bt_prevScene", "wait 0.4", "show G5_grademoney_ui_txt",
@@ -289,8 +291,10 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     public void CoinShopListsTheCardsLeavesAnUnpaidPurchaseAndTakesAPaidOneOrAGiftForAFriend()
     {
         Shows(6, "\"500 Coins | $0.99\"", "\"65 Diamonds | $9.99\"", "\"[5 Diamonds] | 5 Diamonds card: 5 diamonds for $0.99.\"",
-            "show:\nshow:", "Your purchase is complete!", "Your message has been sent.", "PC_1 sent you 500 Coins.",
-            "G5_grademoney_ui_txt_cash (240, 160) \"5\"");
+            "show:\nshow:", "Your purchase is complete!", "Your purchase is complete! | Bonus coins | 500 coins",
+            "Your message has been sent.", "PC_1 sent you 500 Coins.", "G5_grademoney_ui_txt_cash (240, 160) \"5\"");
+        // The coins bought are the server's, asked again after the purchase: 30 to start, the dart's prize, 500.
+        Assert.InRange(int.Parse(Text(sessions.First[6], "G5_grademoney_ui_txt_coin")), 530, 630);
         Assert.Contains("BuyProduct jb40000010: Failed", sessions.Log);
         Assert.Contains("BuyProduct jb40000006: Failed", sessions.Log);
     }
