@@ -75,6 +75,13 @@ public class G5_OneLobbyDungeonStart : G5_OneLobbyBase
         m_BtnRankFriend = GameObject.Find("G5_dunStart_ui_bt_rank5").GetComponent<UIRadioBtn>();
 
         m_InputTextBox = GameObject.Find("G5_dunStart_ui_img_name");
+        // The name box's text field, as the missing prefab held it: it shows what is typed, up to
+        // the packet's 32 characters.
+        InstantTextField field = GameObject.Find("G5_dunStart_ui_txt_field").GetComponent<InstantTextField>();
+        field.transform.parent = m_InputTextBox.transform;
+        field.TextControl = field.GetComponent<SpriteText>();
+        field.Text = string.Empty;
+        field.MaxLengh = 32;
         //닉네임이 입력 되어있다면 입력창 비활성화
         if ( GlobalMyInfo.m_PrincessName == string.Empty
             || GlobalMyInfo.m_PrincessName == " "
