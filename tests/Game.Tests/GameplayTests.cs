@@ -9,8 +9,11 @@ public class GameplayTests
     static GameplayTests()
     {
         // What G5_OneLobby.Start loads first, and the adventure map the play scene is entered with.
-        DataManager.Init();
-        GlobalMyInfo.Init();
+        if (DataManager.mDgExp.Count == 0)
+        {
+            DataManager.Init();
+            GlobalMyInfo.Init();
+        }
         foreach (uint code in DataManager.GetMapData()[0].Keys)
         {
             GlobalMyInfo.m_StageData.CurrentMapCode = code;
