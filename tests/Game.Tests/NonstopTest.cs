@@ -25,7 +25,7 @@ public class NonstopTest
         AppDomain player = AppDomain.CreateDomain("player", null, AppDomain.CurrentDomain.SetupInformation);
         try
         {
-            server.DoCallBack(StartServer);
+            server.DoCallBack(GameServerLoginTest.StartServer);
             player.SetData("port", server.GetData("port"));
             player.DoCallBack(Play);
             string[] shows = ((string)player.GetData("output")).Split(new string[] { "show:" }, StringSplitOptions.RemoveEmptyEntries);
@@ -64,15 +64,6 @@ public class NonstopTest
     {
         int i = s.IndexOf(start) + start.Length;
         return s.Substring(i, s.IndexOf(end, i) - i);
-    }
-
-    static void StartServer()
-    {
-        GameServer server = new GameServer();
-        server.RoutPort = 0;
-        server.GamePort = 0;
-        server.Start();
-        AppDomain.CurrentDomain.SetData("port", server.RoutPort);
     }
 
     static void Play()
