@@ -1161,6 +1161,7 @@ public class G5_OneLobby : MonoBehaviour
 			break;
 		default:
 			GoPrevScene();
+			Close_GuideByRule();
 			break;
 		}
 	}
@@ -1438,7 +1439,6 @@ public class G5_OneLobby : MonoBehaviour
 			DestroyObj(GameObject.Find(m_dlgs[n]));
 		}
 		G5_GuideMgr kGuideMgr = ST<G5_GuideMgr>.inst();
-		Close_GuideByRule();
 
 		// The game dialog goes under the play panel root and the story dialogs load from
 		// "1title/". GUIDE creates nothing here.

@@ -36,11 +36,17 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         public Sessions()
         {
             server.DoCallBack(GameServerLoginTest.StartServer);
-            Thread[] others = new Thread[4];
+            // Two at a time, while member 1 goes through the screens before the rankings.
+            Thread[] others = new Thread[2];
             for (int i = 0; i < others.Length; i++)
             {
-                string key = "key F" + (i + 2);
-                others[i] = new Thread(delegate() { string log; Run(Path.Combine(data, key), out log, key, "wait 5", "click G5_address_ui_bt_cancel", "wait 0.5"); });
+                int first = 2 + 2 * i;
+                others[i] = new Thread(delegate()
+                {
+                    string log;
+                    for (int member = first; member < first + 2; member++)
+                        Run(Path.Combine(data, "F" + member), out log, "key F" + member, "wait 5", "click G5_address_ui_bt_cancel", "wait 0.5");
+                });
                 others[i].Start();
             }
             First = Run(data, out Log, FirstSession).Split(new string[] { "-- part" }, StringSplitOptions.None);
@@ -134,12 +140,7 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         "click G5_option_ui_bt_address", "click G5_address_ui_bt_date2", "click G5_adress_ui_bt_list(Clone)#2", "wait 0.1",
         "click G5_address_ui_bt_ok", "wait 0.4", "click G5_sistemPopup_ui_bt_end", "show G5_option_ui_txt_address",
         "click G5_option_ui_bt_prevScene",
-        // 4: the rankings: mine by region, a region's list and its pages, the two-player streak.
-        "click Part", "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_rank", "wait 1.2", "show G5_rank_ui_",
-        "click G5_rank_ui_bt_detail0", "wait 0.4", "show G5_rank_ui_", "click G5_rank_ui_bt_right", "show G5_rank_ui_",
-        "click G5_rank_ui_bt_left", "show G5_rank_ui_bt_left", "click G5_rank_ui_bt_title", "wait 0.4", "show G5_rank_ui_txt",
-        "key Escape",
-        // 5: the dart: a throw and its prize shared with a friend, no dart left, no diamonds, the hour.
+        // 4: the dart: a throw and its prize shared with a friend, no dart left, no diamonds, the hour.
         "click Part", "click G5_grademoney_ui_bt_dart", "wait 1.2", "show G5_roulette_ui_bt_start",
         "click G5_roulette_ui_bt_start", "click G5_roulette_ui_bt_stop", "wait 3.8", "show G5_rouletteGet_ui_txt_0",
         "click G5_rouletteGet_ui_bt_share", "click 1", "wait 0.4", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
@@ -149,7 +150,7 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         "click G5_sistemPopup_ui_bt_end", "click G5_rouletteBuy_ui_bt_end",
         "click HourPassed", "wait 1.6", "show G5_roulette_ui_txt_limit", "click Darts",
         "click G5_roulette_ui_bt_end", "click HourPassed", "wait 1.6", "click Darts",
-        // 6: the coin shop: the cards, a purchase left unpaid, then paid by the test, and a card for a friend.
+        // 5: the coin shop: the cards, a purchase left unpaid, then paid by the test, and a card for a friend.
         "click Part", "click G5_grademoney_ui_bt_coinShop", "wait 1.2", "show G5_coin_ui_txt_cupon",
         "click itemshop_40000010(Clone)", "show G5_coin_txt_data", "click G5_coin_ui_bt_buy", "wait 0.4", "show G5_sistemPopup_txt",
         "click PaidCashCard", "wait 0.4", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
@@ -158,13 +159,18 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         "click itemshop_40000006(Clone)", "click G5_coin_ui_bt_gift", "click 1", "wait 0.4", "click PaidCoinCard", "wait 0.4",
         "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
         "click G5_coin_ui_bt_prevScene", "wait 0.4", "show G5_grademoney_ui_txt",
-        // 7: the gift box: the coin card received, the dart prize deleted, no new gift left.
+        // 6: the gift box: the coin card received, the dart prize deleted, no new gift left.
         "click Part", "click G5_common_ui_bt_sub", "show G5_main_ui_bt_sub_gift_alram", "click G5_main_ui_bt_sub_gift", "wait 1.2",
         "show G5_gift_ui_txt_itemName", "click G5_gift_ui_sta_item1", "show G5_giftPopup_ui_txt_data",
         "click G5_giftPopup_ui_bt_recive", "wait 0.4", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
         "click G5_gift_ui_sta_item0", "click G5_giftPopup_ui_bt_del", "wait 0.4", "show G5_gift_ui_txt_itemName0",
         "click G5_gift_ui_bt_up", "show G5_gift_ui_sta_page_num",
         "click G5_gift_ui_bt_prevScene", "wait 0.4", "show G5_grademoney_ui_txt", "show G5_main_ui_bt_sub_gift_alram",
+        // 7: the rankings: mine by region, a region's list and its pages, the two-player streak.
+        "click Part", "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_rank", "wait 1.2", "show G5_rank_ui_",
+        "click G5_rank_ui_bt_detail0", "wait 0.4", "show G5_rank_ui_", "click G5_rank_ui_bt_right", "show G5_rank_ui_",
+        "click G5_rank_ui_bt_left", "show G5_rank_ui_bt_left", "click G5_rank_ui_bt_title", "wait 0.4", "show G5_rank_ui_txt",
+        "key Escape",
         // 8: darts bought with the diamonds, then the shop's check of a nearly full purse.
         "click Part", "click G5_grademoney_ui_bt_dart", "wait 1.2", "click G5_roulette_ui_bt_buy",
         "click G5_rouletteBuy_ui_bt_buy", "wait 0.4", "show G5_roulette_ui_txt_cash", "show G5_roulette_ui_bt_start",
@@ -262,7 +268,7 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     [Fact]
     public void RankingsShowMyRankByRegionARegionsPagesAndTheStreak()
     {
-        Shows(4, "G5_rank_ui_txt_userName0 (240, 160) \"Korea\"", "G5_rank_ui_txt_userScore0 (240, 160) \"No.1\"",
+        Shows(7, "G5_rank_ui_txt_userName0 (240, 160) \"Korea\"", "G5_rank_ui_txt_userScore0 (240, 160) \"No.1\"",
             "G5_rank_ui_txt_userName3 (240, 160) \"Jung-dong\"", "G5_rank_ui_txt_myinfo (240, 160) \"My best: 0m\"",
             "G5_rank_ui_txt_userRank0 (240, 160) \"1\"", "G5_rank_ui_txt_userScore0 (240, 160) \"0m\"",
             "G5_rank_ui_txt_userRank3 (240, 160) \"4\"",
@@ -273,8 +279,8 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     [Fact]
     public void DartThrowWinsAPrizeSharedWithAFriendAndNoDartOrNoDiamondsIsRefused()
     {
-        string prize = Regex.Match(sessions.First[5], "You won (.*)!").Groups[1].Value;
-        Shows(5, "G5_roulette_ui_bt_start (240, 160) button", "You won " + prize + "!", "Your message has been sent.",
+        string prize = Regex.Match(sessions.First[4], "You won (.*)!").Groups[1].Value;
+        Shows(4, "G5_roulette_ui_bt_start (240, 160) button", "You won " + prize + "!", "Your message has been sent.",
             "PC_1 sent you " + prize + ".", "show:\nshow:\n  G5_roulette_ui_txt_limit (240, 160) \"59:",
             "G5_rouletteBuy_ui_txt_coinNum (240, 160) \"x5\"", "You do not have enough diamonds for these darts.");
         // The five diamonds bought in the shop buy five darts.
@@ -284,17 +290,17 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     [Fact]
     public void TheHourGivesADartOffTheDartScreenWhileTheDartScreenAsksTheServer()
     {
-        Shows(5, "G5_roulette_ui_txt_limit (240, 160) \"59:", "darts 0", "darts 1");
+        Shows(4, "G5_roulette_ui_txt_limit (240, 160) \"59:", "darts 0", "darts 1");
     }
 
     [Fact]
     public void CoinShopListsTheCardsLeavesAnUnpaidPurchaseAndTakesAPaidOneOrAGiftForAFriend()
     {
-        Shows(6, "\"500 Coins | $0.99\"", "\"65 Diamonds | $9.99\"", "\"[5 Diamonds] | 5 Diamonds card: 5 diamonds for $0.99.\"",
+        Shows(5, "\"500 Coins | $0.99\"", "\"65 Diamonds | $9.99\"", "\"[5 Diamonds] | 5 Diamonds card: 5 diamonds for $0.99.\"",
             "show:\nshow:", "Your purchase is complete!", "Your purchase is complete! | Bonus coins | 500 coins",
             "Your message has been sent.", "PC_1 sent you 500 Coins.", "G5_grademoney_ui_txt_cash (240, 160) \"5\"");
         // The coins bought are the server's, asked again after the purchase: 30 to start, the dart's prize, 500.
-        Assert.InRange(int.Parse(Text(sessions.First[6], "G5_grademoney_ui_txt_coin")), 530, 630);
+        Assert.InRange(int.Parse(Text(sessions.First[5], "G5_grademoney_ui_txt_coin")), 530, 630);
         Assert.Contains("BuyProduct jb40000010: Failed", sessions.Log);
         Assert.Contains("BuyProduct jb40000006: Failed", sessions.Log);
     }
@@ -309,12 +315,12 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     [Fact]
     public void GiftBoxReceivesACoinCardDeletesAGiftAndKeepsItsOnlyPage()
     {
-        string prize = Regex.Match(sessions.First[5], "You won (.*)!").Groups[1].Value;
-        Shows(7, "G5_main_ui_bt_sub_gift_alram (240, 160) sprite", "G5_gift_ui_txt_itemName0 (240, 160) \"" + prize + "\"",
+        string prize = Regex.Match(sessions.First[4], "You won (.*)!").Groups[1].Value;
+        Shows(6, "G5_main_ui_bt_sub_gift_alram (240, 160) sprite", "G5_gift_ui_txt_itemName0 (240, 160) \"" + prize + "\"",
             "G5_gift_ui_txt_itemName1 (240, 160) \"500 Coins\"", "A gift from PC_1: 500 Coins", "The item has been applied.",
             "G5_gift_ui_txt_itemName0 (240, 160) \"\"", "G5_gift_ui_sta_page_num (240, 160) \"1\"");
-        Assert.Equal(int.Parse(Text(sessions.First[6], "G5_grademoney_ui_txt_coin")) + 500,
-            int.Parse(Text(sessions.First[7], "G5_grademoney_ui_txt_coin")));
-        Assert.True(sessions.First[7].EndsWith("show:\n"), "the new gift's mark stays after leaving");
+        Assert.Equal(int.Parse(Text(sessions.First[5], "G5_grademoney_ui_txt_coin")) + 500,
+            int.Parse(Text(sessions.First[6], "G5_grademoney_ui_txt_coin")));
+        Assert.True(sessions.First[6].EndsWith("show:\n"), "the new gift's mark stays after leaving");
     }
 }
