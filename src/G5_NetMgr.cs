@@ -2120,6 +2120,7 @@ public class G5_NetMgr : NetManager
     public void SendREQ_RANK_USER_LIST( long[] list )
     {
         REQ_RANK_USER_LIST sendPacket = new REQ_RANK_USER_LIST();
+        sendPacket.list = list;
         sendPacket.SendData( ref m_pGameServer );
     }
 
