@@ -91,12 +91,14 @@ public static class fbUtil
 			FacebookAndroid.init (AppID);
 		}
 
+		FacebookListener.Listen();
 		FacebookAndroid.login();
 	}
 
 	public static void logout()
 	{
 		ClearEvents ();
+		FacebookListener.Listen();
 		FacebookAndroid.logout();
 	}
 

@@ -12,12 +12,29 @@ public static class FacebookAndroid
 
     public static void init(string appId) { Debug.Log("FacebookAndroid.init " + appId); }
 
+    // The results of login and logout, which the plug-in reports to the game's listeners.
+    public static event Action loginSucceeded;
+    public static event Action<string> loginFailed;
+    public static event Action loggedOut;
+
     public static bool isSessionValid() { return session; }
 
-    // Signs in as the host's user, where the host set one.
-    public static void login() { session = Facebook.userId != null; }
+    // Signs in as the host's user, where the host set one; refused otherwise. Like the plug-in, it
+    // runs on the device only: in the editor nothing happens.
+    public static void login()
+    {
+        if (Application.isEditor) return;
+        session = Facebook.userId != null;
+        if (session) { if (loginSucceeded != null) loginSucceeded(); }
+        else if (loginFailed != null) loginFailed("login refused: no account");
+    }
 
-    public static void logout() { session = false; }
+    public static void logout()
+    {
+        if (Application.isEditor) return;
+        session = false;
+        if (loggedOut != null) loggedOut();
+    }
 
     public static void showDialog(string dialogType, Dictionary<string, string> options)
     {
