@@ -1,6 +1,7 @@
 // Stand-in for the Facebook plug-in (Android): FacebookAndroid and Facebook.instance.graphRequest.
 // A sign-in service is not rebuilt: the plug-in answers from the account the host sets with
-// Facebook.SetUser and Facebook.AddFriend. Own code, written from the game's calls.
+// Facebook.SetUser and Facebook.AddFriend, and reports login and logout by its events, which the
+// game's FacebookListener joins. Own code, written from the game's calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -56,7 +56,7 @@ public class SessionTests
         string data = TempDir();
         InDomain(Offline, "data", data);
         // The level (after the version, the month, the login date and four strings) is raised by 5,
-        // which the first checksum does not cover.
+        // and the first checksum is left as it was.
         string file = Path.Combine(data, "PPZ", "private.1bmp");
         byte[] bytes = File.ReadAllBytes(file);
         BinaryReader reader = new BinaryReader(new MemoryStream(bytes));
@@ -85,9 +85,13 @@ public class SessionTests
     [Fact]
     public void TheProfileReadsBackWhatWasSavedAndRefusesChangedCountersAndOtherVersions()
     {
+        string data = TempDir();
+        string notes = InDomain(SaveAndLoad, "data", data);
+        Directory.Delete(data, true);
+
         Assert.Equal("coin 1234 cash 7 level 3 exp 210 wins 4 grade A\n"
             + "coin 0 level 0 wins 0 popup True\n"
-            + "coin 0 popup SaveData Version Error!  Delete [ PPZ ] !!!\n", InDomain(SaveAndLoad, "data", TempDir()));
+            + "coin 0 popup SaveData Version Error!  Delete [ PPZ ] !!!\n", notes);
     }
 
     static void SaveAndLoad()
@@ -98,14 +102,15 @@ public class SessionTests
         GlobalMyInfo.nLevel = 3;
         GlobalMyInfo.mExp = 210;
         GlobalMyInfo.m_nWinCount = 4;
-        GlobalMyInfo.m_StageData.GetAllMap(0)[0].SetGrade(MyMap.Grade.A);
+        MyMap map = GlobalMyInfo.m_StageData.GetAllMap(0)[0];
+        map.SetGrade(MyMap.Grade.A);
         GlobalMyInfo.Save("test");
         string file = Path.Combine(Application.dataPath, "PPZ", "private.1bmp");
         byte[] saved = File.ReadAllBytes(file);
         GlobalMyInfo.ResetData();
         GlobalMyInfo.Load();
         Note("coin " + GlobalMyInfo.m_nCoin + " cash " + GlobalMyInfo.m_nCash + " level " + GlobalMyInfo.nLevel + " exp "
-            + GlobalMyInfo.mExp + " wins " + GlobalMyInfo.m_nWinCount + " grade " + GlobalMyInfo.m_StageData.GetGrade(0, GlobalMyInfo.m_StageData.GetAllMap(0)[0].MapCode));
+            + GlobalMyInfo.mExp + " wins " + GlobalMyInfo.m_nWinCount + " grade " + GlobalMyInfo.m_StageData.GetGrade(0, map.MapCode));
 
         // One more win, written where the save keeps it, with the second checksum left as it was.
         GlobalMyInfo.m_nWinCount = 5;
@@ -130,8 +135,11 @@ public class SessionTests
     [Fact]
     public void TheSettingsFileReadsBackWhatWasSavedAndHidesIt()
     {
-        Assert.Equal("Alice False True False 127.0.0.1 100000000000001 hidden True\n",
-            InDomain(SettingsRoundTrip, "data", TempDir()));
+        string data = TempDir();
+        string notes = InDomain(SettingsRoundTrip, "data", data);
+        Directory.Delete(data, true);
+
+        Assert.Equal("Alice False True False 127.0.0.1 100000000000001 hidden True\n", notes);
     }
 
     static void SettingsRoundTrip()
