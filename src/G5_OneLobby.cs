@@ -202,6 +202,7 @@ public class G5_OneLobby : MonoBehaviour
 		if (Obj)
 		{
 			ST<G5_Global>.inst().SetBlocksInitialPosition(Obj.transform.position);
+			ST<G5_Global>.inst().Start();
 
 			Util _pUtil = Obj.GetComponent<Util>();
 			ST<Util>.inst().SetUtil(ref _pUtil);
