@@ -10,7 +10,9 @@ using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
 // Session and account (issue 12), as a user runs it through the Player, each run in an application
 // domain of its own (the game starts once a domain), then the rules it rests on; the three classes
-// run side by side. Saves and auto-login:
+// run one after the other (a loaded machine makes the game's 1.5-second connect wait miss). Saves and
+// auto-login:
+[Collection("Session")]
 public class SessionTests
 {
     [Fact]
@@ -165,6 +167,7 @@ public class SessionTests
 }
 
 // Facebook sign-in on the device, logout, and a second login of the same member.
+[Collection("Session")]
 public class AccountTests
 {
     [Fact]
@@ -243,6 +246,7 @@ public class AccountTests
 }
 
 // A dropped connection, the screen reserved for after a reconnect, and the keep-alive.
+[Collection("Session")]
 public class ReconnectTests
 {
     [Fact]
