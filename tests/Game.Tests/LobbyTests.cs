@@ -9,7 +9,9 @@ using Xunit;
 // server stand-in: member 1 logs in with F1 and goes through every screen in one session, then starts
 // again on the same save folder. Members 2 to 5 log in first, so that a rank list has a second page.
 // Server and sessions each run in an application domain of their own (the game keeps its state in
-// statics). Each test reads its screen's part of the session.
+// statics). Each test reads its screen's part of the session. The sessions run one class after another
+// with the other session tests: the game waits 1.5 seconds for a connection, which a loaded machine misses.
+[Collection("Session")]
 public class LobbyTests : IClassFixture<LobbyTests.Sessions>
 {
     // The test's own hand in a session, clicked like a button: the store's answer for a paid card
@@ -36,7 +38,8 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         public Sessions()
         {
             server.DoCallBack(GameServerLoginTest.StartServer);
-            // Two at a time, while member 1 goes through the screens before the rankings.
+            // Two at a time, once member 1 has started, while member 1 goes through the screens before
+            // the rankings.
             Thread[] others = new Thread[2];
             for (int i = 0; i < others.Length; i++)
             {
@@ -44,6 +47,7 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
                 others[i] = new Thread(delegate()
                 {
                     string log;
+                    Thread.Sleep(6000);
                     for (int member = first; member < first + 2; member++)
                         Run(Path.Combine(data, "F" + member), out log, "key F" + member, "wait 5", "click G5_address_ui_bt_cancel", "wait 0.5");
                 });
