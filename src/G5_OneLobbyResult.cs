@@ -472,22 +472,32 @@ public class G5_OneLobbyResult : G5_OneLobbyBase
     }
     public void G5_advClear_ui_bt_rePlay()
     {
+        Play(G5_OneLobby.inst.Replay_Adventure);
+    }
+    /// <summary>
+    /// G5_OneLobby calls this only when the map has a next map, which it plays.
+    /// </summary>
+    public void G5_advClear_ui_bt_main()
+    {
+        Play(G5_OneLobby.inst.PlayNextMap);
+    }
+    /// <summary>
+    /// The item shop first where it applies, whose close calls _Play; else _Play without items.
+    /// </summary>
+    void Play(CallBack_After_AnsUseItem _Play)
+    {
         G5_OneLobby.inst.DestroyObj(mLevelUpEffect);
 
         if (ST<G5_NetMgr>.inst().IsConnectGameServer() && GlobalMyInfo.nLevel >= ST<G5_Global>.inst().m_LimitLevelForEquip)
         {
-            G5_ItemShop.Init("G5_adv_clear_1", G5_OneLobby.inst.Replay_Adventure, 8.5f, false);
+            G5_ItemShop.Init("G5_adv_clear_1", _Play, 8.5f, false);
         }
 
         if (!G5_ItemShop.m_Opened)
         {
             GlobalMyInfo.Clear_EquipItem(true);
-            G5_OneLobby.inst.PlayAdventure();
+            _Play();
         }
-    }
-    public void G5_advClear_ui_bt_main()
-    {
-        G5_advClear_ui_bt_prevScene();
     }
 
     /// <summary>

@@ -368,10 +368,15 @@ public partial class GameServer
                 .U32(0).U32(Level(m.Exp)));
             break;
         case GP.PTCL_REQ_SET_UPDATE_LEVEL_INFO:
-            m.Exp += r.ReadUInt32();
-            Ans(c, GP.PTCL_ANS_SET_UPDATE_LEVEL_INFO, new Body().B((int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_UPDATE)
-                .B((int)ANS_SET_UPDATE_LEVEL_INFO.eRankType.ABSOLUTE_GADE).U32(0).U32(Level(m.Exp)).U32(m.Exp));
-            break;
+            {
+                int before = Level(m.Exp);
+                m.Exp += r.ReadUInt32();
+                // Each level reached below 58 brings one cash, as the client counts it (GlobalMyInfo.CalcExpCoin).
+                m.Cash += Math.Max(0, Math.Min(Level(m.Exp), 57) - before);
+                Ans(c, GP.PTCL_ANS_SET_UPDATE_LEVEL_INFO, new Body().B((int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_UPDATE)
+                    .B((int)ANS_SET_UPDATE_LEVEL_INFO.eRankType.ABSOLUTE_GADE).U32(0).U32(Level(m.Exp)).U32(m.Exp));
+                break;
+            }
         case GP.PTCL_REQ_USER_JOYPOT_CARE_END_DATE_INFO:
             Ans(c, GP.PTCL_ANS_USER_JOYPOT_CARE_END_DATE_INFO, new Body()
                 .B((int)ANS_USER_JOYPOT_CARE_END_DATE_INFO.eAnsCode.USER_JOYPOT_CARE_END_DATE_INFO_SUCESS).I64(m.CareEndDate));

@@ -69,6 +69,10 @@ public static class Scenes
         foreach (string mark in new string[] { "emb", "joy", "gift" })
             Make("G5_main_ui_bt_sub_" + mark + "_alram", back).AddComponent<PackedSprite>();
 
+        // The board's blocks, boards and layers, which the game makes and names (G5_Global's field names)
+        // and looks up by name, a missing one meaning an empty cell.
+        EngineHost.RunTimeNames = new string[] { "Fd_Block", "Fd_Board", "Fd_Layer" };
+
         // Music, the parents of the board's objects, and the debug overlay.
         Make("g5_bbgm_wait", null).AddComponent<AudioSource>();
         Make("g5_bgm_map1", null).AddComponent<AudioSource>();

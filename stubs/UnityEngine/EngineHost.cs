@@ -30,6 +30,10 @@ namespace UnityEngine
         // Builds the named scene's objects; called by Application.LoadLevel/LoadLevelAsync and LoadScene.
         public static Action<string> SceneBuilder;
 
+        // The beginnings of the names of the objects that the game makes and names while it runs, and
+        // that no scene or dialog holds: GameObject.Find makes no placeholder for them.
+        public static string[] RunTimeNames = new string[0];
+
         public static int ScreenWidth { get { return Screen.m_width; } set { Screen.m_width = value; } }
         public static int ScreenHeight { get { return Screen.m_height; } set { Screen.m_height = value; } }
         public static bool IsEditor { get { return Application.m_isEditor; } set { Application.m_isEditor = value; } }

@@ -191,7 +191,8 @@ namespace UnityEngine
 
         // The live, active object of that name; null where it is inactive; where no object of that
         // name exists, a placeholder standing for the missing scene's or dialog's object (but none
-        // for Unity's default name, which only objects made with new GameObject() bear). A
+        // for Unity's default name, which only objects made with new GameObject() bear, nor for the
+        // names the game gives its own objects, EngineHost.RunTimeNames). A
         // placeholder found while a dialog is open is that dialog's child, so it goes when the
         // dialog is hidden or destroyed.
         public static GameObject Find(string name)
@@ -208,6 +209,8 @@ namespace UnityEngine
                 }
             }
             if (inactive || name == "New Game Object") return null;
+            foreach (string runTime in EngineHost.RunTimeNames)
+                if (name.StartsWith(runTime)) return null;
             GameObject made = new GameObject(name, true, true);
             GameObject owner = OpenDialog(name);
             if (owner != null) made.transform.CopyLocal(made.transform, owner.transform);
