@@ -125,7 +125,8 @@ namespace UnityEngine
 
         // A dialog prefab's buttons: a blank child for each handler of the scene's scripts that is
         // named after the dialog (the game names a button's handler like the button, "G5_" and the
-        // dialog's name, which may be written in camel case: G5_dunStart_ui_bt_ok on G5_dun_start),
+        // dialog's name, which may be written in camel case: G5_dunStart_ui_bt_ok on G5_dun_start, or
+        // after "adv" for the adventure's own controls: G5_adv_play_ui_bt_timeup_Stop on G5_play),
         // unless an object of that name is already in the scene.
         internal void AddButtons()
         {
@@ -136,7 +137,8 @@ namespace UnityEngine
                     foreach (Component c in go.components)
                         if (c is MonoBehaviour)
                             foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                                if (m.Name.StartsWith("G5_") && m.Name != name && Letters(m.Name).StartsWith(dialogName)
+                                if (m.Name.StartsWith("G5_") && m.Name != name
+                                    && (Letters(m.Name).StartsWith(dialogName) || Letters(m.Name).StartsWith("adv" + dialogName))
                                     && m.GetParameters().Length == 0 && !names.Contains(m.Name)) names.Add(m.Name);
             foreach (GameObject go in Live()) names.Remove(go.name);
             foreach (string button in names) AddPlaceholderChild(button);
