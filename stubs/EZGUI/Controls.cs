@@ -27,7 +27,8 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
     internal virtual string Method { get { return null; } }
 
     // The host's click (the Player's "press"): on the control the object holds, or on a button that
-    // the missing prefab would have held.
+    // the missing prefab would have held, which calls the method named like its object (a clone's
+    // like its prefab).
     public static void Click(GameObject target)
     {
         AutoSpriteControlBase control = (AutoSpriteControlBase)target.Existing(typeof(AutoSpriteControlBase));
@@ -42,7 +43,7 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
         string method = Method;
         if (string.IsNullOrEmpty(method))
         {
-            method = gameObject.name;
+            method = gameObject.name.Replace("(Clone)", "");
             if (script == null || !script.HasMethod(method, 0)) script = GameObject.FindScript(method, 0);
         }
         if (script != null) script.Invoke(method, 0f);

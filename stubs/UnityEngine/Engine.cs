@@ -154,7 +154,8 @@ namespace UnityEngine
         // answered as the game's call sites read it: null for the data folders (attribute/, MapFile/), a
         // blank texture for the textures (the OnGUI controls' "UI_Data/..." images, sound/facebookNoPhoto),
         // and a blank prefab for everything else; the block, board and layer prefabs (block_prefeb/)
-        // carry a collider, so that a touch finds them (the boards lie behind the blocks), and the screens and popups (G5_panel/, 1title/)
+        // carry a collider, so that a touch finds them (the boards lie behind the blocks), the item icons
+        // (UI_data/prefab/itemShop/) are EZ GUI buttons, and the screens and popups (G5_panel/, 1title/)
         // are dialogs: they hold the buttons named after them and the placeholders found while they
         // are open.
         public static Object Load(string path)
@@ -178,6 +179,7 @@ namespace UnityEngine
                 GameObject prefab = GameObject.Prefab(path.Substring(path.LastIndexOf('/') + 1));
                 if (lower.StartsWith("block_prefeb/")) prefab.AddComponent(typeof(Collider));
                 if (lower.StartsWith("block_prefeb/board")) prefab.transform.position = new Vector3(0f, 0f, 1f);
+                if (lower.StartsWith("ui_data/prefab/itemshop/")) prefab.transform.GetComponent("UIButton");
                 prefab.dialog = lower.StartsWith("ui_data/prefab/g5_panel/") || lower.StartsWith("1title/");
                 if (prefab.dialog) prefab.AddButtons();
                 found = prefab;
