@@ -29,7 +29,7 @@ public class GameServerLoginTest
         }
     }
 
-    static void StartServer()
+    internal static void StartServer()
     {
         GameServer server = new GameServer();
         server.RoutPort = 0;

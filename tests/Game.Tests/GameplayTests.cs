@@ -9,8 +9,11 @@ public class GameplayTests
     static GameplayTests()
     {
         // What G5_OneLobby.Start loads first, and the adventure map the play scene is entered with.
-        DataManager.Init();
-        GlobalMyInfo.Init();
+        if (DataManager.mDgExp.Count == 0)
+        {
+            DataManager.Init();
+            GlobalMyInfo.Init();
+        }
         foreach (uint code in DataManager.GetMapData()[0].Keys)
         {
             GlobalMyInfo.m_StageData.CurrentMapCode = code;
@@ -20,7 +23,7 @@ public class GameplayTests
 
     // Writes a map file whose every cell has a Normal board and whose every pattern is grid
     // (rows of colours), then loads it and sets the board up as G5_BlockMgr.Initialize does.
-    static G5_Lib Play(string name, int[,] grid)
+    internal static G5_Lib Play(string name, int[,] grid)
     {
         int h = grid.GetLength(0), w = grid.GetLength(1);
         MemoryStream ms = new MemoryStream();
