@@ -182,7 +182,7 @@ public class AdventureTest
     }
 
     [Fact]
-    public void AMapIsOpenWhenItIsTheStagesFirstWhenClearedOrWhenACrearedMapLinksIt()
+    public void AMapIsOpenWhenItIsTheStagesFirstWhenClearedOrWhenAClearedMapLinksIt()
     {
         LoadTables();
         MyStage stage = new MyStage();
