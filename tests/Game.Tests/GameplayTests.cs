@@ -23,7 +23,7 @@ public class GameplayTests
 
     // Writes a map file whose every cell has a Normal board and whose every pattern is grid
     // (rows of colours), then loads it and sets the board up as G5_BlockMgr.Initialize does.
-    static G5_Lib Play(string name, int[,] grid)
+    internal static G5_Lib Play(string name, int[,] grid)
     {
         int h = grid.GetLength(0), w = grid.GetLength(1);
         MemoryStream ms = new MemoryStream();
