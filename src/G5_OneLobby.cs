@@ -202,6 +202,7 @@ public class G5_OneLobby : MonoBehaviour
 		if (Obj)
 		{
 			ST<G5_Global>.inst().SetBlocksInitialPosition(Obj.transform.position);
+			ST<G5_Global>.inst().Start();
 
 			Util _pUtil = Obj.GetComponent<Util>();
 			ST<Util>.inst().SetUtil(ref _pUtil);
@@ -1160,6 +1161,7 @@ public class G5_OneLobby : MonoBehaviour
 			break;
 		default:
 			GoPrevScene();
+			Close_GuideByRule();
 			break;
 		}
 	}
@@ -3385,6 +3387,16 @@ public class G5_OneLobby : MonoBehaviour
 		((G5_OneLobbyGift)m_pCurLobby).G5_giftPopup_ui_bt_recive();
 	}
 
+	public void G5_giftPopup_ui_bt_del()
+	{
+		if (IsPopup_by3GCheck() == true)
+		{
+			return;
+		}
+
+		((G5_OneLobbyGift)m_pCurLobby).G5_giftPopup_ui_bt_del();
+	}
+
 	public void G5_gift_ui_bt_up()
 	{
 		if (IsPopup_by3GCheck() == true)
@@ -3846,6 +3858,12 @@ public class G5_OneLobby : MonoBehaviour
 	void G5_main_ui_bt_sub_setting()
 	{
 		Loading_Img.On(new SetCurSceneAfterLoading(SetCurScene), E_LOBBY_TYPE.OPTION);
+	}
+
+	// The ranking screen (G5_rank) shows its offline cover itself when no server is connected.
+	void G5_main_ui_bt_sub_rank()
+	{
+		Loading_Img.On(new SetCurSceneAfterLoading(SetCurScene), E_LOBBY_TYPE.RANKING);
 	}
 
 	void G5_main_ui_bt_sub_gift()

@@ -371,13 +371,12 @@ public partial class GameServer
             {
                 int before = Level(m.Exp);
                 m.Exp += r.ReadUInt32();
-                // A cash for each level reached below 58, as the client adds it (GlobalMyInfo.CalcExpCoin).
-                for (int level = before + 1; level <= Level(m.Exp) && level < 58; level++)
-                    m.Cash = Cap(m.Cash + 1);
+                // Each level reached below 58 brings one cash, as the client counts it (GlobalMyInfo.CalcExpCoin).
+                m.Cash += Math.Max(0, Math.Min(Level(m.Exp), 57) - before);
+                Ans(c, GP.PTCL_ANS_SET_UPDATE_LEVEL_INFO, new Body().B((int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_UPDATE)
+                    .B((int)ANS_SET_UPDATE_LEVEL_INFO.eRankType.ABSOLUTE_GADE).U32(0).U32(Level(m.Exp)).U32(m.Exp));
+                break;
             }
-            Ans(c, GP.PTCL_ANS_SET_UPDATE_LEVEL_INFO, new Body().B((int)ANS_SET_UPDATE_LEVEL_INFO.eAnsCode.SUCESS_LEVEL_UPDATE)
-                .B((int)ANS_SET_UPDATE_LEVEL_INFO.eRankType.ABSOLUTE_GADE).U32(0).U32(Level(m.Exp)).U32(m.Exp));
-            break;
         case GP.PTCL_REQ_USER_JOYPOT_CARE_END_DATE_INFO:
             Ans(c, GP.PTCL_ANS_USER_JOYPOT_CARE_END_DATE_INFO, new Body()
                 .B((int)ANS_USER_JOYPOT_CARE_END_DATE_INFO.eAnsCode.USER_JOYPOT_CARE_END_DATE_INFO_SUCESS).I64(m.CareEndDate));
