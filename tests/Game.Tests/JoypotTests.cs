@@ -1,43 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Session;
+using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
 // The joypot (issue 10). The job: member 1 buys a seed, is refused one it cannot pay, chooses it as
 // representative and gifts it to member 2, whose gift box then holds it; each member is a Player of its
-// own against the server stand-in. Then the rules it rests on, through the game started by the Player:
-// growth and hunger by time, the cost checks, and the pages loaded at login.
+// own against the server stand-in (Session's harness). Then the rules it rests on, in the game the Player
+// started: growth and hunger by time, the cost checks, and the pages loaded at login.
 public class JoypotTests : IClassFixture<JoypotTests.Game>
 {
-    // Lines for the Player's input; a wait gives the next line once the game has got there (or 20 s on).
-    class Script : TextReader
-    {
-        readonly Queue<object> steps = new Queue<object>();
-
-        public Script Do(params string[] lines) { foreach (string line in lines) steps.Enqueue(line); return this; }
-        public Script Until(Func<bool> reached) { steps.Enqueue(reached); return this; }
-
-        public override string ReadLine()
-        {
-            while (steps.Count > 0)
-            {
-                object step = steps.Dequeue();
-                if (step is string) return (string)step;
-                DateTime end = DateTime.Now.AddSeconds(20);
-                while (!((Func<bool>)step)() && DateTime.Now < end) Thread.Sleep(10);
-            }
-            return null;
-        }
-    }
-
     // Runs the test's step on the game's thread once, when the new member picks a region after logging in.
     public class AtRegionScreen : MonoBehaviour
     {
         void Update()
         {
-            if (G5_OneLobby.inst == null || G5_OneLobby.inst.mCurLobby != G5_OneLobby.E_LOBBY_TYPE.SELECT_ADDRESS)
+            if (G5_OneLobby.inst == null || G5_OneLobby.inst.mCurLobby != Lobby.SELECT_ADDRESS)
                 return;
             ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("step"))();
             Destroy(this);
@@ -48,61 +28,32 @@ public class JoypotTests : IClassFixture<JoypotTests.Game>
     // clear reports it (GlobalMyInfo.CalcExpCoin).
     static void SixClears() { ST<G5_NetMgr>.inst().SendREQ_SET_UPDATE_LEVEL_INFO(180); }
 
-    static G5_OneLobby.E_LOBBY_TYPE Lobby() { return G5_OneLobby.inst.mCurLobby; }
-
-    // The script is made in the Player's domain, where its waits look at the game.
-    static string Play(AppDomain domain, Func<Script> script)
+    // A member's run in a domain of its own, with a data folder of its own; what it noted.
+    static string Run(CrossAppDomainDelegate member, ServerProcess server)
     {
-        domain.SetData("script", script);
-        domain.DoCallBack(RunPlayer);
-        return (string)domain.GetData("output");
-    }
-
-    static void RunPlayer()
-    {
-        AppDomain self = AppDomain.CurrentDomain;
-        string data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        Player.Configure(new string[] { "--server", "127.0.0.1:" + self.GetData("port"), "--data", data });
-        if (self.GetData("step") != null)
-            UnityEngine.Object.DontDestroyOnLoad(new GameObject().AddComponent<AtRegionScreen>().gameObject);
-        StringWriter output = new StringWriter();
-        new Player(output).Run(((Func<Script>)self.GetData("script"))());
-        self.SetData("output", output.ToString());
+        string data = TempDir();
+        string notes = InDomain(member, "data", data, "server", server);
         Directory.Delete(data, true);
+        return notes;
     }
 
-    static void StartServer()
+    // The member's steps in the Player, with a step of the test's at the region screen.
+    static void PlayWith(CrossAppDomainDelegate step, params object[] steps)
     {
-        GameServer server = new GameServer();
-        server.RoutPort = 0;
-        server.GamePort = 0;
-        server.Start();
-        AppDomain.CurrentDomain.SetData("port", server.RoutPort);
-    }
-
-    static AppDomain Domain(string name, AppDomain server)
-    {
-        AppDomain domain = AppDomain.CreateDomain(name, null, AppDomain.CurrentDomain.SetupInformation);
-        domain.SetData("port", server.GetData("port"));
-        return domain;
+        AppDomain.CurrentDomain.SetData("step", step);
+        UnityEngine.Object.DontDestroyOnLoad(new GameObject().AddComponent<AtRegionScreen>().gameObject);
+        Play(Options(), steps);
     }
 
     [Fact]
     public void MemberOneBuysASeedMakesItRepresentativeAndGiftsItToMemberTwo()
     {
-        AppDomain server = AppDomain.CreateDomain("server", null, AppDomain.CurrentDomain.SetupInformation);
-        List<AppDomain> players = new List<AppDomain>();
-        try
+        using (ServerProcess server = new ServerProcess())
         {
-            server.DoCallBack(StartServer);
             // Member 2 comes first, so that member 1 finds it among the friends who play.
-            players.Add(Domain("member 2", server));
-            Play(players[0], MemberTwoJoins);
-            players.Add(Domain("member 1", server));
-            players[1].SetData("step", (CrossAppDomainDelegate)SixClears);
-            string[] shows = Play(players[1], MemberOneGifts).Split(new string[] { "show:" }, StringSplitOptions.RemoveEmptyEntries);
-            players.Add(Domain("member 2 again", server));
-            string box = Play(players[2], MemberTwoOpensTheGiftBox);
+            Run(MemberTwoJoins, server);
+            string[] shows = Run(MemberOneGifts, server).Split(new string[] { "show:" }, StringSplitOptions.RemoveEmptyEntries);
+            string box = Run(MemberTwoOpensTheGiftBox, server);
 
             Assert.Equal(4, shows.Length);
             Assert.Contains("not have enough coins", shows[0]);
@@ -113,41 +64,30 @@ public class JoypotTests : IClassFixture<JoypotTests.Game>
             Assert.Contains("smart_pot0_ani(Clone) (240, 160) model", shows[3]);
             Assert.Contains("G5_gift_ui_txt_itemName0 (240, 160) \"Sunflower Seed\"", box);
         }
-        finally
-        {
-            foreach (AppDomain player in players)
-                AppDomain.Unload(player);
-            AppDomain.Unload(server);
-        }
     }
 
-    static Script MemberTwoJoins()
+    static void MemberTwoJoins()
     {
-        return new Script().Do("key F2").Until(() => Lobby() == G5_OneLobby.E_LOBBY_TYPE.SELECT_ADDRESS);
+        Play(Options(), "key F2", On(Lobby.SELECT_ADDRESS));
     }
 
-    static Script MemberOneGifts()
+    static void MemberOneGifts()
     {
-        return new Script()
-            .Do("key F1").Until(() => GlobalMyInfo.nLevel == 4)
-            .Do("click G5_address_ui_bt_cancel").Until(() => Lobby() == G5_OneLobby.E_LOBBY_TYPE.MAIN)
+        PlayWith(SixClears, "key F1", Until(() => GlobalMyInfo.nLevel == 4), "click G5_address_ui_bt_cancel", On(Lobby.MAIN),
             // The emblems are looked at when the first guide ends.
-            .Do("click G5_guide_ui_bt_next", "click G5_guide_ui_bt_end", "click G5_grademoney_ui_bt_joy").Until(() => Lobby() == G5_OneLobby.E_LOBBY_TYPE.JOYPOT)
+            "click G5_guide_ui_bt_next", "click G5_guide_ui_bt_end", "click G5_grademoney_ui_bt_joy", On(Lobby.JOYPOT),
             // 40 coins for the tulip; a new member has 30.
-            .Do("click G5_joy_ui_bt_seedBuy1", "click G5_sistemPopup_ui_bt_ok", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end")
-            .Do("click G5_joy_ui_bt_seedBuy0", "click G5_sistemPopup_ui_bt_ok").Until(() => GlobalMyInfo.m_nCoin < 30)
-            .Do("show G5_joy_ui_txt_coin", "click G5_joyShare_ui_bt_share", "click 2", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end")
-            .Do("click G5_joy_ui_bt_slot_0", "click G5_joy_ui_bt_prevScene").Until(() => Lobby() == G5_OneLobby.E_LOBBY_TYPE.MAIN)
-            .Do("show smart_");
+            "click G5_joy_ui_bt_seedBuy1", "click G5_sistemPopup_ui_bt_ok", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
+            "click G5_joy_ui_bt_seedBuy0", "click G5_sistemPopup_ui_bt_ok", Until(() => GlobalMyInfo.m_nCoin < 30),
+            "show G5_joy_ui_txt_coin", "click G5_joyShare_ui_bt_share", "click 2", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
+            "click G5_joy_ui_bt_slot_0", "click G5_joy_ui_bt_prevScene", On(Lobby.MAIN), "show smart_");
     }
 
-    static Script MemberTwoOpensTheGiftBox()
+    static void MemberTwoOpensTheGiftBox()
     {
-        return new Script()
-            .Do("key F2").Until(() => Lobby() == G5_OneLobby.E_LOBBY_TYPE.DART)
-            .Do("click G5_roulette_ui_bt_end").Until(() => Lobby() == G5_OneLobby.E_LOBBY_TYPE.MAIN)
-            .Do("click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_gift").Until(() => Lobby() == G5_OneLobby.E_LOBBY_TYPE.GIFT)
-            .Until(() => GlobalMyInfo.mGiftList.Count > 0).Do("show G5_gift_ui_txt_itemName0");
+        Play(Options(), "key F2", On(Lobby.DART), "click G5_roulette_ui_bt_end", On(Lobby.MAIN),
+            "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_gift", On(Lobby.GIFT),
+            Until(() => GlobalMyInfo.mGiftList.Count > 0), "show G5_gift_ui_txt_itemName0");
     }
 
     // The rules run in the game as the Player starts it, on its thread, once member 1 has logged in to a
@@ -164,40 +104,32 @@ public class JoypotTests : IClassFixture<JoypotTests.Game>
 
     public class Game : IDisposable
     {
-        readonly AppDomain server = AppDomain.CreateDomain("joypot rules server", null, AppDomain.CurrentDomain.SetupInformation);
-        readonly AppDomain domain;
+        readonly ServerProcess server = new ServerProcess();
+        readonly string results;
 
-        public Game()
+        public Game() { results = Run(RulesAfterLogIn, server); }
+
+        public void Dispose() { server.Dispose(); }
+
+        public string Result(string rule)
         {
-            server.DoCallBack(StartServer);
-            domain = Domain("joypot rules", server);
-            domain.SetData("step", (CrossAppDomainDelegate)AllRules);
-            Play(domain, RulesAfterLogIn);
+            foreach (string line in results.Split('\n'))
+                if (line.StartsWith(rule + ": "))
+                    return line.Substring(rule.Length + 2);
+            return results;
         }
-
-        public void Dispose()
-        {
-            AppDomain.Unload(domain);
-            AppDomain.Unload(server);
-        }
-
-        public string Result(string rule) { return (string)domain.GetData(rule); }
     }
 
-    static Script RulesAfterLogIn()
+    static void RulesAfterLogIn()
     {
-        return new Script().Do("key F1").Until(() => AppDomain.CurrentDomain.GetData("done") != null);
+        PlayWith(AllRules, "key F1", Until(() => AppDomain.CurrentDomain.GetData("done") != null));
     }
 
     readonly Game game;
 
     public JoypotTests(Game game) { this.game = game; }
 
-    static void Result(string rule, string result)
-    {
-        if (AppDomain.CurrentDomain.GetData(rule) == null)
-            AppDomain.CurrentDomain.SetData(rule, result);
-    }
+    static void Result(string rule, string result) { Note(rule + ": " + result.Replace("\n", " ")); }
 
     static string Alarms()
     {
