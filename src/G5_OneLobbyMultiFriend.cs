@@ -39,6 +39,14 @@ public class G5_OneLobbyMultiFriend : G5_OneLobbyMultiRandom
         SendReq_Start_Game(REQ_START_GAME.eStartType.START_TYPE);
     }
 
+    /// <summary>
+    /// The opponent's slot opens the friend list; the friend picked is invited.
+    /// </summary>
+    public override void G5_multi_randomM_ui_bt_userPhotoBack1()
+    {
+        ST<FriendList>.inst().Show(OnSelectFriend);
+    }
+
     public void OnSelectFriend(FriendInfo SelFriend)
     {
         // Returns without inviting while the 3G check popup is shown.

@@ -464,7 +464,11 @@ protected void ShowReady_CancelButton(bool _Show)
                         m_Static_WaitingTime.Text = string.Empty;
 
 
-                        G5_OneLobby.inst.CreateObj_KeepPos("effect_prefab/", "g5_ef_gamestart");
+                        // The start effect calls multi_gamestart by name when it ends, as the missing
+                        // prefab's DestroyMySelf did.
+                        DestroyMySelf start = G5_OneLobby.inst.CreateObj_KeepPos("effect_prefab/", "g5_ef_gamestart").AddComponent<DestroyMySelf>();
+                        start.m_ID = start.NameOfFunction = "multi_gamestart";
+                        start.m_Delay = 2.0f;
                     }
                 }
                 break;
@@ -774,7 +778,7 @@ public void G5_multi_randomM_ui_bt_userPhotoBack()
     }
 }
 
-public void G5_multi_randomM_ui_bt_userPhotoBack1()
+public virtual void G5_multi_randomM_ui_bt_userPhotoBack1()
 {
     if (IsReadyState())
     {

@@ -1,0 +1,127 @@
+using System;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+using static Session;
+using Lobby = G5_OneLobby.E_LOBBY_TYPE;
+
+// Two-player mode (issue 9). The job: members 1 and 2, each a Player of its own against one server
+// stand-in (Session's harness), meet in a friend room by an invite, then race a random match to its
+// result; the loser cannot bet again. Then the rules it rests on. It runs with the session tests, one
+// class after another (a loaded machine misses the game's 1.5-second connect wait).
+[Collection("Session")]
+public class MultiTests
+{
+    [Fact]
+    public void AFriendRoomByInviteThenARandomRaceWonAndTheLoserRefusedAnotherBet()
+    {
+        using (ServerProcess server = new ServerProcess())
+        {
+            Signal[] signals = { new Signal(), new Signal(), new Signal(), new Signal(), new Signal() };
+            string two = null;
+            Thread thread = new Thread(delegate() { two = InDomain(MemberTwo, "data", TempDir(), "server", server, "signals", signals); });
+            thread.Start();
+            string one = InDomain(MemberOne, "data", TempDir(), "server", server, "signals", signals);
+            thread.Join();
+
+            Assert.DoesNotContain("timed out", one + two);
+            // The friend room: the invite, and each on the waiting screen with the other.
+            Assert.Contains("\"PC_1 invites you to a two-player match. | Join now?\"", two);
+            Assert.Contains("friend room PC_1 PC_2\n", one);
+            Assert.Contains("friend room PC_2 PC_1\n", two);
+            // Leaving: the one left behind sees the empty slot.
+            Assert.Contains("left: \n", two);
+            // The random room: the opponent's level and streak; ready, then cancelled.
+            Assert.Contains("G5_multi_randomM_ui_txt_lv (240, 160) \"Lv.1\"", two);
+            Assert.Contains("G5_multi_randomM_ui_win1 (240, 160) \"0 wins in a row\"", two);
+            Assert.Contains("ready True\nready False\n", one);
+            // The race: member 1 clears its boards; its bet comes back with the loser's, by the server.
+            Assert.Contains("G5_multiClear_ui_txt_coin (240, 160) \"x20\"", one);
+            Assert.Contains("G5_multiClear_ui_win0 (240, 160) \"1 wins in a row\"", one);
+            Assert.Contains("won True coin 50 streak 1\n", one);
+            Assert.Contains("won False coin 10 streak 0\n", two);
+            Assert.Contains("\"Two-player | You do not have enough coins for the bet.\"", two);
+            Assert.True(server.Printed("EVENT_LEAVE_USER"));
+        }
+    }
+
+    static Signal Step(int i)
+    {
+        return ((Signal[])AppDomain.CurrentDomain.GetData("signals"))[i];
+    }
+
+    // A new member logs in and closes the first guide (the emblems are looked at then: a friend who
+    // plays brings emblem 16); the main screen shows the two-player button when it opens again.
+    static object[] LogIn(string key, Action loggedIn)
+    {
+        return new object[] { key, On(Lobby.SELECT_ADDRESS), loggedIn, "click G5_address_ui_bt_cancel", On(Lobby.MAIN),
+            "click G5_guide_ui_bt_next", "click G5_guide_ui_bt_end", "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_setting",
+            On(Lobby.OPTION), "key Escape", On(Lobby.MAIN) };
+    }
+
+    // The text the screen shows under that name, or null; read without Find, which would make the
+    // object on this thread if the screen has not yet.
+    static string Text(string name)
+    {
+        foreach (GameObject go in EngineHost.Objects())
+            if (go.name == name && go.active)
+                return go.GetComponent<SpriteText>().Text;
+        return null;
+    }
+
+    static Func<bool> Opponent(string name)
+    {
+        return () => Text("G5_multi_randomM_ui_txt_userName1") == name;
+    }
+
+    static string Names()
+    {
+        return Text("G5_multi_randomM_ui_txt_userName0") + " " + Text("G5_multi_randomM_ui_txt_userName1");
+    }
+
+    static string Result()
+    {
+        return "won " + GlobalMyInfo.m_IsMultiWin + " coin " + GlobalMyInfo.m_nCoin + " streak " + GlobalMyInfo.m_Straight_Win_Count_Current;
+    }
+
+    // Member 2 joins first, so that member 1 finds it among the friends who play.
+    static void MemberTwo()
+    {
+        // The other logs in while this one waits for it at the region screen: the lobbies' photo
+        // downloads hold the threads that the connect wait needs.
+        Play(Options(), Concat(LogIn("key F2", delegate { Step(0).Set(); Step(4).Wait(); }), "click G5_main_ui_bt_multi", On(Lobby.MULTI_LOBBY),
+            Until(() => GlobalPopup.GetCount() > 0), "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_ok",
+            On(Lobby.MULTI_FRIEND), Opponent("PC_1"), Note(() => "friend room " + Names()),
+            Opponent(""), Note(() => "left: " + Text("G5_multi_randomM_ui_txt_userName1")),
+            "click G5_multi_randomM_ui_bt_prevScene", On(Lobby.MULTI_LOBBY), new Action(Step(1).Set), new Action(Step(2).Wait),
+            "click G5_multi_gamechoice_ui_bt_random", "click G5_multi_randomM_ui_bt_mapLv0", On(Lobby.MULTI_RANDOM), Opponent("PC_1"),
+            "show G5_multi_randomM_ui_txt_lv", "show G5_multi_randomM_ui_win1", new Action(Step(3).Wait),
+            "click G5_multi_randomM_ui_bt_ready0", On(Lobby.RESULT_MULTI), Until(() => GlobalMyInfo.m_nCoin < 30), Note(Result),
+            "click G5_multiClear_ui_bt_replay", "click G5_sistemPopup_ui_bt_end", "click G5_sistemPopup_ui_bt_end", On(Lobby.MULTI_LOBBY),
+            "click G5_multi_gamechoice_ui_bt_random", "show G5_sistemPopup_txt"));
+    }
+
+    static void MemberOne()
+    {
+        Step(0).Wait();
+        Play(Options(), Concat(LogIn("key F1", Step(4).Set), "click G5_main_ui_bt_multi", On(Lobby.MULTI_LOBBY),
+            "click G5_multi_gamechoice_ui_bt_friend", "click G5_multi_randomM_ui_bt_mapLv0",
+            On(Lobby.MULTI_FRIEND), "click G5_multi_randomM_ui_bt_userPhotoBack1", "click 2", Opponent("PC_2"),
+            Note(() => "friend room " + Names()), "click G5_multi_randomM_ui_bt_prevScene", On(Lobby.MULTI_LOBBY),
+            new Action(Step(1).Wait), "click G5_multi_gamechoice_ui_bt_random", "click G5_multi_randomM_ui_bt_mapLv0",
+            On(Lobby.MULTI_RANDOM), new Action(Step(2).Set), Opponent("PC_2"), "click G5_multi_randomM_ui_bt_ready0",
+            Until(() => G5_OneLobby.inst.IsReadyState()), Note(() => "ready True"), "click G5_multi_randomM_ui_bt_ready1",
+            Until(() => !G5_OneLobby.inst.IsReadyState()), Note(() => "ready False"), "click G5_multi_randomM_ui_bt_ready0",
+            new Action(Step(3).Set), On(Lobby.GAME), Until(() => GameStateMgr.State == GameStateMgr.eState.Play), "key F2",
+            On(Lobby.RESULT_MULTI), Until(() => GlobalMyInfo.m_nCoin > 30), Note(Result), "show G5_multiClear_ui_txt_coin",
+            "show G5_multiClear_ui_win0"));
+    }
+
+    static object[] Concat(object[] first, params object[] more)
+    {
+        object[] all = new object[first.Length + more.Length];
+        first.CopyTo(all, 0);
+        more.CopyTo(all, first.Length);
+        return all;
+    }
+}
