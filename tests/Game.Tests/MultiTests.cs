@@ -17,7 +17,7 @@ public class MultiTests
     {
         using (ServerProcess server = new ServerProcess())
         {
-            Signal[] signals = { new Signal(), new Signal(), new Signal(), new Signal(), new Signal() };
+            Signal[] signals = { new Signal(), new Signal(), new Signal(), new Signal(), new Signal(), new Signal() };
             string two = null;
             Thread thread = new Thread(delegate() { two = InDomain(MemberTwo, "data", TempDir(), "server", server, "signals", signals); });
             thread.Start();
@@ -27,10 +27,10 @@ public class MultiTests
             Assert.DoesNotContain("timed out", one + two);
             // The friend room: the invite, and each on the waiting screen with the other.
             Assert.Contains("\"PC_1 invites you to a two-player match. | Join now?\"", two);
-            Assert.Contains("friend room PC_1 PC_2\n", one);
-            Assert.Contains("friend room PC_2 PC_1\n", two);
+            Assert.Contains("G5_multi_randomM_ui_txt_userName1 (240, 160) \"PC_2\"", one);
+            Assert.Contains("G5_multi_randomM_ui_txt_userName1 (240, 160) \"PC_1\"", two);
             // Leaving: the one left behind sees the empty slot.
-            Assert.Contains("left: \n", two);
+            Assert.Contains("G5_multi_randomM_ui_txt_userName1 (240, 160) \"\"", two);
             // The random room: the opponent's level and streak; ready, then cancelled.
             Assert.Contains("G5_multi_randomM_ui_txt_lv (240, 160) \"Lv.1\"", two);
             Assert.Contains("G5_multi_randomM_ui_win1 (240, 160) \"0 wins in a row\"", two);
@@ -59,24 +59,10 @@ public class MultiTests
             On(Lobby.OPTION), "key Escape", On(Lobby.MAIN) };
     }
 
-    // The text the screen shows under that name, or null; read without Find, which would make the
-    // object on this thread if the screen has not yet.
-    static string Text(string name)
-    {
-        foreach (GameObject go in EngineHost.Objects())
-            if (go.name == name && go.active)
-                return go.GetComponent<SpriteText>().Text;
-        return null;
-    }
-
+    // The opponent the room's user list named.
     static Func<bool> Opponent(string name)
     {
-        return () => Text("G5_multi_randomM_ui_txt_userName1") == name;
-    }
-
-    static string Names()
-    {
-        return Text("G5_multi_randomM_ui_txt_userName0") + " " + Text("G5_multi_randomM_ui_txt_userName1");
+        return () => MultiEnemyList.Get() != null && MultiEnemyList.Get().User.NickName == name;
     }
 
     static string Result()
@@ -91,30 +77,28 @@ public class MultiTests
         // downloads hold the threads that the connect wait needs.
         Play(Options(), Concat(LogIn("key F2", delegate { Step(0).Set(); Step(4).Wait(); }), "click G5_main_ui_bt_multi", On(Lobby.MULTI_LOBBY),
             Until(() => GlobalPopup.GetCount() > 0), "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_ok",
-            On(Lobby.MULTI_FRIEND), Opponent("PC_1"), Note(() => "friend room " + Names()),
-            Opponent(""), Note(() => "left: " + Text("G5_multi_randomM_ui_txt_userName1")),
-            "click G5_multi_randomM_ui_bt_prevScene", On(Lobby.MULTI_LOBBY), new Action(Step(1).Set), new Action(Step(2).Wait),
-            "click G5_multi_gamechoice_ui_bt_random", "click G5_multi_randomM_ui_bt_mapLv0", On(Lobby.MULTI_RANDOM), Opponent("PC_1"),
-            "show G5_multi_randomM_ui_txt_lv", "show G5_multi_randomM_ui_win1", new Action(Step(3).Wait),
-            "click G5_multi_randomM_ui_bt_ready0", On(Lobby.RESULT_MULTI), Until(() => GlobalMyInfo.m_nCoin < 30), Note(Result),
-            "click G5_multiClear_ui_bt_replay", "click G5_sistemPopup_ui_bt_end", "click G5_sistemPopup_ui_bt_end", On(Lobby.MULTI_LOBBY),
-            "click G5_multi_gamechoice_ui_bt_random", "show G5_sistemPopup_txt"));
+            On(Lobby.MULTI_FRIEND), Opponent("PC_1"), "show G5_multi_randomM_ui_txt_userName", new Action(Step(1).Wait), "wait 0.5",
+            "show G5_multi_randomM_ui_txt_userName1", "click G5_multi_randomM_ui_bt_prevScene", On(Lobby.MULTI_LOBBY),
+            new Action(Step(2).Set), new Action(Step(3).Wait), "click G5_multi_gamechoice_ui_bt_random",
+            "click G5_multi_randomM_ui_bt_mapLv0", On(Lobby.MULTI_RANDOM), Opponent("PC_1"), "show G5_multi_randomM_ui_txt_lv",
+            "show G5_multi_randomM_ui_win1", new Action(Step(5).Wait), "click G5_multi_randomM_ui_bt_ready0", On(Lobby.RESULT_MULTI),
+            Until(() => GlobalMyInfo.m_nCoin < 30), Note(Result), "click G5_multiClear_ui_bt_replay", "click G5_sistemPopup_ui_bt_end",
+            "click G5_sistemPopup_ui_bt_end", On(Lobby.MULTI_LOBBY), "click G5_multi_gamechoice_ui_bt_random", "show G5_sistemPopup_txt"));
     }
 
     static void MemberOne()
     {
         Step(0).Wait();
         Play(Options(), Concat(LogIn("key F1", Step(4).Set), "click G5_main_ui_bt_multi", On(Lobby.MULTI_LOBBY),
-            "click G5_multi_gamechoice_ui_bt_friend", "click G5_multi_randomM_ui_bt_mapLv0",
-            On(Lobby.MULTI_FRIEND), "click G5_multi_randomM_ui_bt_userPhotoBack1", "click 2", Opponent("PC_2"),
-            Note(() => "friend room " + Names()), "click G5_multi_randomM_ui_bt_prevScene", On(Lobby.MULTI_LOBBY),
-            new Action(Step(1).Wait), "click G5_multi_gamechoice_ui_bt_random", "click G5_multi_randomM_ui_bt_mapLv0",
-            On(Lobby.MULTI_RANDOM), new Action(Step(2).Set), Opponent("PC_2"), "click G5_multi_randomM_ui_bt_ready0",
-            Until(() => G5_OneLobby.inst.IsReadyState()), Note(() => "ready True"), "click G5_multi_randomM_ui_bt_ready1",
-            Until(() => !G5_OneLobby.inst.IsReadyState()), Note(() => "ready False"), "click G5_multi_randomM_ui_bt_ready0",
-            new Action(Step(3).Set), On(Lobby.GAME), Until(() => GameStateMgr.State == GameStateMgr.eState.Play), "key F2",
-            On(Lobby.RESULT_MULTI), Until(() => GlobalMyInfo.m_nCoin > 30), Note(Result), "show G5_multiClear_ui_txt_coin",
-            "show G5_multiClear_ui_win0"));
+            "click G5_multi_gamechoice_ui_bt_friend", "click G5_multi_randomM_ui_bt_mapLv0", On(Lobby.MULTI_FRIEND),
+            "click G5_multi_randomM_ui_bt_userPhotoBack1", "click 2", Opponent("PC_2"), "show G5_multi_randomM_ui_txt_userName",
+            "click G5_multi_randomM_ui_bt_prevScene", On(Lobby.MULTI_LOBBY), new Action(Step(1).Set), new Action(Step(2).Wait),
+            "click G5_multi_gamechoice_ui_bt_random", "click G5_multi_randomM_ui_bt_mapLv0", On(Lobby.MULTI_RANDOM),
+            new Action(Step(3).Set), Opponent("PC_2"), "click G5_multi_randomM_ui_bt_ready0", Until(() => G5_OneLobby.inst.IsReadyState()),
+            Note(() => "ready True"), "click G5_multi_randomM_ui_bt_ready1", Until(() => !G5_OneLobby.inst.IsReadyState()),
+            Note(() => "ready False"), "click G5_multi_randomM_ui_bt_ready0", new Action(Step(5).Set), On(Lobby.GAME),
+            Until(() => GameStateMgr.State == GameStateMgr.eState.Play), "key F2", On(Lobby.RESULT_MULTI),
+            Until(() => GlobalMyInfo.m_nCoin > 30), Note(Result), "show G5_multiClear_ui_txt_coin", "show G5_multiClear_ui_win0"));
     }
 
     static object[] Concat(object[] first, params object[] more)
