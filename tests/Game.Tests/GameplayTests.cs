@@ -41,6 +41,8 @@ public class GameplayTests
         Directory.CreateDirectory(dir);
         File.WriteAllBytes(Path.Combine(dir, name + ".bytes"), ms.ToArray());
 
+        // In adventure mode, whatever another test of this domain played last.
+        GlobalMyInfo.m_CurrentMode = Constants.eGameMode.Adventure;
         ST<G5Map_Tool>.inst().Load(name);
         G5_Lib lib = G5_BlockMgr.m_GameLib;
         lib.Init();
