@@ -1729,7 +1729,7 @@ public class G5_NetMgr : NetManager
     }
     #endregion
 
-    public void SendREQ_GAME_INFO(ref byte[,] _mapData, byte _MaxCombo, byte _MixBlockUseCount, byte _HintUseCount)
+    public void SendREQ_GAME_INFO(ref byte[,] _mapData, byte _MaxCombo, byte _HintUseCount, byte _MixBlockUseCount)
     {
         REQ_GAME_INFO _SendPacket = new REQ_GAME_INFO();
 

@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -99,6 +102,123 @@ public class MultiTests
             Note(() => "ready False"), "click G5_multi_randomM_ui_bt_ready0", new Action(Step(5).Set), On(Lobby.GAME),
             Until(() => GameStateMgr.State == GameStateMgr.eState.Play), "key F2", On(Lobby.RESULT_MULTI),
             Until(() => GlobalMyInfo.m_nCoin > 30), Note(Result), "show G5_multiClear_ui_txt_coin", "show G5_multiClear_ui_win0"));
+    }
+
+    // The rules, each in a domain of its own, with the game server a listener here (PacketLoopbackTest's
+    // wire format): the board grid that each board change sends, and the race's end by EVENT_GAME_END.
+    [Fact]
+    public void TheBoardSentIsEightRowsOfTenWithOnlyTheBoardsLeftToClearAsOnesThenTheCounts()
+    {
+        string[] sent = InDomain(SendBoard).Split('\n');
+        Assert.Equal("1111111111 1111111111 0111111101 1111111111 1111111111 1111111111 1111111111 0000000000", sent[0]);
+        // The most combos, then the mixes, then the hints used.
+        Assert.Equal("7 1 2", sent[1]);
+    }
+
+    static void SendBoard()
+    {
+        // A map of 7 rows of 10 in the 8 by 10 grid; on row 2, a board cleared and a cell without one.
+        int[,] colours = new int[7, 10];
+        for (int y = 0; y < 7; ++y)
+            for (int x = 0; x < 10; ++x)
+                colours[y, x] = (x + 2 * y) % 4;
+        G5_Lib lib = GameplayTests.Play("test_race", colours);
+        lib.m_Board[2, 0].m_eBoard = enum_G5_Board.eG5_Board_Clear;
+        lib.m_Board[2, 8].m_eBoard = enum_G5_Board.eG5_Board_None;
+        G5_OneLobby lobby = new GameObject().AddComponent<G5_OneLobby>();
+        lobby.mCurLobby = Lobby.GAME;
+        lobby.m_GameMain = new G5_PlayScene();
+        lobby.m_GameMain.m_MaxComboCount = 7;
+        lobby.m_GameMain.m_UsedHintCount = 2;
+        lobby.m_GameMain.m_UsedMixCount = 1;
+        OnGameServer(delegate(NetworkStream stream)
+        {
+            lobby.SendREQ_GAME_INFO_Current();
+            byte[] packet = new byte[8 + 83];
+            for (int n = 0; n < packet.Length; )
+                n += stream.Read(packet, n, packet.Length - n);
+            string grid = "";
+            for (int i = 0; i < 80; ++i)
+                grid += (i > 0 && i % 10 == 0 ? " " : "") + packet[8 + i];
+            Note(grid);
+            Note(packet[88] + " " + packet[89] + " " + packet[90]);
+        });
+    }
+
+    [Fact]
+    public void TheRacesEndTellsWhoWonByMyUidAndALossCountsOnlyOutsideAFriendMatch()
+    {
+        Assert.Equal("won True streak 3 bonus x25 wins 1 losses 0 enemy won False left 0/12\n" +
+            "won False streak 0 bonus x00 wins 1 losses 1 enemy won True left 4/0\n" +
+            "won False streak 0 bonus x00 wins 1 losses 1 enemy won True left 4/0\n", InDomain(EndRaces));
+    }
+
+    static void EndRaces()
+    {
+        GlobalMyInfo.m_UID = 7;
+        OnGameServer(delegate(NetworkStream stream)
+        {
+            // The opponent's record first: the records go by Uid, not by place.
+            EndRace(stream, new uint[] { 8, 0, 0, 0, 12 }, new uint[] { 7, 20, 5, 3, 0 });
+            EndRace(stream, new uint[] { 7, 0, 0, 0, 4 }, new uint[] { 8, 20, 0, 0, 0 });
+            GlobalMyInfo.m_IsFightToFriend = true;
+            EndRace(stream, new uint[] { 7, 0, 0, 0, 4 }, new uint[] { 8, 20, 0, 0, 0 });
+        });
+    }
+
+    // EVENT_GAME_END with two records (Uid, win coin, streak coin, streak, remaining blocks; a win
+    // where there is a win coin), as the play scene receives it.
+    static void EndRace(NetworkStream stream, params uint[][] records)
+    {
+        byte[] end = PacketLoopbackTest.Frame(0xE017, 20144, PacketLoopbackTest.Body(w =>
+        {
+            foreach (uint[] r in records)
+            {
+                w.Write(r[0]); w.Write(r[1]); w.Write(r[2]); w.Write(r[3]);
+                w.Write((byte)0); w.Write((byte)(r[1] > 0 ? 1 : 0)); w.Write(0u); w.Write(0u); w.Write(r[4]);
+            }
+            w.Write((byte)2);
+        }));
+        stream.Write(end, 0, end.Length);
+        PACKET packet = null;
+        for (int i = 0; i < 500 && packet == null; ++i)
+        {
+            Thread.Sleep(10);
+            packet = ST<G5_NetMgr>.inst().m_pGameServer.PopPacket();
+        }
+        new Race().NetworkUpdate(ref packet);
+        Note(string.Format("won {0} streak {1} bonus x{2:00} wins {3} losses {4} enemy won {5} left {6}/{7}", GlobalMyInfo.m_IsMultiWin,
+            GlobalMyInfo.m_Straight_Win_Count_Current, GlobalMyInfo.m_WinBonusCoin + GlobalMyInfo.m_Straight_Win_BonusCoin,
+            GlobalMyInfo.m_nWinCount, GlobalMyInfo.m_nLostCount, GlobalMyInfo.m_IsMultiWin_Enemy,
+            GlobalMyInfo.m_CountOfRemainBlock[0], GlobalMyInfo.m_CountOfRemainBlock[1]));
+    }
+
+    // The play scene as Start2 leaves it for the network: with its command list.
+    sealed class Race : G5_PlayScene
+    {
+        public Race()
+        {
+            m_pCommandList = new CommandList();
+            m_pCommandList.Initialize();
+        }
+    }
+
+    // The game server link (G5_NetMgr's) connected to a listener here, whose side the test takes.
+    static void OnGameServer(Action<NetworkStream> test)
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        ST<Util>.inst().IsLogToFile = false;
+        NetServer link = ST<G5_NetMgr>.inst().m_pGameServer = new NetServer();
+        link.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, 0);
+        TcpClient server = listener.AcceptTcpClient();
+        server.ReceiveTimeout = 5000;
+        // The send thread allocates its buffer when it starts.
+        Thread.Sleep(200);
+        test(server.GetStream());
+        server.Close();
+        link.Disconnect();
+        listener.Stop();
     }
 
     static object[] Concat(object[] first, params object[] more)

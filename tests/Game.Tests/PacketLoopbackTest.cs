@@ -21,7 +21,7 @@ public class PacketLoopbackTest
 
     // Header Mark, CheckSum, size, ptcl, then the body. CheckSum is the 16-bit sum of bytes
     // [4..size), each of its two bytes XOR the mask 0x17.
-    static byte[] Frame(ushort mark, ushort ptcl, byte[] body)
+    internal static byte[] Frame(ushort mark, ushort ptcl, byte[] body)
     {
         byte[] p = new byte[8 + body.Length];
         BitConverter.GetBytes(mark).CopyTo(p, 0);
@@ -36,7 +36,7 @@ public class PacketLoopbackTest
         return p;
     }
 
-    static byte[] Body(Action<BinaryWriter> write)
+    internal static byte[] Body(Action<BinaryWriter> write)
     {
         MemoryStream ms = new MemoryStream();
         write(new BinaryWriter(ms));
