@@ -393,8 +393,9 @@ namespace UnityEngine
         public string text { get { return m_text; } set { m_text = value; } }
     }
 
-    // Reads file:// addresses from disk and http(s) addresses on a background thread; an address that
-    // can't be read ends with its error.
+    // Reads file:// addresses from disk and http(s) addresses on a background thread of its own, as
+    // Unity's WWW does (not the thread pool, whose threads the game's socket callbacks need while an
+    // unreachable address hangs); an address that can't be read ends with its error.
     public sealed class WWW
     {
         readonly string m_url;
@@ -405,7 +406,9 @@ namespace UnityEngine
         public WWW(string url)
         {
             m_url = url;
-            ThreadPool.QueueUserWorkItem(delegate { Fetch(); });
+            Thread fetch = new Thread(Fetch);
+            fetch.IsBackground = true;
+            fetch.Start();
         }
 
         void Fetch()

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Xunit;
+using static Session;
+using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
 // The adventure mode (issue 7). The job runs through the Player against the server stand-in, each in
 // an application domain of its own, and a second Player logs the member in again; the rules it rests
@@ -81,19 +83,20 @@ public class AdventureTest
         return s.Substring(i, s.IndexOf(end, i) - i);
     }
 
-    static void Run(List<string> commands)
+    // The commands, and the screens that the logins wait for (the login's time varies with the machine).
+    static void Run(List<object> commands)
     {
         string data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Player.Configure(new string[] { "--data", data, "--server", "127.0.0.1:" + AppDomain.CurrentDomain.GetData("port") });
         StringWriter output = new StringWriter();
-        new Player(output).Run(new StringReader(string.Join("\n", commands.ToArray())));
+        new Player(output).Run(new User(commands.ToArray()));
         AppDomain.CurrentDomain.SetData("output", output.ToString());
         Directory.Delete(data, true);
     }
 
     static void Play()
     {
-        List<string> commands = new List<string> { "key F1", "wait 4", "click G5_address_ui_bt_cancel", "wait 2",
+        List<object> commands = new List<object> { "key F1", On(Lobby.SELECT_ADDRESS), "click G5_address_ui_bt_cancel", "wait 2",
             "click G5_main_ui_bt_adv", "wait 2" };
         for (int i = 0; i < 7; i++) commands.AddRange(new string[] { "click G5_ad_story_ui_bt_next0", "wait 0.3" });
         // The goal boards are row 3's columns 4 to 6; the block at column 6 of row 4 moves up into them.
@@ -117,7 +120,7 @@ public class AdventureTest
 
     static void LogInAgain()
     {
-        Run(new List<string> { "key F1", "wait 4", "click G5_roulette_ui_bt_end", "wait 2", "show G5_grademoney_ui_txt",
+        Run(new List<object> { "key F1", On(Lobby.DART), "click G5_roulette_ui_bt_end", "wait 2", "show G5_grademoney_ui_txt",
             "click G5_main_ui_bt_adv", "wait 2", "click G5_adv_stageselect_ui_bt_map00", "wait 3", "show Map_" });
     }
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Session;
+using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
 // The nonstop ("dungeon") mode (issue 8). The job runs through the Player against the server stand-in,
 // each in an application domain of its own; the rules it rests on run on the game's tables here.
@@ -70,7 +72,8 @@ public class NonstopTest
     {
         string data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Player.Configure(new string[] { "--data", data, "--server", "127.0.0.1:" + AppDomain.CurrentDomain.GetData("port") });
-        List<string> commands = new List<string> { "key F1", "wait 4", "click G5_address_ui_bt_cancel", "wait 2",
+        // The login waits for its screen (its time varies with the machine).
+        List<object> commands = new List<object> { "key F1", On(Lobby.SELECT_ADDRESS), "click G5_address_ui_bt_cancel", "wait 2",
             "click G5_guide_ui_bt_next", "click G5_main_ui_bt_adv", "wait 1", "click G5_guide_ui_bt_end" };
         for (int i = 0; i < 7; i++) commands.AddRange(new string[] { "click G5_ad_story_ui_bt_next0", "wait 0.3" });
         commands.AddRange(new string[] { "wait 1", "click G5_adv_stageselect_ui_bt_map00", "wait 2", "click Map_50110000",
@@ -92,7 +95,7 @@ public class NonstopTest
             "click G5_dunStart_ui_bt_start", "wait 6", "click G5_play_ui_bt_paused", "wait 1", "click G5_play_ui_bt_exit",
             "wait 4", "show G5_dunClear_ui_txt" });
         StringWriter output = new StringWriter();
-        new Player(output).Run(new StringReader(string.Join("\n", commands.ToArray())));
+        new Player(output).Run(new User(commands.ToArray()));
         AppDomain.CurrentDomain.SetData("output", output.ToString());
         Directory.Delete(data, true);
     }
