@@ -10,16 +10,6 @@ using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 // on run on the game's tables here.
 public class AdventureTest
 {
-    // The game's tables, loaded once for the rule tests (G5_OneLobby.Start's first steps).
-    static void LoadTables()
-    {
-        if (DataManager.mDgExp.Count == 0)
-        {
-            DataManager.Init();
-            GlobalMyInfo.Init();
-        }
-    }
-
     [Fact]
     public void MemberOneClearsTheFirstMapPlaysTheNextPausesContinuesOnceAndFindsItOpenLater()
     {
@@ -77,14 +67,14 @@ public class AdventureTest
         return ((string)domain.GetData("output")).Split(new string[] { "show:" }, StringSplitOptions.RemoveEmptyEntries);
     }
 
-    static string Between(string s, string start, string end)
+    internal static string Between(string s, string start, string end)
     {
         int i = s.IndexOf(start) + start.Length;
         return s.Substring(i, s.IndexOf(end, i) - i);
     }
 
     // The commands, and the screens that the logins wait for (the login's time varies with the machine).
-    static void Run(List<object> commands)
+    internal static void Run(List<object> commands)
     {
         string data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Player.Configure(new string[] { "--data", data, "--server", "127.0.0.1:" + AppDomain.CurrentDomain.GetData("port") });
@@ -127,7 +117,7 @@ public class AdventureTest
     [Fact]
     public void TheGradeComesFromTheTimeLeftAgainstTheStagesShares()
     {
-        LoadTables();
+        GameplayTests.LoadTables();
         G5_Score_Manager score = ST<G5_Score_Manager>.inst();
         score.Init();
         GlobalMyInfo.m_StageData.CurrentStage = 0;
@@ -147,7 +137,7 @@ public class AdventureTest
     [Fact]
     public void AClearPaysItsGradesCoinsOnlyWhenBetterItsExpAlwaysTimesTheStageAndOfflineUpToTheCaps()
     {
-        LoadTables();
+        GameplayTests.LoadTables();
         G5_Score_Manager score = ST<G5_Score_Manager>.inst();
         GlobalMyInfo.m_CurrentMode = Constants.eGameMode.Adventure;
         GlobalMyInfo.m_StageData.CurrentStage = 1;
@@ -187,7 +177,7 @@ public class AdventureTest
     [Fact]
     public void AMapIsOpenWhenItIsTheStagesFirstWhenClearedOrWhenAClearedMapLinksIt()
     {
-        LoadTables();
+        GameplayTests.LoadTables();
         MyStage stage = new MyStage();
         List<uint> open;
         stage.GetClearMap(1, out open);

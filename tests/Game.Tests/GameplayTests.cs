@@ -6,14 +6,20 @@ using Xunit;
 // G5_Lib.Init, then swaps, explosions, drops and the hint search through G5_Lib.
 public class GameplayTests
 {
-    static GameplayTests()
+    // The game's tables, loaded once a domain (G5_OneLobby.Start's first steps).
+    internal static void LoadTables()
     {
-        // What G5_OneLobby.Start loads first, and the adventure map the play scene is entered with.
         if (DataManager.mDgExp.Count == 0)
         {
             DataManager.Init();
             GlobalMyInfo.Init();
         }
+    }
+
+    static GameplayTests()
+    {
+        // What G5_OneLobby.Start loads first, and the adventure map the play scene is entered with.
+        LoadTables();
         foreach (uint code in DataManager.GetMapData()[0].Keys)
         {
             GlobalMyInfo.m_StageData.CurrentMapCode = code;

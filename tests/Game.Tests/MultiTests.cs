@@ -180,12 +180,7 @@ public class MultiTests
             w.Write((byte)2);
         }));
         stream.Write(end, 0, end.Length);
-        PACKET packet = null;
-        for (int i = 0; i < 500 && packet == null; ++i)
-        {
-            Thread.Sleep(10);
-            packet = ST<G5_NetMgr>.inst().m_pGameServer.PopPacket();
-        }
+        PACKET packet = PacketLoopbackTest.Receive(ST<G5_NetMgr>.inst().m_pGameServer);
         new Race().NetworkUpdate(ref packet);
         Note(string.Format("won {0} streak {1} bonus x{2:00} wins {3} losses {4} enemy won {5} left {6}/{7}", GlobalMyInfo.m_IsMultiWin,
             GlobalMyInfo.m_Straight_Win_Count_Current, GlobalMyInfo.m_WinBonusCoin + GlobalMyInfo.m_Straight_Win_BonusCoin,

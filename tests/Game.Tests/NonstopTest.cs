@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static Session;
@@ -10,16 +9,6 @@ using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 // each in an application domain of its own; the rules it rests on run on the game's tables here.
 public class NonstopTest
 {
-    // The game's tables, loaded once for the rule tests (G5_OneLobby.Start's first steps).
-    static void LoadTables()
-    {
-        if (DataManager.mDgExp.Count == 0)
-        {
-            DataManager.Init();
-            GlobalMyInfo.Init();
-        }
-    }
-
     [Fact]
     public void MemberOneOpensNonstopNamesThePrincessRunsAndSetsABest()
     {
@@ -42,10 +31,10 @@ public class NonstopTest
             // Two boards (the second one cleared with the editor's F2), the bell's item on each: the
             // distance, its coins (1 a metre) and exp (2 a metre to 50m) by the get_dg tables on top of
             // the two adventure clears, a new best that the server ranks.
-            int meter = int.Parse(Between(shows[5], "G5_dunClear_ui_txt_score (240, 160) \"", "m\""));
+            int meter = int.Parse(AdventureTest.Between(shows[5], "G5_dunClear_ui_txt_score (240, 160) \"", "m\""));
             Assert.InRange(meter, 8, 49);
             Assert.Contains("G5_dunClear_ui_txt_coin (240, 160) \"x" + meter.ToString("00") + "\"", shows[5]);
-            int adventureExp = int.Parse(Between(shows[5], "G5_dunClear_ui_txt_grade (240, 160) \"", " / ")) - 2 * meter;
+            int adventureExp = int.Parse(AdventureTest.Between(shows[5], "G5_dunClear_ui_txt_grade (240, 160) \"", " / ")) - 2 * meter;
             Assert.True(adventureExp % 6 == 0 && 24 <= adventureExp && adventureExp <= 60, "exp before the run: " + adventureExp);
             Assert.Contains("G5_dunClear_ui_txt_old (240, 160) \"" + meter + "m\"", shows[5]);
             Assert.Contains("G5_dunStart_ui_txt_ran_userScore0 (240, 160) \"" + meter + "m\"", shows[6]);
@@ -62,16 +51,8 @@ public class NonstopTest
         }
     }
 
-    static string Between(string s, string start, string end)
-    {
-        int i = s.IndexOf(start) + start.Length;
-        return s.Substring(i, s.IndexOf(end, i) - i);
-    }
-
     static void Play()
     {
-        string data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        Player.Configure(new string[] { "--data", data, "--server", "127.0.0.1:" + AppDomain.CurrentDomain.GetData("port") });
         // The login waits for its screen (its time varies with the machine).
         List<object> commands = new List<object> { "key F1", On(Lobby.SELECT_ADDRESS), "click G5_address_ui_bt_cancel", "wait 2",
             "click G5_guide_ui_bt_next", "click G5_main_ui_bt_adv", "wait 1", "click G5_guide_ui_bt_end" };
@@ -94,16 +75,13 @@ public class NonstopTest
             "click G5_dunClear_ui_bt_rePlay", "wait 3", "show G5_dunStart_ui_txt",
             "click G5_dunStart_ui_bt_start", "wait 6", "click G5_play_ui_bt_paused", "wait 1", "click G5_play_ui_bt_exit",
             "wait 4", "show G5_dunClear_ui_txt" });
-        StringWriter output = new StringWriter();
-        new Player(output).Run(new User(commands.ToArray()));
-        AppDomain.CurrentDomain.SetData("output", output.ToString());
-        Directory.Delete(data, true);
+        AdventureTest.Run(commands);
     }
 
     [Fact]
     public void TheNextMapIsDrawnAmongTheOthersWhoseGradeRangeHoldsTheStage()
     {
-        LoadTables();
+        GameplayTests.LoadTables();
         EngineHost.SeedRandom(8);
         GlobalMyInfo.CurrentMapCode = 51010000;
         Assert.Equal(new uint[] { 51010001, 51010002 }, Draws(2));
@@ -127,7 +105,7 @@ public class NonstopTest
     [InlineData(350, 650, 1400)]
     public void TheDistanceGivesCoinsAndExpByTheTiersOfTheTables(int meter, int coin, int exp)
     {
-        LoadTables();
+        GameplayTests.LoadTables();
         GlobalMyInfo.m_CurrentMode = Constants.eGameMode.Nonstop;
         GlobalMyInfo.nLevel = 1;
         GlobalMyInfo.mExp = 10;

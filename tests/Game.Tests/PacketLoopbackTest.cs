@@ -43,6 +43,18 @@ public class PacketLoopbackTest
         return ms.ToArray();
     }
 
+    // The next packet the receive thread has read, within 5 seconds (null if none came).
+    internal static PACKET Receive(NetServer client)
+    {
+        PACKET packet = null;
+        for (int i = 0; i < 500 && packet == null; ++i)
+        {
+            Thread.Sleep(10);
+            packet = client.PopPacket();
+        }
+        return packet;
+    }
+
     [Fact]
     public void GameConnectionRequestAndAnswerCrossLoopback()
     {
@@ -86,12 +98,7 @@ public class PacketLoopbackTest
             }));
             stream.Write(answer, 0, answer.Length);
 
-            PACKET packet = null;
-            for (int i = 0; i < 500 && packet == null; ++i)
-            {
-                Thread.Sleep(10);
-                packet = client.PopPacket();
-            }
+            PACKET packet = Receive(client);
             Assert.NotNull(packet);
             Assert.Equal(20002, packet.ptcl);
             ANS_GAME_CONNECTION ans = new ANS_GAME_CONNECTION(ref packet);
