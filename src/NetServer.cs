@@ -159,6 +159,7 @@ public class NetServer
             m_bRecvThreadExit = false;
             m_bSendThreadExit = false;
 
+            m_btSendBuffer = new byte[NetDefine.SEND_BUFFER_SIZE];
             m_SendThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.SendThread));
             m_SendThread.Name = "Send IsRout : " + _IsRout + ", Index :" + _NameIndex;
             m_SendThread.Start();
@@ -305,7 +306,7 @@ public class NetServer
 
     /// <summary>
     /// Appends one finished request to the shared send buffer under the mutex. It returns false
-    /// when the send thread has not yet allocated the buffer, or when the request would overflow
+    /// before the first Connect has allocated the buffer, or when the request would overflow
     /// SEND_BUFFER_SIZE.
     /// </summary>
     public bool FlushSendBuffer(ref System.IO.MemoryStream ms, ref System.IO.BinaryWriter bw)
@@ -394,13 +395,8 @@ public class NetServer
         }
         return true;
     }
-    /// <summary>
-    /// The send buffer is allocated here. Any FlushSendBuffer call made before this thread runs is
-    /// refused.
-    /// </summary>
     public void SendThread()
     {
-        m_btSendBuffer = new byte[NetDefine.SEND_BUFFER_SIZE];
         bool bLocked = false;
         try
         {

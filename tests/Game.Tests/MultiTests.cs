@@ -208,8 +208,6 @@ public class MultiTests
         link.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, 0);
         TcpClient server = listener.AcceptTcpClient();
         server.ReceiveTimeout = 5000;
-        // The send thread allocates its buffer when it starts.
-        Thread.Sleep(200);
         test(server.GetStream());
         server.Close();
         link.Disconnect();

@@ -68,9 +68,6 @@ public class PacketLoopbackTest
             TcpClient server = listener.AcceptTcpClient();
             server.ReceiveTimeout = 5000;
             NetworkStream stream = server.GetStream();
-            // The send thread allocates the send buffer when it starts; a request made before
-            // that is dropped.
-            Thread.Sleep(200);
 
             REQ_GAME_CONNECTION req = new REQ_GAME_CONNECTION();
             req.NickName = "PC_1";
