@@ -620,6 +620,11 @@ public class G5_PlayScene
         GameObject _gObj = ST<InstantPrefabMgr>.inst().push_ByPos("effect_prefab/g5_start_ef", ef_Pos, false);
         if (_gObj == null)
             ST<Util>.inst().Log("ERROR ::  g5_start_ef");
+        // The start effect calls FirstHint (through G5_UseHint) by name when it ends, as the missing
+        // prefab's DestroyMySelf did.
+        DestroyMySelf start = _gObj.AddComponent<DestroyMySelf>();
+        start.m_ID = start.NameOfFunction = "G5_UseHint";
+        start.m_Delay = 2.0f;
 
         Loading_Img.OffAll(6);
         G5_BlockMgr.MakeSpareBlock();

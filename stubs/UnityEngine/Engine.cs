@@ -156,7 +156,7 @@ namespace UnityEngine
         // and a blank prefab for everything else; the block, board and layer prefabs (block_prefeb/)
         // carry a collider, so that a touch finds them (the boards lie behind the blocks), the item icons
         // (UI_data/prefab/itemShop/) are EZ GUI buttons, the joypot's seed, pot and character models
-        // (popo_charic/) carry a renderer, the item shop (ui_itemShop) holds its start and difficulty
+        // (popo_charic/) and the hint's marks (effect_prefab/g5_hint_ef) carry a renderer, the item shop (ui_itemShop) holds its start and difficulty
         // buttons, and the screens and popups (G5_panel/, 1title/)
         // are dialogs: they hold the buttons named after them and the placeholders found while they
         // are open.
@@ -182,7 +182,7 @@ namespace UnityEngine
                 if (lower.StartsWith("block_prefeb/")) prefab.AddComponent(typeof(Collider));
                 if (lower.StartsWith("block_prefeb/board")) prefab.transform.position = new Vector3(0f, 0f, 1f);
                 if (lower.StartsWith("ui_data/prefab/itemshop/")) prefab.transform.GetComponent("UIButton");
-                if (lower.StartsWith("popo_charic/")) prefab.AddComponent(typeof(Renderer));
+                if (lower.StartsWith("popo_charic/") || lower == "effect_prefab/g5_hint_ef") prefab.AddComponent(typeof(Renderer));
                 // The item shop holds its start button and the two-player difficulty buttons, which it
                 // hides or shows (what Release hid while no shop was open is not the shop's).
                 if (lower == "ui_data/prefab/ui_itemshop") { prefab.AddPlaceholderChild("G5_itemShop_ui_bt_gamePlay"); prefab.AddPlaceholderChild("G5_multi_randomM_ui_bt"); }

@@ -22,26 +22,31 @@ public class AdventureTest
             player.SetData("port", server.GetData("port"));
             player.DoCallBack(Play);
             string[] shows = Shows(player);
-            Assert.Equal(10, shows.Length);
+            Assert.Equal(12, shows.Length);
             // The first stage is open, the next one locked; in it, only the first map.
             Assert.Contains("\"Stage 2 is locked | Clear the last map of Stage 1", shows[0]);
             Assert.Contains("Map_50110000 (240, 160) button", shows[1]);
             Assert.DoesNotContain("Map_50110000 (240, 160) button (disabled)", shows[1]);
             Assert.Contains("Map_50110001 (240, 160) button (disabled)", shows[1]);
+            // At level 1 the start effect's end puts a hint on the board, before the idle hint's 5 seconds
+            // of the 60; the hint button's count stays.
+            Assert.Contains("HintEffect_", shows[2]);
+            Assert.InRange(int.Parse(Between(shows[3], "G5_play_ui_txt_timebar (240, 160) \"0:", "\"")), 56, 59);
+            Assert.Contains("G5_play_ui_bt_minimap_hintNum_1 (240, 160) \"3\"", shows[3]);
             // One swap clears the three goal boards in seconds: grade S, its coins and exp on stage 0.
-            Assert.Contains("G5_advClear_ui_txt_coin (240, 160) \"x50\"", shows[2]);
-            Assert.Contains("\"Level up! | Congratulations! Your level went up.\"", shows[2]);
-            Assert.Contains("G5_advClear_ui_txt_grade (240, 160) \"30 / 40\"", shows[3]);
+            Assert.Contains("G5_advClear_ui_txt_coin (240, 160) \"x50\"", shows[4]);
+            Assert.Contains("\"Level up! | Congratulations! Your level went up.\"", shows[4]);
+            Assert.Contains("G5_advClear_ui_txt_grade (240, 160) \"30 / 40\"", shows[5]);
             // The result's main button plays the next map, with its five goal boards.
-            Assert.Contains("G5_adv_play_ui_sta_minimap_clearBlock (240, 160) \"005\"", shows[4]);
+            Assert.Contains("G5_adv_play_ui_sta_minimap_clearBlock (240, 160) \"005\"", shows[6]);
             // The clock stands while paused, and runs again after the resume.
-            Assert.Equal(Between(shows[5], "G5_play_ui_txt_timebar (240, 160) \"", "\""), Between(shows[6], "G5_play_ui_txt_timebar (240, 160) \"", "\""));
+            Assert.Equal(Between(shows[7], "G5_play_ui_txt_timebar (240, 160) \"", "\""), Between(shows[8], "G5_play_ui_txt_timebar (240, 160) \"", "\""));
             // The level's cash pays one continue, which gives the map's time again; the next is refused.
-            Assert.Contains("G5_play_ui_txt_timebar (240, 160) \"1:0", shows[7]);
-            Assert.Contains("\"Continue | You do not have enough diamonds to continue.\"", shows[8]);
+            Assert.Contains("G5_play_ui_txt_timebar (240, 160) \"1:0", shows[9]);
+            Assert.Contains("\"Continue | You do not have enough diamonds to continue.\"", shows[10]);
             // Stopping leads back to the map screen, where the cleared map's link is open.
-            Assert.Contains("Map_50110001 (240, 160) button", shows[9]);
-            Assert.DoesNotContain("Map_50110001 (240, 160) button (disabled)", shows[9]);
+            Assert.Contains("Map_50110001 (240, 160) button", shows[11]);
+            Assert.DoesNotContain("Map_50110001 (240, 160) button (disabled)", shows[11]);
 
             again.SetData("port", server.GetData("port"));
             again.DoCallBack(LogInAgain);
@@ -90,9 +95,10 @@ public class AdventureTest
             "click G5_main_ui_bt_adv", "wait 2" };
         for (int i = 0; i < 7; i++) commands.AddRange(new string[] { "click G5_ad_story_ui_bt_next0", "wait 0.3" });
         // The goal boards are row 3's columns 4 to 6; the block at column 6 of row 4 moves up into them.
-        commands.AddRange(new string[] { "wait 1", "click G5_adv_stageselect_ui_bt_map01_0", "wait 0.5",
+        commands.AddRange(new object[] { "wait 1", "click G5_adv_stageselect_ui_bt_map01_0", "wait 0.5",
             "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "click G5_adv_stageselect_ui_bt_map00", "wait 3",
-            "show Map_5011000", "click Map_50110000", "wait 6", "drag 154 143 154 177", "wait 2",
+            "show Map_5011000", "click Map_50110000", Until(() => G5_HintMgr.IsHintOnScreen()), "show HintEffect", "show G5_play_ui_",
+            "drag 154 143 154 177", "wait 2",
             "click G5_play_guide_ui_bt_exit", "wait 2", "click G5_play_guide_ui_bt_exit", "wait 6",
             "show G5_", "click G5_sistemPopup_ui_bt_end", "wait 2" });
         for (int i = 0; i < 2; i++) commands.AddRange(new string[] { "click G5_advClear_ui_dia_emblum", "wait 1" });
