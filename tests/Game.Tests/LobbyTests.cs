@@ -133,7 +133,8 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         "key Escape", "click G5_common_ui_bt_sub", "show G5_main_ui_bt_sub_emb",
         // 2: the help pages.
         "click Part", "click G5_main_ui_bt_sub_guide", "wait 1.2", "show G5_guide_ui_",
-        "click G5_guide_ui_bt_down", "show G5_guide_ui_", "click G5_guide_ui_bt_up", "click G5_guide_ui_bt_up", "show G5_guide_ui_",
+        "click G5_guide_ui_bt_down", "show G5_guide_ui_", "click G5_guide_ui_bt_down", "show G5_guide_ui_",
+        "click G5_guide_ui_bt_up", "click G5_guide_ui_bt_up", "click G5_guide_ui_bt_up", "show G5_guide_ui_",
         "key Escape", "show G5_guide", "show G5_main_ui_bt_adv",
         // 3: the options, more games, the Facebook page, the region changed after a cancelled change.
         "click Part", "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_setting", "wait 1.2",
@@ -252,7 +253,8 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     [Fact]
     public void HelpTurnsItsTwelvePagesBothWaysAndEscapeClosesIt()
     {
-        Shows(2, "\"1 / 12 \"", "\"Goal\"", "\"12 / 12 \"", "\"Have fun!\"", "\"2 / 12 \"", "\"Swap\"",
+        // The joypot's guide (page 11) reads the joypot's text, as ShowGuide's pages and the string rows go.
+        Shows(2, "\"1 / 12 \"", "\"Goal\"", "\"12 / 12 \"", "\"Have fun!\"", "\"11 / 12 \"", "\"Joypot\"", "\"2 / 12 \"", "\"Swap\"",
             "show:\nshow:\n  G5_main_ui_bt_adv (240, 160) button");
     }
 
