@@ -127,6 +127,7 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         // 1: the emblem album.
         "click Part", "click G5_main_ui_bt_sub_emb", "wait 1.2", "click G5_emblem_ui_bt_up", "show G5_emblem_ui_sta_page_num",
         "click emblum_0_0(Clone)", "show G5_emblem_ui_txt_data", "click G5_emblem_ui_img_popup",
+        "click emblum_null(Clone)#5", "show G5_emblem_ui_txt_data", "click G5_emblem_ui_img_popup",
         "click G5_emblem_ui_bt_down", "click G5_emblem_ui_bt_down", "show G5_emblem_ui_sta_page_num",
         "click emblum_null(Clone)", "show G5_emblem_ui_txt_data", "click G5_emblem_ui_img_popup",
         "click G5_emblem_ui_bt_down", "click G5_emblem_ui_bt_down", "show G5_emblem_ui_sta_page_num",
@@ -243,7 +244,10 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     public void EmblemAlbumTurnsItsFourPagesAndShowsAnEmblemsNameAndDescription()
     {
         Shows(1, "G5_emblem_ui_sta_page_num (240, 160) \"1\"", "G5_emblem_ui_txt_data0 (240, 160) \"Beginner\"",
-            "\"Read the game guide to its last page.", "G5_emblem_ui_sta_page_num (240, 160) \"3\"",
+            "\"Read the game guide to its last page.",
+            // Emblem 5 tells the count of grade S clears at which it is awarded.
+            "G5_emblem_ui_txt_data0 (240, 160) \"Combo Master\"", "\"Clear adventure maps with grade S 3 times.",
+            "G5_emblem_ui_sta_page_num (240, 160) \"3\"",
             "G5_emblem_ui_txt_data0 (240, 160) \"Winner\"", "\"Win 1 two-player matches.",
             "G5_emblem_ui_sta_page_num (240, 160) \"4\"", "G5_main_ui_bt_sub_emb (240, 160) button");
         // Seen, the new emblems leave no mark.
