@@ -157,7 +157,7 @@ namespace UnityEngine
         // carry a collider, so that a touch finds them (the boards lie behind the blocks), the item icons
         // (UI_data/prefab/itemShop/) are EZ GUI buttons, the joypot's seed, pot and character models
         // (popo_charic/) carry a renderer, the item shop (ui_itemShop) holds its start and difficulty
-        // buttons, and the screens and popups (G5_panel/, 1title/)
+        // buttons and the difficulty's arrows, and the screens and popups (G5_panel/, 1title/)
         // are dialogs: they hold the buttons named after them and the placeholders found while they
         // are open.
         public static Object Load(string path)
@@ -183,9 +183,15 @@ namespace UnityEngine
                 if (lower.StartsWith("block_prefeb/board")) prefab.transform.position = new Vector3(0f, 0f, 1f);
                 if (lower.StartsWith("ui_data/prefab/itemshop/")) prefab.transform.GetComponent("UIButton");
                 if (lower.StartsWith("popo_charic/")) prefab.AddComponent(typeof(Renderer));
-                // The item shop holds its start button and the two-player difficulty buttons, which it
-                // hides or shows (what Release hid while no shop was open is not the shop's).
-                if (lower == "ui_data/prefab/ui_itemshop") { prefab.AddPlaceholderChild("G5_itemShop_ui_bt_gamePlay"); prefab.AddPlaceholderChild("G5_multi_randomM_ui_bt"); }
+                // The item shop holds its start button and the two-player difficulty buttons with their
+                // arrows, which it hides or shows (what Release hid while no shop was open is not the shop's).
+                if (lower == "ui_data/prefab/ui_itemshop")
+                {
+                    prefab.AddPlaceholderChild("G5_itemShop_ui_bt_gamePlay");
+                    GameObject difficulty = prefab.AddPlaceholderChild("G5_multi_randomM_ui_bt");
+                    difficulty.AddPlaceholderChild("G5_multi_ui_bt_left");
+                    difficulty.AddPlaceholderChild("G5_multi_ui_bt_right");
+                }
                 prefab.dialog = lower.StartsWith("ui_data/prefab/g5_panel/") || lower.StartsWith("1title/");
                 if (prefab.dialog) prefab.AddButtons();
                 found = prefab;

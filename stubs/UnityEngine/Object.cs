@@ -113,12 +113,13 @@ namespace UnityEngine
 
         internal void AddPlaceholderChild() { AddPlaceholderChild(""); }
 
-        internal void AddPlaceholderChild(string childName)
+        internal GameObject AddPlaceholderChild(string childName)
         {
             GameObject child = new GameObject(childName, true, !asset);
             child.asset = asset;
             child.m_active = m_active;
             child.transform.CopyLocal(new Transform(), transform);
+            return child;
         }
 
         internal static GameObject[] Live() { lock (live) return live.ToArray(); }
