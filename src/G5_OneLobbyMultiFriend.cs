@@ -40,11 +40,13 @@ public class G5_OneLobbyMultiFriend : G5_OneLobbyMultiRandom
     }
 
     /// <summary>
-    /// The opponent's slot opens the friend list; the friend picked is invited.
+    /// The opponent's slot opens the friend list, unless ready; the friend picked is invited.
     /// </summary>
     public override void G5_multi_randomM_ui_bt_userPhotoBack1()
     {
-        ST<FriendList>.inst().Show(OnSelectFriend);
+        base.G5_multi_randomM_ui_bt_userPhotoBack1();
+        if (!IsReadyState())
+            ST<FriendList>.inst().Show(OnSelectFriend);
     }
 
     public void OnSelectFriend(FriendInfo SelFriend)
