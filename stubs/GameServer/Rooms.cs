@@ -93,18 +93,23 @@ public partial class GameServer
 
     /// <summary>
     /// Ready or cancel, told to both players; once both are ready the room starts, on the map the
-    /// first ready player picked.
+    /// first ready player picked. A ready in a random room needs the bet (DataManager.mFightCoin):
+    /// without it, only that player is answered, and it stays not ready.
     /// </summary>
     void StartGame(Connection c, Member m, uint mapCode, int startType)
     {
         Room room = m.Room;
-        if (room == null || room.Playing)
+        bool ready = startType == (int)REQ_START_GAME.eStartType.START_TYPE;
+        ANS_START_GAME.eAnsCode refused = room == null || room.Playing ? ANS_START_GAME.eAnsCode.NONE_REQ_GAMEROOM
+            : !room.Friend && ready && m.Coin < DataManager.mFightCoin ? ANS_START_GAME.eAnsCode.ERROR_FIGHTING_MONEY_ERROR
+            : ANS_START_GAME.eAnsCode.SUCCESS;
+        if (refused != ANS_START_GAME.eAnsCode.SUCCESS)
         {
-            Ans(c, GP.PTCL_ANS_START_GAME, new Body().B((int)ANS_START_GAME.eAnsCode.NONE_REQ_GAMEROOM).U32(0).B(startType).U32(m.Uid)
+            Ans(c, GP.PTCL_ANS_START_GAME, new Body().B((int)refused).U32(0).B(startType).U32(m.Uid)
                 .B((int)ANS_START_GAME.eRoomType.NONE_ROOM_START));
             return;
         }
-        m.Ready = startType == (int)REQ_START_GAME.eStartType.START_TYPE;
+        m.Ready = ready;
         if (m.Ready && room.MapCode == 0)
             room.MapCode = mapCode;
         bool start = room.Users.Count == 2 && room.Users.All(u => u.Ready);

@@ -10,8 +10,9 @@ using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
 // Two-player mode (issue 9). The job: members 1 and 2, each a Player of its own against one server
 // stand-in (Session's harness), meet in a friend room by an invite, then race a random match to its
-// result; the loser cannot bet again. Then the rules it rests on. It runs with the session tests, one
-// class after another (a loaded machine misses the game's 1.5-second connect wait).
+// result; back in the room, the server refuses the loser's ready without the bet, and the lobby another
+// random match. Then the rules it rests on. It runs with the session tests, one class after another (a
+// loaded machine misses the game's 1.5-second connect wait).
 [Collection("Session")]
 public class MultiTests
 {
@@ -20,7 +21,7 @@ public class MultiTests
     {
         using (ServerProcess server = new ServerProcess())
         {
-            Signal[] signals = { new Signal(), new Signal(), new Signal(), new Signal(), new Signal(), new Signal() };
+            Signal[] signals = { new Signal(), new Signal(), new Signal(), new Signal(), new Signal(), new Signal(), new Signal(), new Signal() };
             string two = null;
             Thread thread = new Thread(delegate() { two = InDomain(MemberTwo, "data", TempDir(), "server", server, "signals", signals); });
             thread.Start();
@@ -34,7 +35,8 @@ public class MultiTests
             Assert.Contains("G5_multi_randomM_ui_txt_userName1 (240, 160) \"PC_1\"", two);
             // Leaving: the one left behind sees the empty slot.
             Assert.Contains("G5_multi_randomM_ui_txt_userName1 (240, 160) \"\"", two);
-            // The random room: the opponent's level and streak; ready, then cancelled.
+            // The random room, hard by the shop's arrow: the opponent's level and streak; ready, then cancelled.
+            Assert.Contains("G5_multi_randomM_ui_txtImg_mapLvBack (240, 160) sprite frame 1", two);
             Assert.Contains("G5_multi_randomM_ui_txt_lv (240, 160) \"Lv.1\"", two);
             Assert.Contains("G5_multi_randomM_ui_win1 (240, 160) \"0 wins in a row\"", two);
             Assert.Contains("ready True\nready False\n", one);
@@ -43,6 +45,10 @@ public class MultiTests
             Assert.Contains("G5_multiClear_ui_win0 (240, 160) \"1 wins in a row\"", one);
             Assert.Contains("won True coin 50 streak 1\n", one);
             Assert.Contains("won False coin 10 streak 0\n", two);
+            // Back in the room, the winner ready: the loser's ready is refused, and no coin moves on the server.
+            Assert.Contains("Two-player | The match could not start.\"", two);
+            Assert.Contains("server coin 10\n", two);
+            Assert.Contains("server coin 50\n", one);
             Assert.Contains("\"Two-player | You do not have enough coins for the bet.\"", two);
             Assert.True(server.Printed("EVENT_LEAVE_USER"));
         }
@@ -68,6 +74,13 @@ public class MultiTests
         return () => MultiEnemyList.Get() != null && MultiEnemyList.Get().User.NickName == name;
     }
 
+    // The coins the server holds, asked by the game's own request, whose answer sets them.
+    static void AskServerCoins()
+    {
+        GlobalMyInfo.m_nCoin = -1;
+        ST<G5_NetMgr>.inst().SendREQ_JUNGLE_COIN_INFO();
+    }
+
     static string Result()
     {
         return "won " + GlobalMyInfo.m_IsMultiWin + " coin " + GlobalMyInfo.m_nCoin + " streak " + GlobalMyInfo.m_Straight_Win_Count_Current;
@@ -83,10 +96,14 @@ public class MultiTests
             On(Lobby.MULTI_FRIEND), Opponent("PC_1"), "show G5_multi_randomM_ui_txt_userName", new Action(Step(1).Wait), "wait 0.5",
             "show G5_multi_randomM_ui_txt_userName1", "click G5_multi_randomM_ui_bt_prevScene", On(Lobby.MULTI_LOBBY),
             new Action(Step(2).Set), new Action(Step(3).Wait), "click G5_multi_gamechoice_ui_bt_random",
-            "click G5_multi_randomM_ui_bt_mapLv0", On(Lobby.MULTI_RANDOM), Opponent("PC_1"), "show G5_multi_randomM_ui_txt_lv",
-            "show G5_multi_randomM_ui_win1", new Action(Step(5).Wait), "click G5_multi_randomM_ui_bt_ready0", On(Lobby.RESULT_MULTI),
-            Until(() => GlobalMyInfo.m_nCoin < 30), Note(Result), "click G5_multiClear_ui_bt_replay", "click G5_sistemPopup_ui_bt_end",
-            "click G5_sistemPopup_ui_bt_end", On(Lobby.MULTI_LOBBY), "click G5_multi_gamechoice_ui_bt_random", "show G5_sistemPopup_txt"));
+            "click G5_multi_ui_bt_right", "click G5_multi_randomM_ui_bt_mapLv1", On(Lobby.MULTI_RANDOM), Opponent("PC_1"),
+            "show G5_multi_randomM_ui_txtImg_mapLvBack", "show G5_multi_randomM_ui_txt_lv", "show G5_multi_randomM_ui_win1",
+            new Action(Step(5).Wait), "click G5_multi_randomM_ui_bt_ready0", On(Lobby.RESULT_MULTI), Until(() => GlobalMyInfo.m_nCoin < 30),
+            Note(Result), "key Escape", On(Lobby.MULTI_RANDOM), Until(() => GlobalPopup.GetCount() > 0), "click G5_sistemPopup_ui_bt_end",
+            Until(() => GlobalPopup.GetCount() == 0), new Action(Step(6).Wait), "click G5_multi_randomM_ui_bt_ready0",
+            Until(() => GlobalPopup.GetCount() > 0), "show G5_sistemPopup_txt", new Action(AskServerCoins), Until(() => GlobalMyInfo.m_nCoin >= 0),
+            Note(() => "server coin " + GlobalMyInfo.m_nCoin), new Action(Step(7).Set), "click G5_sistemPopup_ui_bt_end",
+            "click G5_multi_randomM_ui_bt_prevScene", On(Lobby.MULTI_LOBBY), "click G5_multi_gamechoice_ui_bt_random", "show G5_sistemPopup_txt"));
     }
 
     static void MemberOne()
@@ -96,12 +113,16 @@ public class MultiTests
             "click G5_multi_gamechoice_ui_bt_friend", "click G5_multi_randomM_ui_bt_mapLv0", On(Lobby.MULTI_FRIEND),
             "click G5_multi_randomM_ui_bt_userPhotoBack1", "click 2", Opponent("PC_2"), "show G5_multi_randomM_ui_txt_userName",
             "click G5_multi_randomM_ui_bt_prevScene", On(Lobby.MULTI_LOBBY), new Action(Step(1).Set), new Action(Step(2).Wait),
-            "click G5_multi_gamechoice_ui_bt_random", "click G5_multi_randomM_ui_bt_mapLv0", On(Lobby.MULTI_RANDOM),
+            "click G5_multi_gamechoice_ui_bt_random", "click G5_multi_ui_bt_right", "click G5_multi_randomM_ui_bt_mapLv1", On(Lobby.MULTI_RANDOM),
             new Action(Step(3).Set), Opponent("PC_2"), "click G5_multi_randomM_ui_bt_ready0", Until(() => G5_OneLobby.inst.IsReadyState()),
             Note(() => "ready True"), "click G5_multi_randomM_ui_bt_ready1", Until(() => !G5_OneLobby.inst.IsReadyState()),
             Note(() => "ready False"), "click G5_multi_randomM_ui_bt_ready0", new Action(Step(5).Set), On(Lobby.GAME),
             Until(() => GameStateMgr.State == GameStateMgr.eState.Play), "key F2", On(Lobby.RESULT_MULTI),
-            Until(() => GlobalMyInfo.m_nCoin > 30), Note(Result), "show G5_multiClear_ui_txt_coin", "show G5_multiClear_ui_win0"));
+            Until(() => GlobalMyInfo.m_nCoin > 30), Note(Result), "show G5_multiClear_ui_txt_coin", "show G5_multiClear_ui_win0", "key Escape",
+            On(Lobby.MULTI_RANDOM), Until(() => GlobalPopup.GetCount() > 0), "click G5_sistemPopup_ui_bt_end",
+            "click G5_multi_randomM_ui_bt_ready0", Until(() => G5_OneLobby.inst.IsReadyState()), new Action(Step(6).Set),
+            new Action(Step(7).Wait), new Action(AskServerCoins), Until(() => GlobalMyInfo.m_nCoin >= 0),
+            Note(() => "server coin " + GlobalMyInfo.m_nCoin)));
     }
 
     // The rules, each in a domain of its own, with the game server a listener here (PacketLoopbackTest's
