@@ -157,7 +157,8 @@ namespace UnityEngine
         // carry a collider, so that a touch finds them (the boards lie behind the blocks), the item icons
         // (UI_data/prefab/itemShop/) are EZ GUI buttons, the joypot's seed, pot and character models
         // (popo_charic/) carry a renderer, the item shop (ui_itemShop) holds its start and difficulty
-        // buttons, and the screens and popups (G5_panel/, 1title/)
+        // buttons, a friend list's row (G5_friend_ui_bt1) its name and photo, and the screens and
+        // popups (G5_panel/, 1title/)
         // are dialogs: they hold the buttons named after them and the placeholders found while they
         // are open.
         public static Object Load(string path)
@@ -186,6 +187,8 @@ namespace UnityEngine
                 // The item shop holds its start button and the two-player difficulty buttons, which it
                 // hides or shows (what Release hid while no shop was open is not the shop's).
                 if (lower == "ui_data/prefab/ui_itemshop") { prefab.AddPlaceholderChild("G5_itemShop_ui_bt_gamePlay"); prefab.AddPlaceholderChild("G5_multi_randomM_ui_bt"); }
+                // A friend list's row holds the friend's name and photo, which FriendList fills.
+                if (lower == "ui_data/prefab/scroll/g5_friend_ui_bt1") { prefab.AddPlaceholderChild("G5_friend_ui_txt_name"); prefab.AddPlaceholderChild("G5_friend_ui_img_photo"); }
                 prefab.dialog = lower.StartsWith("ui_data/prefab/g5_panel/") || lower.StartsWith("1title/");
                 if (prefab.dialog) prefab.AddButtons();
                 found = prefab;

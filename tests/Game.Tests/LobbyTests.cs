@@ -147,8 +147,8 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         // 4: the dart: a throw and its prize shared with a friend, no dart left, no diamonds, the hour.
         "click Part", "click G5_grademoney_ui_bt_dart", "wait 1.2", "show G5_roulette_ui_bt_start",
         "click G5_roulette_ui_bt_start", "click G5_roulette_ui_bt_stop", "wait 3.8", "show G5_rouletteGet_ui_txt_0",
-        "click G5_rouletteGet_ui_bt_share", "click 1", "wait 0.4", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end",
-        "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "click G5_rouletteGet_ui_bt_end",
+        "click G5_rouletteGet_ui_bt_share", "show G5_friend_ui_txt_name", "click 1", "wait 0.4", "show G5_sistemPopup_txt",
+        "click G5_sistemPopup_ui_bt_end", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "click G5_rouletteGet_ui_bt_end",
         "show G5_roulette_ui_bt_start", "show G5_roulette_ui_txt_limit",
         "click G5_roulette_ui_bt_buy", "show G5_rouletteBuy_ui_txt", "click G5_rouletteBuy_ui_bt_buy", "show G5_sistemPopup_txt",
         "click G5_sistemPopup_ui_bt_end", "click G5_rouletteBuy_ui_bt_end",
@@ -284,7 +284,8 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     public void DartThrowWinsAPrizeSharedWithAFriendAndNoDartOrNoDiamondsIsRefused()
     {
         string prize = Regex.Match(sessions.First[4], "You won (.*)!").Groups[1].Value;
-        Shows(4, "G5_roulette_ui_bt_start (240, 160) button", "You won " + prize + "!", "Your message has been sent.",
+        Shows(4, "G5_roulette_ui_bt_start (240, 160) button", "You won " + prize + "!",
+            "G5_friend_ui_txt_name (240, 160) \"facebook_1\"", "Your message has been sent.",
             "PC_1 sent you " + prize + ".", "show:\nshow:\n  G5_roulette_ui_txt_limit (240, 160) \"59:",
             "G5_rouletteBuy_ui_txt_coinNum (240, 160) \"x5\"", "You do not have enough diamonds for these darts.");
         // The five diamonds bought in the shop buy five darts.
