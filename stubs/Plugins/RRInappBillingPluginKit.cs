@@ -13,11 +13,3 @@ public static class RRInappBillingPluginKit
         EngineHost.SendToScene("OnItemBuyIOS", "Failed");
     }
 }
-
-// The game imports this plug-in namespace and uses nothing from it.
-namespace Kakera
-{
-    internal static class Unused
-    {
-    }
-}
