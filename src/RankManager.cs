@@ -25,7 +25,8 @@ public static class RankManager    // New Ranking System
     public static bool m_bSendSync = false;
     public static float watingTime = 0.0f;
     /// <summary>
-    /// Fixed at 101 entries; MovePage stops paging right once the next start would reach 101.
+    /// Fixed at 101 entries, of which m_nRankUserCount were received; MovePage stops paging right
+    /// once the next start would reach that count.
     /// </summary>
     static public RankData[] m_RankList = new RankData[101];
     public static int m_nRankUserCount = 0;
@@ -160,7 +161,7 @@ public static class RankManager    // New Ranking System
         if(_Right)
         {
             // 다음 페이지로 넘어가는데 다음 페이지가 비어있으면
-            if (m_nCurStart + m_CurPageSize >= 101)
+            if (m_nCurStart + m_CurPageSize >= m_nRankUserCount)
             {
                 return false;
             }
@@ -355,6 +356,7 @@ public static class RankManager    // New Ranking System
     public static void Refresh_WaitroomUI()   // 대륙, 국가, 내 순위, 친구 대기실 UI 갱신
     {
         int _Loop = 0;
+        int _Count = 0;     // the rows up to the last one filled, reported to m_Callback
 
         // 랭킹이 없을땐
         for (; _Loop < m_CurPageSize; ++_Loop)
@@ -368,6 +370,7 @@ public static class RankManager    // New Ranking System
             }
             else
             {
+                _Count = _Loop + 1;
                 if (m_CurPageUI[_Loop].m_Name == null || m_CurPageUI[_Loop].m_Rank == null
                     || m_CurPageUI[_Loop].m_Photo == null)
                 {
@@ -396,7 +399,7 @@ public static class RankManager    // New Ranking System
         bWaitAnswer = false;
 
         // 위까지 정보를 싹다 못읽어 들였으면 여기서
-        m_Callback(_Loop);
+        m_Callback(_Count);
     }
 
 
