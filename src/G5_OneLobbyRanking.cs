@@ -363,20 +363,30 @@ public class G5_OneLobbyRanking : G5_OneLobbyBase
 	}
 
 	// Left
-	// MovePage redraws the rows from the list already received; asking again would start it over
-	// at the first page.
 	public void G5_rank_ui_bt_left()
 	{
-		if( RankManager.MovePage( false ) == true )
-		{
-			RefreshPage();
-		}
+		TurnPage( false );
 	}
 
 	// Right
 	public void G5_rank_ui_bt_right()
 	{
-		if( RankManager.MovePage( true ) == true )
+		TurnPage( true );
+	}
+
+	// A friend page is turned and asked again, as in the nonstop waiting room; a region's page is
+	// redrawn by MovePage from the list already received, as asking again would start it over at
+	// the first page.
+	private void TurnPage( bool _Right )
+	{
+		if( RankManager.m_eButtonType == enumRankRange.FRIEND )
+		{
+			if( RankManager.MoveFriendPage( _Right ) == true )
+			{
+				SendReqRank();
+			}
+		}
+		else if( RankManager.MovePage( _Right ) == true )
 		{
 			RefreshPage();
 		}

@@ -187,9 +187,9 @@ public static class RankManager    // New Ranking System
     {
         if (_Right)
         {
-            // Same paging rule as MovePage, but bounded by the friend count; no list refresh
-            // happens here.
-            if (m_nCurStart + m_CurPageSize >= Friends.GetCount())
+            // Same paging rule as MovePage, but bounded by the friend count, and the friend pages
+            // start at 1 (ClearStartPos); no list refresh happens here.
+            if (m_nCurStart - 1 + m_CurPageSize >= Friends.GetCount())
             {
                 return false;
             }
@@ -422,6 +422,7 @@ public static class RankManager    // New Ranking System
         }
 
         int _MyIndex = 0;
+        int _Count = 0;     // the rows up to the last one filled, reported to m_Callback
 
         for (; _MyIndex < m_CurPageSize; ++_MyIndex)
         {
@@ -448,6 +449,7 @@ public static class RankManager    // New Ranking System
             // 팀원이 있으면
             else
             {
+                _Count = _MyIndex + 1;
                 if (m_CurPageUI[_MyIndex].m_Name == null || m_CurPageUI[_MyIndex].m_Rank == null
                     || m_CurPageUI[_MyIndex].m_Photo == null)
                 {
@@ -485,6 +487,7 @@ public static class RankManager    // New Ranking System
         }
 
         bWaitAnswer = false;
+        m_Callback(_Count);
     }
 
 

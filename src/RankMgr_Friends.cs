@@ -106,8 +106,8 @@ public static class RankMgr_Friends
     {
         ANS_RANK_USER_LIST _ANS = new ANS_RANK_USER_LIST(ref _ReceivedPacket);
         string _log = "ANS_RANK_USER_LIST  log------------\n";
-        // All 30 slots are appended, including -1 padding entries, so the lists can hold entries
-        // with a member number of 0 or below; the UI treats those as empty.
+        // The -1 padding slots are left out, as they were of the check list: a padding entry
+        // would take a friend's place among the equal records.
         for (int i = 0; i < 30; ++i)
         {
             stFriendRankInfo _Data = _ANS.UserList[i];
@@ -115,6 +115,8 @@ public static class RankMgr_Friends
             {
                 _log += string.Format("{0:00}] MemberNo:{1}, Win:{2}, Meter :{3}\n", i, _Data.uKey, _Data.nWin, _Data.nMeter);
             }
+            if (_Data.uKey <= 0)
+                continue;
 
             User user2 = new User();
             user2.mMemberNo = _Data.uKey;
