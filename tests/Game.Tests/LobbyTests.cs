@@ -7,7 +7,8 @@ using Xunit;
 
 // The main lobby and its side screens (issue 11), as a user runs them from the Player against the
 // server stand-in: member 1 logs in with F1 and goes through every screen in one session, then starts
-// again on the same save folder. Members 2 to 5 log in first, so that a rank list has a second page.
+// again on the same save folder. Members 2 to 5 log in first, so that a rank list has a second page,
+// and the second start finds them among the friends.
 // Server and sessions each run in an application domain of their own (the game keeps its state in
 // statics). Each test reads its screen's part of the session. The sessions run one class after another
 // with the other session tests: the game waits 1.5 seconds for a connection, which a loaded machine misses.
@@ -58,7 +59,9 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
                 t.Join();
             string again;
             Again = Run(data, out again, "wait 4", "click G5_roulette_ui_bt_end", "wait 0.3", "click G5_common_ui_bt_sub",
-                "click G5_main_ui_bt_sub_setting", "wait 1.2", "show G5_option_ui_bt");
+                "click G5_main_ui_bt_sub_setting", "wait 1.2", "show G5_option_ui_bt", "click G5_option_ui_bt_prevScene",
+                "click G5_common_ui_bt_sub", "click G5_main_ui_bt_sub_rank", "wait 1.2", "click G5_rank_ui_bt_friend",
+                "show G5_rank_ui_", "click G5_rank_ui_bt_right", "show G5_rank_ui_", "click G5_rank_ui_bt_left", "show G5_rank_ui_");
         }
 
         public void Dispose()
@@ -270,7 +273,7 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     }
 
     [Fact]
-    public void RankingsShowMyRankByRegionARegionsPagesAndTheStreak()
+    public void RankingsShowMyRankByRegionARegionsPagesTheStreakAndTheFriendsFourToAPage()
     {
         Shows(7, "G5_rank_ui_txt_userName0 (240, 160) \"Korea\"", "G5_rank_ui_txt_userScore0 (240, 160) \"No.1\"",
             "G5_rank_ui_txt_userName3 (240, 160) \"Jung-dong\"", "G5_rank_ui_txt_myinfo (240, 160) \"My best: 0m\"",
@@ -278,6 +281,31 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
             "G5_rank_ui_txt_userRank3 (240, 160) \"4\"",
             "G5_rank_ui_bt_left (240, 160) button", "G5_rank_ui_txt_userRank0 (240, 160) \"5\"",
             "show:\nshow:", "G5_rank_ui_txt_myinfo (240, 160) \"My best: 0 wins in a row\"");
+        // The region list's last page holds rank 5 alone, and no right arrow.
+        Assert.DoesNotContain("G5_rank_ui_bt_right", sessions.First[7].Split(new string[] { "show:" }, StringSplitOptions.None)[3]);
+        // The friends who play, member 1 among them, four to a page; right and left turn the pages.
+        string[] pages = sessions.Again.Split(new string[] { "show:" }, StringSplitOptions.None);
+        string first = pages[pages.Length - 3], second = pages[pages.Length - 2], back = pages[pages.Length - 1];
+        string[] names = new string[5];
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.Equal((i + 1).ToString(), Text(first, "G5_rank_ui_txt_userRank" + i));
+            Assert.Equal("0m", Text(first, "G5_rank_ui_txt_userScore" + i));
+            names[i] = Text(first, "G5_rank_ui_txt_userName" + i);
+            Assert.Equal(names[i], Text(back, "G5_rank_ui_txt_userName" + i));
+        }
+        Assert.Equal("5", Text(second, "G5_rank_ui_txt_userRank0"));
+        Assert.Equal("", Text(second, "G5_rank_ui_txt_userRank1"));
+        names[4] = Text(second, "G5_rank_ui_txt_userName0");
+        Array.Sort(names, StringComparer.Ordinal);
+        Assert.Equal(new string[] { "PC_1", "facebook_2", "facebook_3", "facebook_4", "facebook_5" }, names);
+        foreach (string page in new string[] { first, back })
+        {
+            Assert.Contains("G5_rank_ui_bt_right", page);
+            Assert.DoesNotContain("G5_rank_ui_bt_left", page);
+        }
+        Assert.DoesNotContain("G5_rank_ui_bt_right", second);
+        Assert.Contains("G5_rank_ui_bt_left", second);
     }
 
     [Fact]
