@@ -425,7 +425,13 @@ namespace UnityEngine
             try
             {
                 if (m_url.StartsWith("file://")) m_bytes = File.ReadAllBytes(new Uri(m_url).LocalPath);
-                else using (WebClient client = new WebClient()) m_bytes = client.DownloadData(m_url);
+                else
+                {
+                    // The host is resolved here first: Mono's WebClient takes thread-pool threads, which an
+                    // address that can't be resolved would hold, while the game's connects wait on that pool.
+                    Dns.GetHostAddresses(new Uri(m_url).Host);
+                    using (WebClient client = new WebClient()) m_bytes = client.DownloadData(m_url);
+                }
                 m_text = Encoding.UTF8.GetString(m_bytes);
             }
             catch (Exception e) { m_error = e.Message; }
