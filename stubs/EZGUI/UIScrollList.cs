@@ -42,6 +42,8 @@ public class UIScrollList : MonoBehaviour, IUIObject
     {
         items.Insert(position, item);
         item.gameObject.transform.parent = transform;
+        // An item taken out and kept (RemoveItem without destroying) was hidden; it shows with the list again.
+        if (!item.gameObject.active) item.gameObject.SetActiveRecursively(gameObject.active);
         Renumber();
     }
 
@@ -57,6 +59,7 @@ public class UIScrollList : MonoBehaviour, IUIObject
         UIListButton button = item as UIListButton;
         if (button != null) button.list = null;
         if (doDestroy) Destroy(item.gameObject);
+        else item.gameObject.SetActiveRecursively(false);
         Renumber();
     }
 

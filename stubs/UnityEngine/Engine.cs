@@ -158,9 +158,9 @@ namespace UnityEngine
         // (UI_data/prefab/itemShop/) are EZ GUI buttons, the joypot's seed, pot and character models
         // (popo_charic/) and the hint's marks (effect_prefab/g5_hint_ef) carry a renderer, the item shop
         // (ui_itemShop) holds its start and difficulty buttons and the difficulty's arrows, a friend
-        // list's row (G5_friend_ui_bt1) its name and photo, and the screens and popups (G5_panel/, 1title/)
-        // are dialogs: they hold the buttons named after them and the placeholders found while they
-        // are open.
+        // list's row (G5_friend_ui_bt1) its name and photo, its Next and Previous rows (G5_friend_ui_bt_1)
+        // their label, and the screens and popups (G5_panel/, 1title/) are dialogs: they hold the buttons
+        // named after them and the placeholders found while they are open.
         public static Object Load(string path)
         {
             Object found;
@@ -193,8 +193,10 @@ namespace UnityEngine
                     difficulty.AddPlaceholderChild("G5_multi_ui_bt_left");
                     difficulty.AddPlaceholderChild("G5_multi_ui_bt_right");
                 }
-                // A friend list's row holds the friend's name and photo, which FriendList fills.
-                if (lower == "ui_data/prefab/scroll/g5_friend_ui_bt1") { prefab.AddPlaceholderChild("G5_friend_ui_txt_name"); prefab.AddPlaceholderChild("G5_friend_ui_img_photo"); }
+                // A friend list's row holds the friend's name and photo, which FriendList fills, and its
+                // Next and Previous rows their label.
+                if (lower == "ui_data/prefab/scroll/g5_friend_ui_bt1" || lower == "ui_data/prefab/scroll/g5_friend_ui_bt_1") prefab.AddPlaceholderChild("G5_friend_ui_txt_name");
+                if (lower == "ui_data/prefab/scroll/g5_friend_ui_bt1") prefab.AddPlaceholderChild("G5_friend_ui_img_photo");
                 prefab.dialog = lower.StartsWith("ui_data/prefab/g5_panel/") || lower.StartsWith("1title/");
                 if (prefab.dialog) prefab.AddButtons();
                 found = prefab;

@@ -149,10 +149,12 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
         "click G5_option_ui_bt_address", "click G5_address_ui_bt_date2", "click G5_adress_ui_bt_list(Clone)#2", "wait 0.1",
         "click G5_address_ui_bt_ok", "wait 0.4", "click G5_sistemPopup_ui_bt_end", "show G5_option_ui_txt_address",
         "click G5_option_ui_bt_prevScene",
-        // 4: the dart: a throw and its prize shared with a friend, no dart left, no diamonds, the hour.
+        // 4: the dart: a throw and its prize shared with a friend from a list of 31 (the debug key F's), which
+        // shows 20 and a Next row, no dart left, no diamonds, the hour.
         "click Part", "click G5_grademoney_ui_bt_dart", "wait 1.2", "show G5_roulette_ui_bt_start",
-        "click G5_roulette_ui_bt_start", "click G5_roulette_ui_bt_stop", "wait 3.8", "show G5_rouletteGet_ui_txt_0",
-        "click G5_rouletteGet_ui_bt_share", "show G5_friend_ui_txt_name", "click 1", "wait 0.4", "show G5_sistemPopup_txt",
+        "click G5_roulette_ui_bt_start", "click G5_roulette_ui_bt_stop", "wait 3.8", "show G5_rouletteGet_ui_txt_0", "key F",
+        "click G5_rouletteGet_ui_bt_share", "show G5_friend_ui_txt_name", "click G5_friend_ui_bt_1(Clone)",
+        "show G5_friend_ui_txt_name", "click 1", "wait 0.4", "show G5_sistemPopup_txt",
         "click G5_sistemPopup_ui_bt_end", "show G5_sistemPopup_txt", "click G5_sistemPopup_ui_bt_end", "click G5_rouletteGet_ui_bt_end",
         "show G5_roulette_ui_bt_start", "show G5_roulette_ui_txt_limit",
         "click G5_roulette_ui_bt_buy", "show G5_rouletteBuy_ui_txt", "click G5_rouletteBuy_ui_bt_buy", "show G5_sistemPopup_txt",
@@ -319,7 +321,9 @@ public class LobbyTests : IClassFixture<LobbyTests.Sessions>
     {
         string prize = Regex.Match(sessions.First[4], "You won (.*)!").Groups[1].Value;
         Shows(4, "G5_roulette_ui_bt_start (240, 160) button", "You won " + prize + "!",
-            "G5_friend_ui_txt_name (240, 160) \"facebook_1\"", "Your message has been sent.",
+            "G5_friend_ui_txt_name (240, 160) \"facebook_1\"", "G5_friend_ui_txt_name#21 (240, 160) \"Next\"\n",
+            "show:", "G5_friend_ui_txt_name#21 (240, 160) \"tester_21\"\n", "G5_friend_ui_txt_name#31 (240, 160) \"tester_31\"\n",
+            "Your message has been sent.",
             "PC_1 sent you " + prize + ".", "show:\nshow:\n  G5_roulette_ui_txt_limit (240, 160) \"59:",
             "G5_rouletteBuy_ui_txt_coinNum (240, 160) \"x5\"", "You do not have enough diamonds for these darts.");
         // The five diamonds bought in the shop buy five darts.
