@@ -61,7 +61,8 @@ public class BaseWindow : MonoBehaviour
 		if( m_ShowMe != bShow )
 		{
 			m_ShowMe = bShow;
-			DescentCheckVisible(m_ShowMe);
+			BaseWindow	parentWnd = transform.parent ? transform.parent.GetComponent<BaseWindow>() : null;
+			DescentCheckVisible( parentWnd ? parentWnd.IsVisible() : true );
 		}
 	}
 
