@@ -95,6 +95,7 @@ public class Command_Go_NextStage : Command_BlocksMoving
 			if( hd == null )
 			{
 				ST<G5_NetMgr>.inst().SendNOTIFY_CLIENT_ERROR("pLHD Not Exist!!");
+				continue;
 			}
 			
  			G5_Attribute_Layer al = hd.m_pLayer.GetComponent<G5_Attribute_Layer>();
@@ -140,7 +141,7 @@ public class Command_Go_NextStage : Command_BlocksMoving
 					ab.UpdateMove();
 			}
 			
-			if( !hd.m_pBoard.GetComponent<G5_Attribute_Board>().IsFinishMoving() )
+			if( hd.m_pBoard && !hd.m_pBoard.GetComponent<G5_Attribute_Board>().IsFinishMoving() )
 				is_complete_board = false;
 		}
 		
