@@ -37,13 +37,13 @@ public class Command_GuideOpen : ICommand
 	
 	public void ClosePage()
 	{
-		// A null entry is reported but still falls through to the checks below;
-		// IsCorrectObj_ByName returns false for null, so it reaches the UI branch.
+		// A null entry is reported and skipped; it is not moved or scaled.
 		foreach(GameObject obj_Temp in GuideObj_List)
 		{
 			if(obj_Temp == null)
 			{
 				ST<G5_NetMgr>.inst().SendNOTIFY_CLIENT_ERROR("ERROR!!!  GuideObject Error... !!!");
+				continue;
 			}
 			
 			if(IsCorrectObj_ByName(obj_Temp, ST<G5_Global>.inst().NameOfField_Block) 
@@ -90,6 +90,7 @@ public class Command_GuideOpen : ICommand
 					if(obj_Temp == null)
 					{
 						ST<G5_NetMgr>.inst().SendNOTIFY_CLIENT_ERROR("ERROR!!!  GuideObject Error... !!!");
+						continue;
 					}
 					
 					if(IsCorrectObj_ByName(obj_Temp, ST<G5_Global>.inst().NameOfField_Block) 
