@@ -48,6 +48,7 @@ public class Command_ThrowItem : Command_BlocksMoving
 			if( hd == null )
 			{
 				ST<G5_NetMgr>.inst().SendNOTIFY_CLIENT_ERROR("G5_Log_pBHD Not Exist!!");				
+				continue;
 			}
 			
 			if( hd.m_pBlock != null )
@@ -84,7 +85,7 @@ public class Command_ThrowItem : Command_BlocksMoving
 					bUpdate = false;
 			}
 			
-			if(bUpdate)
+			if(bUpdate && m_pItems_HD[i] != null)
 			{
 				if( m_pItems_HD[i].m_pBlock )
 				{			
@@ -122,8 +123,8 @@ public class Command_ThrowItem : Command_BlocksMoving
 			}
 		}
 		
-		// Only released items are checked, so items not yet released do not hold completion.
-		m_IsComplete = is_complete;
+		// Completion also waits until every item has been released.
+		m_IsComplete = is_complete && m_ThrowCount >= m_pItems_HD.Count;
 		
 		// 모든 움직임이 끝나면 초기화 해버림
 		if( m_IsComplete )
@@ -148,6 +149,9 @@ public class Command_ThrowItem : Command_BlocksMoving
 		
 		for(int i = 0 ; i < m_pItems_HD.Count ; i++)
 		{
+			if( m_pItems_HD[i] == null )
+				continue;
+			
 			switch( m_pItems_HD[i].m_SortOfBlock )
 			{
 			
