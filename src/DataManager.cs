@@ -1447,7 +1447,7 @@ public static class DataManager
 
     /// <summary>
     /// Picks a random endless-mode map whose inclusive grade range contains _stage, leaving out the
-    /// map currently being played so the same map does not repeat. For example, with ranges 1-10
+    /// map currently being played so the same map does not repeat, unless it is the only match. For example, with ranges 1-10
     /// and 5-20, stage 7 matches both. If nothing matches, pList[0] throws.
     /// </summary>
     static public uint GetNextMapCode_ByStage_DG(int _stage)
@@ -1470,6 +1470,12 @@ public static class DataManager
                 pList.Add(pData.MapCode);
             }
 
+        }
+
+        if (pList.Count == 0 && m_StageData_DG.ContainsKey(currentMapCode)
+            && m_StageData_DG[currentMapCode].Grade_Start <= _stage && _stage <= m_StageData_DG[currentMapCode].Grade_End)
+        {
+            pList.Add(currentMapCode);
         }
 
         int nIdx = UnityEngine.Random.Range(0, pList.Count);
