@@ -130,7 +130,7 @@ public class Dialog : BaseWindow
 			// it and shows the new top again.
 			if( !m_ShowMe &&  bShow )
 			{
-				if( s_lstModalPopup.Count != 0 )	s_lstModalPopup[0].Show(false);
+				if( s_lstModalPopup.Count != 0 )	ShowKeepStack(s_lstModalPopup[0], false);
 				s_lstModalPopup.Insert(0, this);
 			}
 			else if(  m_ShowMe && !bShow )
@@ -141,12 +141,19 @@ public class Dialog : BaseWindow
 				}
 				if( s_lstModalPopup.Count != 0 )
 				{
-					s_lstModalPopup[0].Show(true);
+					ShowKeepStack(s_lstModalPopup[0], true);
 				}
 			}
 		}
 		
 		base.Show(bShow);
+	}
+	
+	private static void	ShowKeepStack( Dialog dlg, bool bShow )
+	{
+		dlg.m_ModalPopup = false;
+		dlg.Show(bShow);
+		dlg.m_ModalPopup = true;
 	}
 	
 	protected override bool	MyMouseProc()
