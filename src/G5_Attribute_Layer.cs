@@ -120,7 +120,7 @@ public class G5_Attribute_Layer : MonoBehaviour {
     // 즉시 변화
     public void TranslatePos(float _x, float _y)
     {
-        TranslatePos(new Vector3(_x, _y, transform.position.z));
+        TranslatePos(new Vector3(_x, _y, 0f));
     }
     public void TranslatePos(Vector3 _Pos)
     {
