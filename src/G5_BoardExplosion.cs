@@ -615,15 +615,15 @@ public class G5_BoardExplosion
 
 
     /// <summary>
-    /// Scans the entire pool rather than only the live count, so stale entries from earlier rounds
-    /// can also match and trigger AddMakeItemList.
+    /// Scans only the live entries of the pool, so stale entries from earlier rounds
+    /// do not match or trigger AddMakeItemList.
     /// </summary>
     public void AddItemExplosionList(int CheckCount, byte _bPosHeight, byte _bPosWidth, int BlockData, POINT[] _CollectPos)
     {
-        foreach (G5_BoardPosition item in m_ItemExplosionList)
+        for (int i = 0; i < m_ItemExplosionPoolCnt; ++i)
         {
-            if (_bPosHeight == item.m_bPosHeight &&
-                _bPosWidth == item.m_bPosWidth)
+            if (_bPosHeight == m_ItemExplosionList[i].m_bPosHeight &&
+                _bPosWidth == m_ItemExplosionList[i].m_bPosWidth)
             {          
                 AddMakeItemList(_bPosHeight, _bPosWidth, BlockData, _CollectPos, CheckCount);
             }
