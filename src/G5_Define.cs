@@ -50,6 +50,8 @@ public class G5_BoardMove
 		m_eDirection = _BoardMove.m_eDirection;
 		
 		m_bComboBonusData = _BoardMove.m_bComboBonusData;
+
+		m_BlockData = _BoardMove.m_BlockData;
 	}
 }
 
