@@ -464,9 +464,10 @@ public static class G5_GameUI {
 
         //13.09.24 타임바 고급모드 처리
         if( GlobalMyInfo.m_CurrentMode == Constants.eGameMode.Adventure ){
-            for( int i=mPrevLeftStar; i < 4; i++ ){
+            for( int i=0; i < 4; i++ ){
                 m_sprStarGrade[i].SetCurFrame(0);
             }
+            mPrevLeftStar = 0;
         }
 
         //13.02.27 남은시간 텍스트 0:00으로
