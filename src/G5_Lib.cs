@@ -1201,7 +1201,7 @@ public partial class G5_Lib
 			}
 			if (bEqualCount >= 3 && (int)bTempWidth -1 >= bEqualCount)
 			{
-				for(int k = (int)( bTempWidth - bEqualCount -1); k < bTempWidth; ++k)
+				for(int k = (int)( bTempWidth - bEqualCount); k < bTempWidth; ++k)
 				{
 					m_ExplosionCount[_iExplosionCount].m_Width  = k;
 					m_ExplosionCount[_iExplosionCount].m_Height = bTempHeight;
@@ -1272,7 +1272,7 @@ public partial class G5_Lib
 			}
 			if (bEqualCount >= 3 && (int)bTempHeight - 1 >= bEqualCount)
 			{
-				for(int k = (int)( bTempHeight - bEqualCount -1); k < bTempHeight; k++)
+				for(int k = (int)( bTempHeight - bEqualCount); k < bTempHeight; k++)
 				{
 					m_ExplosionCount[_iExplosionCount].m_Width = bTempWidth;
 					m_ExplosionCount[_iExplosionCount].m_Height= k;
@@ -1759,8 +1759,11 @@ public partial class G5_Lib
 		{
 			if(ItemSwapExplosion(IsOnlyCheck))
 			{
-				m_BoardSwap.Init();
-				m_BoardSwapTarget.Init();
+				if(!IsOnlyCheck)
+				{
+					m_BoardSwap.Init();
+					m_BoardSwapTarget.Init();
+				}
 				if(m_ItemManager.m_IsComboBonus && !IsOnlyCheck)
 				{
 					DoComboBonus();
@@ -2603,7 +2606,7 @@ public partial class G5_Lib
 							
 							// Each move is recorded from row k to row j for the caller to animate.
 							// Source and destination use the same column.
-							_pList.Add(new G5_Block_HD(sPos, dPos, dPos.Index, pTargetBoard.m_eBlock, false));							
+							_pList.Add(new G5_Block_HD(sPos, dPos, dPos.Index, pEmptyBoard.m_eBlock, false));							
 							
 							pTargetBoard.Empty();
 							break;
@@ -3951,7 +3954,7 @@ public partial class G5_Lib
 
 	public int TiletoIndex(int Width, int Hight)
 	{
-		return Hight * m_MapHeight + Width;
+		return Hight * m_MapWidth + Width;
 	}
 
 	/// <summary>
@@ -3986,7 +3989,7 @@ public partial class G5_Lib
 	{
 		POINT pp = new POINT ();
 		pp.m_Height = index / m_MapWidth;
-		pp.m_Width  = index % m_MapHeight;
+		pp.m_Width  = index % m_MapWidth;
 		if( pp.m_Height <0 || pp.m_Height >= m_MapHeight)
         {
 		DebugMessageMgr.Log("ERROR :: TiletoPos ");
@@ -5345,7 +5348,7 @@ public partial class G5_Lib
 					}
 				}
 			
-				if(fYLength < 0.0f && y - 1 >= 0)
+				if(fYLength < 0.0f && y - 1 >= 0 && x - 1 >= 0)
 				{
 					iTempGx = x - 1;
 					iTempGy = y - 1;
@@ -5374,7 +5377,7 @@ public partial class G5_Lib
 						return true;
 					}
 				}
-				else if( fYLength > 0.0f && y + 1 < m_nMapHintHeight)
+				else if( fYLength > 0.0f && y + 1 < m_nMapHintHeight && x - 1 >= 0)
 				{
 					iTempGx = x - 1;
 					iTempGy = y + 1;
