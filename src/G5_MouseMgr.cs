@@ -9,7 +9,7 @@ public static class G5_MouseMgr
 {
     /// <summary>
     /// Window in seconds used by both double-click paths: DoubleClickEvent compares it with
-    /// timeLapse, CheckDoubleClickTime with Time.time minus oldClickTime.
+    /// Time.time minus timeLapse, CheckDoubleClickTime with Time.time minus oldClickTime.
     /// </summary>
     private const float doubleClickTime = 0.3f; // our MaxDuration of double
     private const int doubleClickCount = 2; // how many clicks
@@ -31,8 +31,8 @@ public static class G5_MouseMgr
     /// </summary>
     static double clickCount = 0;
     /// <summary>
-    /// Only reset here and in DoubleClickEvent, never advanced in this class, so the
-    /// slow-second-click branch depends on it being increased elsewhere.
+    /// Time of the release that started the current pair; set in DoubleClickEvent and reset
+    /// here.
     /// </summary>
     static float timeLapse = 0;
     static bool m_IsDoubleClick = false;
@@ -105,16 +105,16 @@ public static class G5_MouseMgr
 
             if ( clickCount == 0 )
             {
-                timeLapse = 0;
+                timeLapse = Time.time;
                 clickCount += 1;
             }
             else if ( clickCount == 1)
             {
-                if ( timeLapse > doubleClickTime )
+                if ( Time.time - timeLapse > doubleClickTime )
                 {
                     // If the second click is too late, the count stays at 1 and the timer
                     // restarts, so this click becomes the first of a new pair.
-                    timeLapse = 0;
+                    timeLapse = Time.time;
                 }
                 else
                 {
