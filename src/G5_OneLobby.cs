@@ -4715,6 +4715,10 @@ public class G5_OneLobby : MonoBehaviour
 	public void UpdateDartCount_PauseState()
 	{
 		TimeSpan Gap = mPauseOffTime - mPauseOnTime;
+		if (GlobalMyInfo.mDartThrow_PassedTimeSec == -1)
+		{
+			return;
+		}
 		GlobalMyInfo.mDartThrow_PassedTimeSec += (int)(Gap.TotalSeconds);
 		if (GlobalMyInfo.mDartThrow_PassedTimeSec > 3600)
 		{
