@@ -198,8 +198,8 @@ public class G5_OneLobbyGift : G5_OneLobbyBase
         for (int i = 0; i < SlotCount; ++i)
         {
             // Stops at the end of the list; the remaining slots stay cleared, and
-            // Loading_Img.OffAll below is then never reached.
-            if (GlobalMyInfo.mGiftList.Count <= i) return;
+            // Loading_Img.OffAll below still runs.
+            if (GlobalMyInfo.mGiftList.Count <= i) break;
 
             Gift gift = GlobalMyInfo.mGiftList[i];
             if (gift.mIsNew == 1)   //new마크
