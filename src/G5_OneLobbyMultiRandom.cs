@@ -601,8 +601,9 @@ protected void ShowReady_CancelButton(bool _Show)
         { }
 
         // When the enemy leaves, the rematch count goes back to zero, and only the text is
-        // redrawn. m_CanRevenge keeps its last value until RefreshRevengeCount runs again.
+        // redrawn. m_CanRevenge is set back to true along with the count.
         GlobalMyInfo.m_CountOfRevenge = 0;
+        m_CanRevenge = true;
         RefreshRevengeCountText();
         ////////
         G5_OneLobby.inst.DestroyObj_Immediately("g5_ef_gamestart");
