@@ -441,14 +441,13 @@ public class G5_OneLobbyMultiResult : G5_OneLobbyBase {
                                 if (recv.UserLevelInfo.LevelType == 1) //GOD//상대가 God인경우
                                 {
                                     // For a GOD opponent the level label itself is overwritten. A
-                                    // ranked opponent's number goes into mTxtRelativeRank instead,
-                                    // which is the same label SetMyLevel_RelativeRank fills for
-                                    // the player.
+                                    // ranked opponent's number goes into that same level label,
+                                    // not the label SetMyLevel_RelativeRank fills for the player.
                                     mTxtOtherUserLevel.Text = string.Format("god.{0}%",recv.UserLevelInfo.Relative_class_rank);
                                 }
                                 else if (recv.UserLevelInfo.LevelType == 2) //상대적 랭크//상대가 상대적랭크인경우
                                 {
-                                    mTxtRelativeRank.Text = string.Format("no.{0}", recv.UserLevelInfo.Relative_class_rank);
+                                    mTxtOtherUserLevel.Text = string.Format("no.{0}", recv.UserLevelInfo.Relative_class_rank);
                                 }
                             }
                         }
