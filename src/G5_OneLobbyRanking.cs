@@ -46,12 +46,15 @@ public class G5_OneLobbyRanking : G5_OneLobbyBase
 
 	~G5_OneLobbyRanking()
 	{
-		// The finalizer runs only if Start filled m_List, since Clear is called on every row.
+		// Rows that Start never filled are still null and are skipped.
 		m_btnDetail = null;
 
 		for( int i = 0; i < ListSize; ++i )
 		{
-			m_List[i].Clear();
+			if( m_List[i] != null )
+			{
+				m_List[i].Clear();
+			}
 			m_List[i] = null;
 		}
 		m_List = null;
