@@ -51,7 +51,8 @@ public static class G5_Pause
         // button.
         m_btnEnable = !_IS;
 
-        InitButtonsScale();
+        if (pButtons[0] != null)
+            InitButtonsScale();
     }
 
     public static void Execute()
