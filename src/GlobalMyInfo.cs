@@ -820,7 +820,7 @@ public static class GlobalMyInfo
 		case ItemData.Type.TimeUpNonStop:
 			break;
 		case ItemData.Type.CashCoupon:
-			m_nCoin += data.mValue;
+			m_nCash += data.mValue;
 			break;
 		}
 	}
@@ -1331,14 +1331,14 @@ public static class GlobalMyInfo
 		writer.Write(nLevel);
 		writer.Write(mExp);
 		
-		writer.Write(Constants.Encrypt(""+m_nObtained_Offline_Coin));
 		if( m_nObtained_Offline_Coin > 999 ) m_nObtained_Offline_Coin = 999;   // To Prevent Hacking.
+		writer.Write(Constants.Encrypt(""+m_nObtained_Offline_Coin));
 		
-		writer.Write(m_nObtained_Offline_Cash);
 		if( m_nObtained_Offline_Cash > 11 ) m_nObtained_Offline_Cash = 11;     // To Prevent Hacking.
+		writer.Write(m_nObtained_Offline_Cash);
 		
-		writer.Write(m_nObtained_Offline_Exp);
 		if( m_nObtained_Offline_Exp > 9999 ) m_nObtained_Offline_Exp = 9999;   // To Prevent Hacking.
+		writer.Write(m_nObtained_Offline_Exp);
 		
 		// Must stay identical to the first checksum in Load. Cash, coin and exp contribute only
 		// their last four digits.

@@ -836,10 +836,10 @@ public partial class GameServer
         {
         case ItemData.Type.CoinCoupon:
         case ItemData.Type.CoinGiftCard:
-        case ItemData.Type.CashCoupon:
             m.Coin = Cap(m.Coin + item.mValue);
             break;
         case ItemData.Type.CashGiftCard:
+        case ItemData.Type.CashCoupon:
             m.Cash = Cap(m.Cash + item.mValue);
             break;
         case ItemData.Type.Exp:
