@@ -316,14 +316,15 @@ public static class GlobalPopup
 
     static public void Popup(string strText, string strItemPrefab)
     {
-        m_btnPopup.gameObject.SetActiveRecursively(true);
+        bool bWasActive = m_btnPopup.gameObject.active;
+        if (!bWasActive) m_btnPopup.gameObject.SetActiveRecursively(true);
 
         PopupInfo info_ = new PopupInfo();
         info_.mText = strText;
         info_.mStrGetItem = strItemPrefab;
 
         mPopups.Enqueue(info_);
-        m_btnPopup.gameObject.SetActiveRecursively(false);
+        if (!bWasActive) m_btnPopup.gameObject.SetActiveRecursively(false);
 
         ShowFirstPopup();
     }
