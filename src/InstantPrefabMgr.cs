@@ -29,10 +29,10 @@ public class InstantPrefabMgr
 		if (pObj == null)
 		{
 			ST<G5_NetMgr>.inst().SendNOTIFY_CLIENT_ERROR(" What??? [ " + _ID + " ] is not Found");
+			return null;
 		}
 		
-		// If FindData returned null the error is reported but execution continues and this line
-		// dereferences null.
+		// If FindData returned null the error is reported and null is returned before this line.
 		Vector3 _BonuOffsetPos = pObj.transform.position;
 		
 		pObj = ST<PreLoadMgr>.inst().GetData(_ID);
@@ -58,6 +58,7 @@ public class InstantPrefabMgr
 		if (pObj == null)
 		{
 			ST<G5_NetMgr>.inst().SendNOTIFY_CLIENT_ERROR(" What??? [ " + _ID + " ] is not Found");
+			return null;
 		}
 		
 		Vector3 _BonuOffsetPos = pObj.transform.position;
@@ -90,6 +91,7 @@ public class InstantPrefabMgr
 		if (pObj == null)
 		{
 			ST<G5_NetMgr>.inst().SendNOTIFY_CLIENT_ERROR(" What??? [ " + _ID + " ] is not Found");
+			return null;
 		}
 		
 		Vector3 _BonuOffsetPos = pObj.transform.position;
