@@ -27,9 +27,10 @@ public class JoyNetMgr {
         case 20059:
             ANS_JOYPOT_INFO JoypotInfo = new ANS_JOYPOT_INFO( ref _ReceivedPacket );
             if( JoypotInfo.AnsCode == (byte)ANS_JOYPOT_INFO.eAnsCode.INQUIRY_SUCCESS) {
-                // The server sends 9 lines per page, so page p fills lines p*9 to p*9+8.
+                // The server sends 9 lines per page, so page p fills lines p*9 to p*9+8, the last
+                // page only up to the last seed's line.
                 int nMaxLine = 9;
-                for( int lineIndex = 0; lineIndex < nMaxLine; ++lineIndex ) {
+                for( int lineIndex = 0; lineIndex < nMaxLine && nMaxLine*JoypotInfo.Page + lineIndex < JoySys.mLines.Length; ++lineIndex ) {
                     MyJoyLine joyLine = JoySys.mLines[nMaxLine*JoypotInfo.Page + lineIndex];
                     joyLine.Clear();
                     JOYPOT_INFO Data = JoypotInfo.JoypotData[lineIndex];
@@ -72,9 +73,9 @@ public class JoyNetMgr {
             if( JoypotInfo.AnsCode == (byte)ANS_JOYPOT_INFO.eAnsCode.INQUIRY_SUCCESS ){
                 // Pages are requested one after another; after the last page the featured entry,
                 // server time and care end date are queued in that order.
-                int maxPage = DataManager.GetSeedDataCount() / 9;
-                // With 20 seeds maxPage is 2, so the chain stops after page 1 and lines 18 and 19
-                // are never filled.
+                int maxPage = (DataManager.GetSeedDataCount() + 8) / 9;
+                // With 20 seeds maxPage is 3, so the chain runs through page 2 and lines 18 and 19
+                // are filled too.
                 if( JoypotInfo.Page < maxPage - 1 ){
                     int nPage = JoypotInfo.Page + 1;
                     SendREQ_JOYPOT_INFO(nPage);
