@@ -9,19 +9,22 @@ public static class KeepAliveEventor
 
 	private static Queue<eKeepAliveEvent> m_qEvents = new Queue<eKeepAliveEvent>();
 
-	public static void Clear() { m_qEvents.Clear(); }
+	public static void Clear() { lock (m_qEvents) { m_qEvents.Clear(); } }
 	/// <summary>
-	/// The queue has no lock, although Kick calls this from the heartbeat thread.
+	/// The queue is locked, since Kick calls this from the heartbeat thread.
 	/// </summary>
-	public static void addEvent( eKeepAliveEvent _Event ) { m_qEvents.Enqueue(_Event); }
+	public static void addEvent( eKeepAliveEvent _Event ) { lock (m_qEvents) { m_qEvents.Enqueue(_Event); } }
 
 	// 정보가 없을땐 eKeepAliveEvent.None
 	public static eKeepAliveEvent popEvent()  
 	{
 		eKeepAliveEvent _RET = eKeepAliveEvent.None;
-		if(m_qEvents.Count > 0 ) 
-		{ 
-			_RET = m_qEvents.Dequeue(); 
+		lock (m_qEvents)
+		{
+			if(m_qEvents.Count > 0 ) 
+			{ 
+				_RET = m_qEvents.Dequeue(); 
+			}
 		}
 		
 		return _RET;
