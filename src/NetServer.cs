@@ -549,8 +549,8 @@ public class NetServer
                     int nTotalBytes = 0;
                     try
                     {
-                        // A single Read may return fewer than 8 header bytes. The header is still
-                        // parsed from the whole buffer.
+                        // A single Read may return fewer than 8 header bytes. The rest are read
+                        // below before the header is parsed.
                         nBytes = m_ClientNetStream.Read(aBuf, 0, (int)NetDefine.PACKET_HEADER_SIZE);
                         nTotalBytes += nBytes;
                     }
@@ -574,6 +574,15 @@ public class NetServer
                     // 앞서 받았던 헤드데이터 분석 : SIZE와 PTCL을 받았음
                     try
                     {
+                        while (nTotalBytes < (int)NetDefine.PACKET_HEADER_SIZE)
+                        {
+                            nBytes = m_ClientNetStream.Read(aBuf, nTotalBytes, (int)NetDefine.PACKET_HEADER_SIZE - nTotalBytes);
+                            if (nBytes <= 0)
+                            {
+                                throw new IOException("connection closed while reading packet header");
+                            }
+                            nTotalBytes += nBytes;
+                        }
                         MemoryStream  msHeader = new System.IO.MemoryStream (aBuf);
                         PACKET HeaderPacket = new PACKET(msHeader);
                         msHeader.Close();
