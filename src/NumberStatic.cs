@@ -55,13 +55,13 @@ public class NumberStatic : Control
 	private	void	Reset()
 	{
 		m_lstElement.Clear();
-		int nNumber = m_Number;
+		long nNumber = m_Number < 0 ? -(long)m_Number : m_Number;
 		int bit = 0;
 		int width = 0;
 		int n = 1;
 		for(;;)
 		{
-			int cur = nNumber%10;
+			int cur = (int)(nNumber%10);
 			NumberElement	newE = new NumberElement();
 			newE.m_Texture = m_NumberTexture[cur];
 			m_lstElement.Insert(0, newE );
@@ -105,6 +105,14 @@ public class NumberStatic : Control
 			}
 			
 			nNumber /= 10;
+		}
+		
+		if( m_Number < 0 && m_MinusTexture != null )
+		{
+			NumberElement minusE = new NumberElement();
+			minusE.m_Texture = m_MinusTexture;
+			m_lstElement.Insert(0, minusE );
+			width += minusE.m_Texture.width + m_DigitDistance;
 		}
 		
 		// Elements share a bottom line. Vertical alignment uses the zero texture's height.
