@@ -21,7 +21,7 @@ public class PreLoadMgr : MonoBehaviour
         }
     };
 
-    Dictionary<string, PreGameObject> m_PreLoads;
+    Dictionary<string, PreGameObject> m_PreLoads = new Dictionary<string, PreGameObject>();
     Vector3 m_InitializePos;
 
     /// <summary>
@@ -191,7 +191,7 @@ public class PreLoadMgr : MonoBehaviour
 
         // Instantiating and destroying one copy at load time moves the first-use creation cost out
         // of gameplay.
-        if (_PretInstantiate == true)
+        if (_PretInstantiate == true && _pObj != null)
         {
             GameObject _Test = (GameObject)Instantiate(_pObj, m_InitializePos, Quaternion.identity);
 
