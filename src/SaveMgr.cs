@@ -77,7 +77,7 @@ public class SaveMgr
         {
             // Lines that do not match a key are skipped; the trailing empty line after the last
             // "\n" falls through all checks.
-            string[] tmp = str.Split(' ');
+            string[] tmp = str.Split(new char[] { ' ' }, 3);
             if (tmp[0].Equals("Name"))
                 GlobalMyInfo.m_NickName = tmp[2];
             if (tmp[0].Equals("Bgm"))
