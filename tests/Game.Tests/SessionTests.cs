@@ -93,7 +93,8 @@ public class SessionTests
 
         Assert.Equal("coin 1234 cash 7 level 3 exp 210 wins 4 grade A\n"
             + "coin 0 level 0 wins 0 popup True\n"
-            + "coin 0 popup SaveData Version Error!  Delete [ PPZ ] !!!\n", notes);
+            + "coin 0 popup SaveData Version Error!  Delete [ PPZ ] !!!\n"
+            + "coin 1234 offline 999 popup False\n", notes);
     }
 
     static void SaveAndLoad()
@@ -132,6 +133,15 @@ public class SessionTests
         File.WriteAllBytes(file, more);
         GlobalMyInfo.Load();
         Note("coin " + GlobalMyInfo.m_nCoin + " popup " + PopupText());
+
+        // Offline coins past their cap of 999, as the 30 a new character gets online on top of 999, are
+        // saved capped, so that the profile passes its check.
+        GlobalPopup.Just_ShutDown();
+        GlobalMyInfo.m_nCoin = 1234;
+        GlobalMyInfo.m_nObtained_Offline_Coin = 999 + 30;
+        GlobalMyInfo.Save("test");
+        GlobalMyInfo.Load();
+        Note("coin " + GlobalMyInfo.m_nCoin + " offline " + GlobalMyInfo.m_nObtained_Offline_Coin + " popup " + (GlobalPopup.GetCount() > 0));
     }
 
     [Fact]
@@ -141,13 +151,13 @@ public class SessionTests
         string notes = InDomain(SettingsRoundTrip, "data", data);
         Directory.Delete(data, true);
 
-        Assert.Equal("Alice False True False 127.0.0.1 100000000000001 hidden True\n", notes);
+        Assert.Equal("Alice Smith False True False 127.0.0.1 100000000000001 hidden True\n", notes);
     }
 
     static void SettingsRoundTrip()
     {
         Player.Configure(new string[] { "--data", (string)AppDomain.CurrentDomain.GetData("data") });
-        GlobalMyInfo.m_NickName = "Alice";
+        GlobalMyInfo.m_NickName = "Alice Smith";
         GlobalMyInfo.mBgmOn = false;
         GlobalMyInfo.mSoundOn = true;
         GlobalMyInfo.mDartAlarmOn = false;
