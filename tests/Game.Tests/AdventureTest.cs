@@ -5,7 +5,7 @@ using Xunit;
 using static Session;
 using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
-// The adventure mode (issue 7). The job runs through the Player against the server stand-in, each in
+// The adventure mode. The job runs through the Player against the server stand-in, each in
 // an application domain of its own, and a second Player logs the member in again; the rules it rests
 // on run on the game's tables here.
 public class AdventureTest

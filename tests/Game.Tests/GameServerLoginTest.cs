@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// The login job (issue 6): the client's login screen and G5_NetMgr, driven frame by frame, log
+// The login job: the client's login screen and G5_NetMgr, driven frame by frame, log
 // member 1 in through the routing and game server stand-in on loopback. Server and client each run
 // in an application domain of their own, because the game loads its tables once per domain
 // (DataManager.Init).

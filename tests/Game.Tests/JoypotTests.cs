@@ -6,7 +6,7 @@ using Xunit;
 using static Session;
 using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
-// The joypot (issue 10). The job: member 1 buys a seed, is refused one it cannot pay, chooses it as
+// The joypot. The job: member 1 buys a seed, is refused one it cannot pay, chooses it as
 // representative and gifts it to member 2, whose gift box then holds it; each member is a Player of its
 // own against the server stand-in (Session's harness). Then the rules it rests on, in the game the Player
 // started: growth and hunger by time, the cost checks, and the pages loaded at login. It runs with the

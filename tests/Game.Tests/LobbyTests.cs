@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// The main lobby and its side screens (issue 11), as a user runs them from the Player against the
+// The main lobby and its side screens, as a user runs them from the Player against the
 // server stand-in: member 1 logs in with F1 and goes through every screen in one session, then starts
 // again on the same save folder. Members 2 to 5 log in first, so that a rank list has a second page,
 // and the second start finds them among the friends.

@@ -8,7 +8,7 @@ using Xunit;
 using static Session;
 using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
-// Two-player mode (issue 9). The job: members 1 and 2, each a Player of its own against one server
+// Two-player mode. The job: members 1 and 2, each a Player of its own against one server
 // stand-in (Session's harness), meet in a friend room by an invite, then race a random match to its
 // result; back in the room, the server refuses the loser's ready without the bet, and the lobby another
 // random match. Then the rules it rests on. It runs with the session tests, one class after another (a

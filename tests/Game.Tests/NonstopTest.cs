@@ -5,7 +5,7 @@ using Xunit;
 using static Session;
 using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
-// The nonstop ("dungeon") mode (issue 8). The job runs through the Player against the server stand-in,
+// The nonstop ("dungeon") mode. The job runs through the Player against the server stand-in,
 // each in an application domain of its own; the rules it rests on run on the game's tables here.
 public class NonstopTest
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-// The start (issue 5): the Player's own scenes and typed commands take a user from the login screen
+// The start: the Player's own scenes and typed commands take a user from the login screen
 // offline to the main lobby, on to the options and back with Escape, as the history says. The Player
 // runs in an application domain of its own, because the engine and the game keep their state in statics.
 public class PlayerStartTest

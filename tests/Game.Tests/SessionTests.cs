@@ -8,7 +8,7 @@ using Xunit;
 using static Session;
 using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
-// Session and account (issue 12), as a user runs it through the Player, each run in an application
+// Session and account, as a user runs it through the Player, each run in an application
 // domain of its own (the game starts once a domain), then the rules it rests on; the three classes
 // run one after the other (a loaded machine makes the game's 1.5-second connect wait miss). Saves and
 // auto-login:
