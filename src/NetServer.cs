@@ -315,9 +315,9 @@ public class NetServer
 
         if( m_btSendBuffer != null)
         {
-            // The size is computed before MakePacketMark appends its 4 bytes. For a 12-byte
-            // request with 100 bytes already queued, it is 112, while the copy below moves 16
-            // bytes.
+            // MakePacketMark writes its 4 bytes over the header's placeholders, so the stream keeps
+            // its length. For a 12-byte request with 100 bytes already queued, it is 112, and the
+            // copy below moves 12 bytes.
             uint sendBufferSize = (uint)ms.Length + m_uSaveSendBytes;
         	
         	if(sendBufferSize > NetDefine.SEND_BUFFER_SIZE || sendBufferSize <= 0 )
@@ -453,8 +453,8 @@ public class NetServer
         m_bSendThreadExit = true;
     }
     /// <summary>
-    /// Takes the checksum from the bytes already in the stream, then appends a 2-byte mark and a
-    /// 2-byte masked checksum at the stream's current position.
+    /// Takes the checksum from the bytes already in the stream, then writes a 2-byte mark and a
+    /// 2-byte masked checksum at the stream's current position, the start where WriteEnd left it.
     /// </summary>
     public void MakePacketMark(ref System.IO.MemoryStream  ms, ref System.IO.BinaryWriter bw, int size)
     {

@@ -76,8 +76,7 @@ public class PACKET
     }
     /// <summary>
     /// Rewrites the first 4 bytes as zero, then stores the total length at offset 4 and moves back
-    /// to the start. The caller must then move to the end before anything is appended, or the mark
-    /// would overwrite the header.
+    /// to the start, where MakePacketMark then writes the mark and checksum over the zeros.
     /// </summary>
     public void WriteEnd(ref BinaryWriter bw, ushort Length)
     {
@@ -108,8 +107,8 @@ public class PACKET
         WriteBegin(ref bw);
     }
     /// <summary>
-    /// The length passed to WriteEnd does not include the 4-byte mark appended later. A null
-    /// manager skips the send and also leaves the streams open.
+    /// The length passed to WriteEnd is the whole packet, with the 4 bytes of mark and checksum. A
+    /// null manager skips the send and also leaves the streams open.
     /// </summary>
     protected void Release_REQ(ref NetServer pNetMgr) 
     {
