@@ -315,9 +315,9 @@ public class NetServer
 
         if( m_btSendBuffer != null)
         {
-            // The size is computed before MakePacketMark appends its 4 bytes. For a 12-byte
-            // request with 100 bytes already queued, it is 112, while the copy below moves 16
-            // bytes.
+            // MakePacketMark writes its 4 bytes over the header's placeholders, so the stream keeps
+            // its length. For a 12-byte request with 100 bytes already queued, it is 112, and the
+            // copy below moves 12 bytes.
             uint sendBufferSize = (uint)ms.Length + m_uSaveSendBytes;
         	
         	if(sendBufferSize > NetDefine.SEND_BUFFER_SIZE || sendBufferSize <= 0 )
@@ -453,8 +453,8 @@ public class NetServer
         m_bSendThreadExit = true;
     }
     /// <summary>
-    /// Takes the checksum from the bytes already in the stream, then appends a 2-byte mark and a
-    /// 2-byte masked checksum at the stream's current position.
+    /// Takes the checksum from the bytes already in the stream, then writes a 2-byte mark and a
+    /// 2-byte masked checksum at the stream's current position, the start where WriteEnd left it.
     /// </summary>
     public void MakePacketMark(ref System.IO.MemoryStream  ms, ref System.IO.BinaryWriter bw, int size)
     {
@@ -549,8 +549,8 @@ public class NetServer
                     int nTotalBytes = 0;
                     try
                     {
-                        // A single Read may return fewer than 8 header bytes. The header is still
-                        // parsed from the whole buffer.
+                        // A single Read may return fewer than 8 header bytes. The rest are read
+                        // below before the header is parsed.
                         nBytes = m_ClientNetStream.Read(aBuf, 0, (int)NetDefine.PACKET_HEADER_SIZE);
                         nTotalBytes += nBytes;
                     }
@@ -574,6 +574,15 @@ public class NetServer
                     // 앞서 받았던 헤드데이터 분석 : SIZE와 PTCL을 받았음
                     try
                     {
+                        while (nTotalBytes < (int)NetDefine.PACKET_HEADER_SIZE)
+                        {
+                            nBytes = m_ClientNetStream.Read(aBuf, nTotalBytes, (int)NetDefine.PACKET_HEADER_SIZE - nTotalBytes);
+                            if (nBytes <= 0)
+                            {
+                                throw new IOException("connection closed while reading packet header");
+                            }
+                            nTotalBytes += nBytes;
+                        }
                         MemoryStream  msHeader = new System.IO.MemoryStream (aBuf);
                         PACKET HeaderPacket = new PACKET(msHeader);
                         msHeader.Close();

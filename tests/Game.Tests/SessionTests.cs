@@ -8,7 +8,7 @@ using Xunit;
 using static Session;
 using Lobby = G5_OneLobby.E_LOBBY_TYPE;
 
-// Session and account (issue 12), as a user runs it through the Player, each run in an application
+// Session and account, as a user runs it through the Player, each run in an application
 // domain of its own (the game starts once a domain), then the rules it rests on; the three classes
 // run one after the other (a loaded machine makes the game's 1.5-second connect wait miss). Saves and
 // auto-login:
@@ -93,7 +93,8 @@ public class SessionTests
 
         Assert.Equal("coin 1234 cash 7 level 3 exp 210 wins 4 grade A\n"
             + "coin 0 level 0 wins 0 popup True\n"
-            + "coin 0 popup SaveData Version Error!  Delete [ PPZ ] !!!\n", notes);
+            + "coin 0 popup SaveData Version Error!  Delete [ PPZ ] !!!\n"
+            + "coin 1234 offline 999 popup False\n", notes);
     }
 
     static void SaveAndLoad()
@@ -132,6 +133,15 @@ public class SessionTests
         File.WriteAllBytes(file, more);
         GlobalMyInfo.Load();
         Note("coin " + GlobalMyInfo.m_nCoin + " popup " + PopupText());
+
+        // Offline coins past their cap of 999, as the 30 a new character gets online on top of 999, are
+        // saved capped, so that the profile passes its check.
+        GlobalPopup.Just_ShutDown();
+        GlobalMyInfo.m_nCoin = 1234;
+        GlobalMyInfo.m_nObtained_Offline_Coin = 999 + 30;
+        GlobalMyInfo.Save("test");
+        GlobalMyInfo.Load();
+        Note("coin " + GlobalMyInfo.m_nCoin + " offline " + GlobalMyInfo.m_nObtained_Offline_Coin + " popup " + (GlobalPopup.GetCount() > 0));
     }
 
     [Fact]
@@ -141,13 +151,13 @@ public class SessionTests
         string notes = InDomain(SettingsRoundTrip, "data", data);
         Directory.Delete(data, true);
 
-        Assert.Equal("Alice False True False 127.0.0.1 100000000000001 hidden True\n", notes);
+        Assert.Equal("Alice Smith False True False 127.0.0.1 100000000000001 hidden True\n", notes);
     }
 
     static void SettingsRoundTrip()
     {
         Player.Configure(new string[] { "--data", (string)AppDomain.CurrentDomain.GetData("data") });
-        GlobalMyInfo.m_NickName = "Alice";
+        GlobalMyInfo.m_NickName = "Alice Smith";
         GlobalMyInfo.mBgmOn = false;
         GlobalMyInfo.mSoundOn = true;
         GlobalMyInfo.mDartAlarmOn = false;
