@@ -1447,8 +1447,8 @@ public static class DataManager
 
     /// <summary>
     /// Picks a random endless-mode map whose inclusive grade range contains _stage, leaving out the
-    /// map currently being played so the same map does not repeat, unless it is the only match. For example, with ranges 1-10
-    /// and 5-20, stage 7 matches both. If nothing matches, pList[0] throws.
+    /// map currently being played so the same map does not repeat, unless it is the only match. For
+    /// example, with ranges 1-10 and 5-20, stage 7 matches both. If nothing matches, pList[0] throws.
     /// </summary>
     static public uint GetNextMapCode_ByStage_DG(int _stage)
     {

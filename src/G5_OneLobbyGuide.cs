@@ -21,8 +21,7 @@ public class G5_OneLobbyGuide : G5_OneLobbyBase
 
     public void G5_guide_ui_bt_next()
     {
-        // G5_guide_ui_bt_next wraps from the last page to 0 like bt_up, and calls
-        // Refresh_UI.
+        // G5_guide_ui_bt_next wraps from the last page to 0 like bt_up, and calls Refresh_UI.
         mPages[mCurPage].gameObject.SetActiveRecursively(false);
         if ((++mCurPage) == PageCount)
             mCurPage = 0;
