@@ -203,16 +203,9 @@ public class G5_OneLobbyDart : G5_OneLobbyBase
 			{
 				ANS_DART_THROW_INFO EventPacket = new ANS_DART_THROW_INFO(ref _ReceivedPacket);
 				
-				if( EventPacket.AnsCode == (int)PROTOCOL_ST.ANS_DART_THROW_INFO.eANSCode.eAC_Error_NotEnoughDart )
-				{	//다트가 부족해용!
-					mState = State.None;
-					mShootButton.SetActiveRecursively(false);
-					RefreshButton();
-					RefreshLeftDart();
-				}
-				else if( EventPacket.AnsCode == (int)PROTOCOL_ST.ANS_DART_THROW_INFO.eANSCode.eAC_Error_BanMember )
-				{	
-					//핵유저입니당.					
+				if( EventPacket.AnsCode == (int)PROTOCOL_ST.ANS_DART_THROW_INFO.eANSCode.eAC_Error_NotEnoughDart ||	//다트가 부족해용!
+					EventPacket.AnsCode == (int)PROTOCOL_ST.ANS_DART_THROW_INFO.eANSCode.eAC_Error_BanMember )		//핵유저입니당.
+				{
 					mState = State.None;
 					mShootButton.SetActiveRecursively(false);
 					RefreshButton();
