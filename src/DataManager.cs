@@ -1472,8 +1472,9 @@ public static class DataManager
 
         }
 
-        if (pList.Count == 0 && m_StageData_DG.ContainsKey(currentMapCode)
-            && m_StageData_DG[currentMapCode].Grade_Start <= _stage && _stage <= m_StageData_DG[currentMapCode].Grade_End)
+        MapData_DG pCurrent;
+        if (pList.Count == 0 && m_StageData_DG.TryGetValue(currentMapCode, out pCurrent)
+            && pCurrent.Grade_Start <= _stage && _stage <= pCurrent.Grade_End)
         {
             pList.Add(currentMapCode);
         }
