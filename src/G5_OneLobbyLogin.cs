@@ -72,8 +72,8 @@ public class G5_OneLobbyLogin : G5_OneLobbyBase
   
     public void SetState_TrytoConnectServer()
     {
-        SetLoginState(eState.TryToConnectServer, 0);
         LoginButtonEnable(false);
+        SetLoginState(eState.TryToConnectServer, 0);
     }
 
     public void SetState_Auto_Logining()

@@ -183,7 +183,8 @@ public class AccountTests
     [Fact]
     public void FacebookSignInOnAndroidReachesTheLobbyARefusedOneFailsAndLogoutGoesBack()
     {
-        using (ServerProcess server = new ServerProcess())
+        ServerProcess server = new ServerProcess();
+        using (server)
         {
             try
             {
@@ -199,12 +200,23 @@ public class AccountTests
             Assert.StartsWith("SELECT_ADDRESS member 100000000000001 Alice\nMAIN\nLOGIN member 0\n", signedIn);
             Assert.Contains("Returning to the login screen", signedIn);
         }
+        // With the server gone, the sign-in fails and the login button can be pressed again.
+        string unreachable = InDomain(SignInWithoutTheServer, "data", TempDir(), "server", server);
+        Directory.Delete("/sdcard/PPZ", true);
+        Assert.Contains("Could not connect to the server", unreachable);
+        Assert.Contains("G5_loginPage2_ui_bt_login (240, 160) button\n", unreachable);
     }
 
     static void SignInRefused()
     {
         Play(Options("--platform", "Android"), "click G5_loginPage2_ui_bt_login", Until(() => GlobalPopup.GetCount() > 0),
             Note(Member), "show G5_sistemPopup_txt");
+    }
+
+    static void SignInWithoutTheServer()
+    {
+        Play(Options("--platform", "Android", "--fb-user", "100000000000001:Alice"), "click G5_loginPage2_ui_bt_login",
+            Until(() => GlobalPopup.GetCount() > 0), "show G5_sistemPopup_txt", "show G5_loginPage2_ui_bt_login");
     }
 
     static void SignInAndOut()
