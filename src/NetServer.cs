@@ -383,6 +383,12 @@ public class NetServer
                     SetEventDisconnectServer(true, 21);
                     return false;
                 }
+                catch (System.IO.IOException e)
+                {
+                    Util.inst().Log(e.ToString());
+                    SetEventDisconnectServer(true, 21);
+                    return false;
+                }
 
                 m_uSaveSendBytes = 0;
             }

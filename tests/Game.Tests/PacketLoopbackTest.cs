@@ -113,4 +113,32 @@ public class PacketLoopbackTest
             listener.Stop();
         }
     }
+
+    [Fact]
+    public void ASendThatFailsOnAConnectionTheServerResetReportsTheDrop()
+    {
+        ST<Util>.inst().IsLogToFile = false;
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        NetServer client = new NetServer();
+        try
+        {
+            Assert.True(client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, 0));
+            TcpClient server = listener.AcceptTcpClient();
+            server.LingerState = new LingerOption(true, 0);
+            server.Close();
+            Thread.Sleep(200);
+
+            // 1 KB queued is sent at once, on the caller's thread, while it holds the lock.
+            MemoryStream ms = new MemoryStream(new byte[1024]);
+            BinaryWriter bw = new BinaryWriter(ms);
+            Assert.True(client.FlushSendBuffer(ref ms, ref bw));
+            Assert.True(client.IsEventDisconnectServer());
+        }
+        finally
+        {
+            client.Disconnect();
+            listener.Stop();
+        }
+    }
 }
