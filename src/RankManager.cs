@@ -235,9 +235,9 @@ public static class RankManager    // New Ranking System
             ST<G5_NetMgr>.inst().SendREQ_SET_LOCAL_UPDATE(GlobalMyInfo.m_LocalInfo);
         }
 
-        // Each depth uses two decimal digits. Example: 1234 gives log100 about 1.55, Convert
-        // rounds to 2, plus 1 gives 3 depths. Convert rounds to nearest, not down.
-        m_maxDepth = System.Convert.ToInt32(System.Math.Log((double)GlobalMyInfo.m_LocalInfo, 100.0)) + 1;
+        // Each depth uses two decimal digits. Example: 1234 gives log100 about 1.55, the cast
+        // drops the fraction to 1, plus 1 gives 2 depths.
+        m_maxDepth = (int)System.Math.Log((double)GlobalMyInfo.m_LocalInfo, 100.0) + 1;
         SetLocalCode_Depth();
     }
 
@@ -245,8 +245,8 @@ public static class RankManager    // New Ranking System
     static void SetLocalCode_Depth()
     {
         int _CurLocalCode = GlobalMyInfo.m_LocalInfo;
-        // Fills from the deepest slot upward, dropping two digits per step. Example: 1234 with 3
-        // depths gives [12, 1234, 0...]; slot 0 gets 0 because 12/100 is 0.
+        // Fills from the deepest slot upward, dropping two digits per step. Example: 1234 with 2
+        // depths gives [12, 1234, 0...].
         for (int _Loop = 4; _Loop >= 0; --_Loop)
         {
             if (_Loop >= m_maxDepth)

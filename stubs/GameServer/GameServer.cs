@@ -1028,7 +1028,7 @@ public partial class GameServer
     {
         if (local <= 0)
             return 0;
-        int depths = Convert.ToInt32(Math.Log(local, 100.0)) + 1;
+        int depths = (int)Math.Log(local, 100.0) + 1;
         for (int d = depths - 1; d > depth; d--)
             local /= 100;
         return local;
