@@ -614,11 +614,11 @@ public static class RankManager    // New Ranking System
                     // empty list.
                     ClearRankData();
                     Refresh_MyUI(-1);
-                    // This runs without going through OnReciveAllName's null check on m_Callback.
-                    Refresh_WaitroomUI();       // User_List를 NullUser를 이용해 초기화 시킴.
+                    OnReciveAllName();       // User_List를 NullUser를 이용해 초기화 시킴.
                     Debug.Log("TopCount ::: " + _ANS.btTopCount);
                     if (_ANS.btTopCount == 0)
                     {
+                        m_nRankUserCount = 0;
                         break;
                     }
 
