@@ -550,8 +550,9 @@ public static class RankManager    // New Ranking System
     public static void SetCurUI(ref RankListData[] _List, int _Count, OnReciveCallBack _Function)
     {
         m_CurPageUI = _List;
-        // The count must not exceed _List.Length, since every refresh loop indexes up to it.
-        m_CurPageSize = _Count;         // 5 or 7 or m_MaxUiCount
+        // The count must not exceed _List.Length or the five slots of m_RankData, since every
+        // refresh loop indexes up to it.
+        m_CurPageSize = _Count;         // 5 or 4
         m_Callback = _Function;
         // Allows SendSyncDungeonPoint to send once again for the new screen.
         m_bSendSync = false;
