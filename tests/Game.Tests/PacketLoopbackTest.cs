@@ -55,8 +55,8 @@ public class PacketLoopbackTest
         return packet;
     }
 
-    [Fact]
-    public void GameConnectionRequestAndAnswerCrossLoopback()
+    // Runs test with a NetServer connected to a listener on loopback, and the listener's end.
+    static void OnLoopback(Action<NetServer, TcpClient> test)
     {
         ST<Util>.inst().IsLogToFile = false;
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -65,7 +65,20 @@ public class PacketLoopbackTest
         try
         {
             Assert.True(client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, 0));
-            TcpClient server = listener.AcceptTcpClient();
+            test(client, listener.AcceptTcpClient());
+        }
+        finally
+        {
+            client.Disconnect();
+            listener.Stop();
+        }
+    }
+
+    [Fact]
+    public void GameConnectionRequestAndAnswerCrossLoopback()
+    {
+        OnLoopback((client, server) =>
+        {
             server.ReceiveTimeout = 5000;
             NetworkStream stream = server.GetStream();
 
@@ -106,25 +119,14 @@ public class PacketLoopbackTest
             Assert.Null(ans.NoticeURL);
             Assert.Equal("http://127.0.0.1/get", ans.Download_Url);
             server.Close();
-        }
-        finally
-        {
-            client.Disconnect();
-            listener.Stop();
-        }
+        });
     }
 
     [Fact]
     public void ASendThatFailsOnAConnectionTheServerResetReportsTheDrop()
     {
-        ST<Util>.inst().IsLogToFile = false;
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        NetServer client = new NetServer();
-        try
+        OnLoopback((client, server) =>
         {
-            Assert.True(client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false, 0));
-            TcpClient server = listener.AcceptTcpClient();
             server.LingerState = new LingerOption(true, 0);
             server.Close();
             Thread.Sleep(200);
@@ -134,11 +136,6 @@ public class PacketLoopbackTest
             BinaryWriter bw = new BinaryWriter(ms);
             Assert.True(client.FlushSendBuffer(ref ms, ref bw));
             Assert.True(client.IsEventDisconnectServer());
-        }
-        finally
-        {
-            client.Disconnect();
-            listener.Stop();
-        }
+        });
     }
 }
